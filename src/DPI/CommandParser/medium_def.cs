@@ -1,0 +1,5 @@
+namespace DPI.CommandParser
+{
+    public enum medium_def { M_NITROGEN, M_AIR, M_LIQUID }
+
+}

@@ -1,0 +1,16 @@
+/// <summary>
+/// Numbers 123 and 132 match the controller command codes ACCEPT_ABORT_CAL and PERFORM_ZERO.
+/// </summary>
+public enum E_ERROR_MESSAGE
+{
+    NO_ERRORS = 0,
+    ERROR_GENERAL = 1,
+    ERROR_SENSOR_HEADER = 2,
+    ERROR_SENSOR_CAL_DATA = 3,
+    ERROR_SENSOR_UNKNOWN = 4,
+    ERROR_SENSOR_UNKNOWN_3500MBAR = 5,
+    ERROR_PRT_SENSOR_UNKNOWN = 7,
+    ERROR_ACCEPT_ABORT_CAL = 123,
+    ERROR_PERFORM_ZERO = 132,
+    ALL_ERRORS = 133
+}

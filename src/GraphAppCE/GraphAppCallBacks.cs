@@ -1,0 +1,8 @@
+using System.Drawing;
+
+namespace GraphAppCE
+{
+    public delegate Bitmap GetDataViewBitmap();
+
+    public delegate void ResizeDataViewBitmap(Size sz);
+}

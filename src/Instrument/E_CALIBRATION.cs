@@ -1,0 +1,7 @@
+namespace Instrument
+{
+    public enum E_CALIBRATION
+    {
+        HISTORY, CORRECTION
+    }
+}

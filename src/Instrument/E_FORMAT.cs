@@ -1,0 +1,5 @@
+namespace Instrument
+{
+    public enum E_FORMAT { BOOL, BYTE, INT, LONG, FLOAT, DOUBLE, STRING }
+
+}

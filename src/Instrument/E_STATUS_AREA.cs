@@ -1,0 +1,4 @@
+namespace Instrument
+{
+    public enum E_STATUS_AREA { POS_NEG_FS, BAROMETER, TARE_VALUE, SECOND_RANGE, RATE_OF_CHANGE, DISABLED }
+}

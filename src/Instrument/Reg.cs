@@ -1,0 +1,21 @@
+using System;
+using Microsoft.Win32;
+
+namespace Instrument
+{
+    public class Reg
+    { 
+        /// <summary>
+        /// Reads the network adapter's NetworkAddress value from the registry and stores its text
+        /// as the UI's MAC address.
+        /// </summary>
+        public void MACAddress()
+                {                        
+		            RegistryKey rk = Registry.LocalMachine;
+		            string sKeyRoot = "Comm\\SMSC911X1\\Parms";
+                    RegistryKey regKey = rk.OpenSubKey(sKeyRoot);
+                    Object MACAddress = regKey.GetValue("NetworkAddress");
+                    DPI.Program.MyInstrument.mUI.MAC_ADDRESS = MACAddress.ToString();                                   
+                }            
+    }
+}

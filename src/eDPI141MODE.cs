@@ -1,0 +1,1 @@
+public enum eDPI141MODE{COMPUTER=0, PRINTER=1};

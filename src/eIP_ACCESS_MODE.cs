@@ -1,0 +1,1 @@
+public enum eIP_ACCESS_MODE { OPEN, RESTRICTED };

@@ -1,0 +1,1 @@
+public enum eIP_ADDRESS_MODE { AUTO_IP, STATIC };

@@ -1,0 +1,1 @@
+public enum eSCPIDirection { ESCPIDir_Set, ESCPIDir_Query }

@@ -1,0 +1,1 @@
+public enum eType { N, UC, C, US, S, UL, L, F, D, Sn }
