@@ -2,7 +2,6 @@ using System;
 using Utils.MessageBoxExLib;
 using DPI.Classes;
 using DPI.Utilities;
-using DPI.Presenter;
 using DPI.Controls;
 
 namespace DPI

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Threading;
-using DPI_Standards_GUI;
 using CAN;
 using CAN.Hardware;
 using DPI;

@@ -3,12 +3,10 @@ using System.Windows.Forms;
 using System.IO.Ports;
 
 using DPI.Process;
-using DPI.Process.Data_Series;
 
 using DPI.MeasureSetup;
 
-using DPI.Process.Calculations.MeasureSetup;
-using DPI.Process.Calculations.Barometer;
+using static DPI.Process.Calculations.Barometer;
 using Maths.Units;
 
 namespace Instrument

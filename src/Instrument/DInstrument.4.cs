@@ -1,8 +1,5 @@
 using System;
 
-using DRCOMMS2003;
-using CompactEthernetComms;
-using DPI.Model;
 
 namespace Instrument
 {

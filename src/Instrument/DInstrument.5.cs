@@ -1,12 +1,7 @@
 using System;
 using System.Resources;
 using DPI;
-using DPI.Alarms;
-using DPI.Baro;
-using DPI.Gauge;
-using DPI.Graph;
 using DPI.VXI;
-using DPI.PressurePoint;
 using DPI.View;
 using System.Windows.Forms;
 namespace Instrument

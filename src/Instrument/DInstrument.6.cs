@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using DPI;
-using DPI.Transducer;
-using DPI.Sensor;
 
 namespace Instrument
 {

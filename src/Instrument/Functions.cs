@@ -7,13 +7,10 @@ using System.Threading;
 using DPI;
 using DPI.Process;
 using DPI.Utilities;
-using DPI.Process.Utilities;
 using DPI.View;
-using DPI.Communications;
 using DPI.Controls;
 using DPI.Task;
 using DPI.Task.Aeronautical;
-using DPI.Task.Logging;
 using Utils;
 
 namespace Instrument

@@ -2,10 +2,10 @@ namespace Instrument
 {
 	using System;
     using System.Windows.Forms;
-    using SOLRELIO.Task.Aeronautical;
-    using SOLRELIO.View;
-    using SOLRELIO.Utilities;
-	using SOLRELIO.Task;
+    using DPI.Task.Aeronautical;
+    using DPI.View;
+    using DPI.Utilities;
+	using DPI.Task;
 
 	public class SoftOptions
 	{
@@ -49,33 +49,33 @@ namespace Instrument
 		//! Called each time the display shows information about soft options.
 		public void DoOptionInstallationCheck()
 		{
-		   if ( SOLRELIO.Program.mMainView.mNumberEntry.Show(NumberEntry.E_EntryMode.OPTION, (string)SOLRELIO.View.DView.CurrentLanguageTable["ID_ENTER_NEW_OPTION_KEY"], string.Empty, string.Empty, UInt32.MaxValue,0,10,0,E_PIN.NULL) == DialogResult.OK )
+		   if ( DPI.Program.mMainView.mNumberEntry.Show(NumberEntry.E_EntryMode.OPTION, (string)DPI.View.DView.CurrentLanguageTable["ID_ENTER_NEW_OPTION_KEY"], string.Empty, string.Empty, UInt32.MaxValue,0,10,0,E_PIN.NULL) == DialogResult.OK )
 		   {
-			   uint SoftOptionKey = SOLRELIO.Program.mMainView.mNumberEntry.GetResultUInt32();
+			   uint SoftOptionKey = DPI.Program.mMainView.mNumberEntry.GetResultUInt32();
 		   }
 		}
 
 		//! Disables all soft options.
 		public void DisableSoftOptions()
 		{
-			SOLRELIO.Program.mMainView.mMenu.ItemAvailable(SOLRELIO.Menu.cMenu.E_ARTICLE.TASK_LEAK_TEST,false);
-			SOLRELIO.Program.mMainView.mMenu.ItemAvailable(SOLRELIO.Menu.cMenu.E_ARTICLE.AERONAUTICAL,false);
-			SOLRELIO.Program.mMainView.mMenu.ItemAvailable(SOLRELIO.Menu.cMenu.E_ARTICLE.AERONAUTICAL_SETUP,false);
+			DPI.Program.mMainView.mMenu.ItemAvailable(DPI.Menu.cMenu.E_ARTICLE.TASK_LEAK_TEST,false);
+			DPI.Program.mMainView.mMenu.ItemAvailable(DPI.Menu.cMenu.E_ARTICLE.AERONAUTICAL,false);
+			DPI.Program.mMainView.mMenu.ItemAvailable(DPI.Menu.cMenu.E_ARTICLE.AERONAUTICAL_SETUP,false);
 
-			SOLRELIO.Program.MyInstrument.LeakTestTaskEnabled = false;
-			SOLRELIO.Program.MyInstrument.SwitchTestTaskEnabled = false;
-			SOLRELIO.Program.MyInstrument.AeronauticalTaskEnabled = false;
-			SOLRELIO.Program.MyInstrument.EthernetEnabled = true;
+			DPI.Program.MyInstrument.LeakTestTaskEnabled = false;
+			DPI.Program.MyInstrument.SwitchTestTaskEnabled = false;
+			DPI.Program.MyInstrument.AeronauticalTaskEnabled = false;
+			DPI.Program.MyInstrument.EthernetEnabled = true;
 		}
 
 		//! Enables all fitted soft options.
 		public void EnableSoftOptions()
 		{
-			uint NumberOfSoftOptions = SOLRELIO.Program.MyInstrument.GetNumberOfSoftOptionsFitted();
-			uint SerialNumber = SOLRELIO.Program.MyInstrument.GetUISerialNumber();
+			uint NumberOfSoftOptions = DPI.Program.MyInstrument.GetNumberOfSoftOptionsFitted();
+			uint SerialNumber = DPI.Program.MyInstrument.GetUISerialNumber();
 
 			// Switch test is turned on whatever keys are stored, before any key is decoded.
-			SOLRELIO.Program.MyInstrument.SwitchTestTaskEnabled = true;
+			DPI.Program.MyInstrument.SwitchTestTaskEnabled = true;
 			
 			// Slots are numbered from 1 because StoreSoftOptions increments the count before
 			// naming the slot. With zero keys fitted the loop does not run and nothing is enabled
@@ -86,7 +86,7 @@ namespace Instrument
 				// character, including the leading space, or the stored key is not found.
 				string SoftOption = " SOFT OPTION FITTED "+Index.ToString();
 					
-				uint	TestKey = SOLRELIO.Program.MyInstrument.GetSoftOptionFitted(SoftOption);
+				uint	TestKey = DPI.Program.MyInstrument.GetSoftOptionFitted(SoftOption);
 	
 				// Every stored key is decoded again against the current serial number, so a key is
 				// only honoured for the serial it was issued for.
@@ -97,33 +97,33 @@ namespace Instrument
 				// test bit, and the else branch would otherwise enable leak test for it.
 				if ( ( TestStatus&AERONAUTICAL_MILITARY ) == AERONAUTICAL_MILITARY )
 				{
-					SOLRELIO.Program.MyInstrument.AeronauticalMilitaryTaskEnabled = true;
-					SOLRELIO.Program.mMainView.mMenu.ItemAvailable(SOLRELIO.Menu.cMenu.E_ARTICLE.AERONAUTICAL,true);
-					SOLRELIO.Program.mMainView.mMenu.ItemAvailable(SOLRELIO.Menu.cMenu.E_ARTICLE.AERONAUTICAL_SETUP,true);
+					DPI.Program.MyInstrument.AeronauticalMilitaryTaskEnabled = true;
+					DPI.Program.mMainView.mMenu.ItemAvailable(DPI.Menu.cMenu.E_ARTICLE.AERONAUTICAL,true);
+					DPI.Program.mMainView.mMenu.ItemAvailable(DPI.Menu.cMenu.E_ARTICLE.AERONAUTICAL_SETUP,true);
 				}
 				else
 				{
 					if ( ( TestStatus &LEAK_TEST ) == LEAK_TEST ) 
 					{
-						SOLRELIO.Program.MyInstrument.LeakTestTaskEnabled = true;
-						SOLRELIO.Program.mMainView.mMenu.ItemAvailable(SOLRELIO.Menu.cMenu.E_ARTICLE.TASK_LEAK_TEST,true);
+						DPI.Program.MyInstrument.LeakTestTaskEnabled = true;
+						DPI.Program.mMainView.mMenu.ItemAvailable(DPI.Menu.cMenu.E_ARTICLE.TASK_LEAK_TEST,true);
 					}
 
 					if ( ( TestStatus &SWITCH_TEST ) == SWITCH_TEST ) 
 					{
-						SOLRELIO.Program.MyInstrument.SwitchTestTaskEnabled = true;
+						DPI.Program.MyInstrument.SwitchTestTaskEnabled = true;
 					}
 					
 					if ( ( TestStatus &AERONAUTICAL ) == AERONAUTICAL )
 				    {
-						SOLRELIO.Program.MyInstrument.AeronauticalTaskEnabled = true;
-						SOLRELIO.Program.mMainView.mMenu.ItemAvailable(SOLRELIO.Menu.cMenu.E_ARTICLE.AERONAUTICAL,true);
-						SOLRELIO.Program.mMainView.mMenu.ItemAvailable(SOLRELIO.Menu.cMenu.E_ARTICLE.AERONAUTICAL_SETUP, true);
+						DPI.Program.MyInstrument.AeronauticalTaskEnabled = true;
+						DPI.Program.mMainView.mMenu.ItemAvailable(DPI.Menu.cMenu.E_ARTICLE.AERONAUTICAL,true);
+						DPI.Program.mMainView.mMenu.ItemAvailable(DPI.Menu.cMenu.E_ARTICLE.AERONAUTICAL_SETUP, true);
 					} 
 					
-					SOLRELIO.Program.MyInstrument.EthernetEnabled = true;
-					SOLRELIO.Program.mMainView.mMenu.ItemAvailable(SOLRELIO.Menu.cMenu.E_ARTICLE.ETHERNET_SCPI, true);
-					SOLRELIO.Program.mMainView.mMenu.ItemAvailable(SOLRELIO.Menu.cMenu.E_ARTICLE.ETHERNET_HISTORY, true);
+					DPI.Program.MyInstrument.EthernetEnabled = true;
+					DPI.Program.mMainView.mMenu.ItemAvailable(DPI.Menu.cMenu.E_ARTICLE.ETHERNET_SCPI, true);
+					DPI.Program.mMainView.mMenu.ItemAvailable(DPI.Menu.cMenu.E_ARTICLE.ETHERNET_HISTORY, true);
 				}
 			}
 		}
@@ -131,16 +131,16 @@ namespace Instrument
 		//! Called each time a valid option key is entered to allow the system to count the fitted options.
 		public void StoreSoftOptions(uint Key)
 		{
-			uint Options = SOLRELIO.Program.MyInstrument.GetNumberOfSoftOptionsFitted();
+			uint Options = DPI.Program.MyInstrument.GetNumberOfSoftOptionsFitted();
 			
 			// The count is incremented before the slot name is built, so the first key goes to
 			// slot 1 and slot N always holds the Nth key stored.
 			Options++;
-			SOLRELIO.Program.MyInstrument.SetNumberOfSoftOptionsFitted(Options);
+			DPI.Program.MyInstrument.SetNumberOfSoftOptionsFitted(Options);
 
 			// Save the requested soft option.
 			string SoftOption = " SOFT OPTION FITTED "+Options.ToString();
-			SOLRELIO.Program.MyInstrument.SetSoftOptionFitted(SoftOption, Key);
+			DPI.Program.MyInstrument.SetSoftOptionFitted(SoftOption, Key);
 		}
 
 		//! Soft option key entered by User
@@ -149,7 +149,7 @@ namespace Instrument
             bool bValidKey = false;
 
 			//! Get the UI serial number and pass it in as a key parameter
-			uint serial_number = SOLRELIO.Program.MyInstrument.GetUISerialNumber();
+			uint serial_number = DPI.Program.MyInstrument.GetUISerialNumber();
 	
 			ushort features = getOption(serial_number, key);
 
@@ -167,29 +167,29 @@ namespace Instrument
 				// test message, which would otherwise also match.
 				if ((features & AERONAUTICAL_MILITARY) == AERONAUTICAL_MILITARY)
 				{
-					SOLRELIO.Program.MyInstrument.AeronauticalMilitaryTaskEnabled = true;
-                    message += ((string)SOLRELIO.View.DView.CurrentLanguageTable["ID_AERONAUTICAL_MILITARY_OPTION_IS_ENABLED"] + "\r\n");
+					DPI.Program.MyInstrument.AeronauticalMilitaryTaskEnabled = true;
+                    message += ((string)DPI.View.DView.CurrentLanguageTable["ID_AERONAUTICAL_MILITARY_OPTION_IS_ENABLED"] + "\r\n");
 
 				}
 				else
 				{
 					if ((features & LEAK_TEST) == LEAK_TEST)
 					{
-						message += ((string)SOLRELIO.View.DView.CurrentLanguageTable["ID_LEAK_TEST_OPTION_IS_ENABLED"] + "\r\n");
+						message += ((string)DPI.View.DView.CurrentLanguageTable["ID_LEAK_TEST_OPTION_IS_ENABLED"] + "\r\n");
 					}
 			
 					if ( ( features & AERONAUTICAL ) == AERONAUTICAL )
 					{
-						message += ((string)SOLRELIO.View.DView.CurrentLanguageTable["ID_AERONAUTICAL_OPTION_IS_ENABLED"] + "\r\n");
+						message += ((string)DPI.View.DView.CurrentLanguageTable["ID_AERONAUTICAL_OPTION_IS_ENABLED"] + "\r\n");
                         AeronauticalTaskView.SetDefaultRanges();                  
 					
                     }
 			
 					if ( ( features & ETHERNET) == ETHERNET )
 					{
-                        message += ((string)SOLRELIO.View.DView.CurrentLanguageTable["ID_ETHERNET_OPTION_IS_ENABLED"] + "\r\n");
-                        SOLRELIO.Program.MyInstrument.SetShowLanStatus(true);
-						SOLRELIO.Program.mWebInterface.CreateWebDataFiles();
+                        message += ((string)DPI.View.DView.CurrentLanguageTable["ID_ETHERNET_OPTION_IS_ENABLED"] + "\r\n");
+                        DPI.Program.MyInstrument.SetShowLanStatus(true);
+						DPI.Program.mWebInterface.CreateWebDataFiles();
 					}
 				}
 
@@ -197,7 +197,7 @@ namespace Instrument
 				Utils.MessageBoxExLib.MessageBoxArgs ea = new Utils.MessageBoxExLib.MessageBoxArgs("ID_VALID_OPTION_KEY",
 					message,Utils.MessageBoxExLib.MessageBoxExButtons.OK, Utils.MessageBoxExLib.MessageBoxExIcon.Information, 5000, Utils.MessageBoxExLib.TimeoutResult.Timeout, null,false);
 
-				SOLRELIO.Program.mMessageBoxControl.OnEventMessageBox(ea);
+				DPI.Program.mMessageBoxControl.OnEventMessageBox(ea);
 
 				bValidKey = true;
 			}
@@ -221,7 +221,7 @@ namespace Instrument
 						Utils.MessageBoxExLib.MessageBoxExIcon.Error, 
 						0, Utils.MessageBoxExLib.TimeoutResult.Timeout, null,false);
 
-					SOLRELIO.Program.mMessageBoxControl.OnEventMessageBox(ea);
+					DPI.Program.mMessageBoxControl.OnEventMessageBox(ea);
 				}
 
 				bValidKey = false;

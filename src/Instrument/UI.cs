@@ -5,8 +5,6 @@ using System.Runtime.InteropServices;
 
 using Process = DPI.MeasureSetup.Process;
 using Utils.MessageBoxExLib;
-using CommonUtility;
-using DPI.Remote;
 
 namespace Instrument
 {

@@ -1,4 +1,3 @@
-using DPI.CommandParser.PortInterface;
 
 namespace DPI.CommandParser
 {

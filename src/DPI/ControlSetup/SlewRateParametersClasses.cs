@@ -2,7 +2,6 @@ using DPI.Classes;
 using DPI.Controls;
 using DPI.View;
 using Utils.MessageBoxExLib;
-using NORLETEC.DataController;
 
 namespace DPI.ControlSetup
 {

@@ -1,5 +1,4 @@
 using DPI.Classes;
-using DPI.Instument;
 
 using DPI.Controls;
 using DPI.View;

@@ -1,7 +1,7 @@
 using DPI.Controls;
 using DPI.View;
 using DPI.Classes;
-using DPI.Maths.Units;
+using Maths.Units;
 
 namespace DPI.MeasureSetup
 {

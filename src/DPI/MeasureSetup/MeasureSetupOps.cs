@@ -1,7 +1,6 @@
 using System;
 using DPI.Controls;
 using DPI.Classes;
-using DataTypes;
 using DPI.View;
 
 

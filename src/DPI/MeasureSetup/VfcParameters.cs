@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using DPI.View;
 using DPI.Classes;
-using DPI.Comms;
-using DPI.Utils;
 using DPI.Controls;
-using DPI.Instrument;
+using Instrument;
 using Comms;
-using Seneca.Windows.Forms.ListViewWithControls;
 
 
 namespace DPI.MeasureSetup 

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using DPI.Menu;
 using DPI.Controls;
 using DPI.Controls.Buttons;
-using DPI.Global.Images;
 
 namespace DPI.Menu
 {

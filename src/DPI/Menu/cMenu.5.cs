@@ -3,17 +3,8 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Threading;
 
-using DPI.Resources;
-using DPI.Instrument;
+using Instrument;
 using DPI.View;
-using DPI.Languages;
-using DPI.NamedMenus;
-using DPI.Common.Enums;
-using DPI.Comms.Enums;
-using DPI.View.Widgets.BWidgets;
-using DPI.Common.Structs;
-using DPI.Common.Forms;
-using DPI.Common;
 
 namespace DPI.Menu
 {

@@ -4,12 +4,10 @@ using System.Windows.Forms;
 
 using DPI.Controls.Buttons;
 using DPI.View;
-using DPI.Formula;
-using DPI.Comms;
 using DPI.DataLog;
 using DPI.DataLog.Graph;
 using DPI.Task;
-using DPI.VFC;
+using Instrument;
 using DPI.Task.Aeronautical;
 using DPI.Task.LKT;
 using DPI.Utilities;

@@ -3,21 +3,14 @@ using Microsoft.WindowsCE.Forms;
 
 using Utils;
 using Utils.MessageBoxExLib;
-using DPI.Common;
-using DPI.Common.Services;
 using DPI.Menu;
 using DPI.View;
-using DPI.Database;
-using DPI.Validation;
 using DPI.MeasureSetup;
 using DPI.GlobalSetup;
 using DPI.GlobalSetup.Status;
 using DPI.GlobalSetup.Calibration.Configuration;
-using DPI.GlobalSetup.Calibration.Maintenance;
 using DPI.GlobalSetup.Calibration.UserCalibration;
 using DPI.GlobalSetup.Calibration.Service;
-using DPI.GlobalSetup.Communications;
-using DPI.GlobalSetup.LocalTransfer;
 
 namespace DPI.Menu
 {

@@ -10,7 +10,6 @@ using DPI.Controls.Buttons;
 using DPI.View;
 using DPI.Menu;
 using DPI.Utilities;
-using DPI.Utilities.ResourceProgressControl;
 using Instrument;
 using Keys = DPI.Controls.Keypad.Keys;
 using Utils;
@@ -18,21 +17,10 @@ using DPI.Controls.Keypad;
 using DPI.Controls;
 using Utils.MessageBoxExLib;
 using System.Threading;
-using Utils.LogDebug;
-using DPI.Controls.AutoCompleteTextBox;
-using DPI.GeneratorControl;
-using DPI.PumpControl;
 
 // SPR507-2023
 using System.Xml.Serialization;
-using DPI.Communications.Sf6.Arguments;
-using DPI.Utilities.Configuration;
-using DPI.Utilities.Fieldbus;
-using DPI.HardwareInterface;
-using DPI.Utilities.InputCharacterisation;
 
-using DPI.Java;
-using DPI.Utilities.XML;
 
 
 #endregion Using Directives

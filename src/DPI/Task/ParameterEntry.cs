@@ -4,15 +4,9 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Threading;
 
-using DPI.Language;
 using DPI.Sounds;
-using DPI.Task.SelfTest;
 using DPI.View;
-using DPI.Modules.Box;
 using DPI.Controls;
-using DPI.Documents;
-using DPI.Alarms;
-using DPI.Documents.UL;
 using DPI.Controls.Buttons;
 
 namespace DPI.Task

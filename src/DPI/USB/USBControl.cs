@@ -5,8 +5,7 @@ using System.Threading;
 using System.IO.Ports;
 using Microsoft.Win32;
 using System.Diagnostics;
-using DPI.Utils;
-using DPI.Utils.MessageBoxExLib;
+using Utils.MessageBoxExLib;
 using DPI.View;
 
 namespace DPI.USB

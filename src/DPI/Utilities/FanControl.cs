@@ -1,6 +1,6 @@
 using System;
 using System.Threading;
-using Instrument.General;
+using static Instrument.General;
 using System.Runtime.InteropServices;
 
 namespace DPI.Utilities

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DPI_II.ApplicationForms;
 
 namespace DPI.Utilities
 {

@@ -10,7 +10,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Security.Cryptography;
 using Microsoft.Win32;
-using DPI.Common;
 using DPI.Utilities;
 
 namespace DPI.VXI

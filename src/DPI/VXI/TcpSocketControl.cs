@@ -8,8 +8,6 @@ using System.Threading;
 using System.Text;
 using DPI.Utilities;
 
-using DPI.General.Messages;
-using TorverioSystem;
 
 namespace DPI.VXI
 {

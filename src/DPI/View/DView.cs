@@ -6,7 +6,7 @@ using System.IO.Ports;
 using Microsoft.WindowsCE.Forms;
 using System.Collections;
 using System.IO;
-using DPI.Task.ParameterEntry;
+using static DPI.Task.ParameterEntry;
 using DPI.Classes;
 using DPI.Controls;
 using DPI.Controls.Buttons;

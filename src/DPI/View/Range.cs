@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
-using DPI.View.Dialog;
 using DPI.View;
 using System.IO;
 using Utils;

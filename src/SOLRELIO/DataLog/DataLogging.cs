@@ -6,16 +6,16 @@ using System.Text;
 using System.IO;
 using System.Windows.Forms;
 
-using SOLRELIO.Utilities;
+using DPI.Utilities;
 using Utils.MessageBoxExLib;
-using Controls = SOLRELIO.Controls;
-using DTask = SOLRELIO.Utilities.FileTools;
+using Controls = DPI.Controls;
+using DTask = DPI.Utilities.FileTools;
 using System.Collections;
 
 using Instrument;
-using SOLRELIO.Utilities.LowLevel;
+using DPI.Utilities.LowLevel;
 
-namespace SOLRELIO.DataLog
+namespace DPI.DataLog
 {
     public class DataLogging
     {
@@ -117,7 +117,7 @@ namespace SOLRELIO.DataLog
 
         public void CheckStorageAvailable()
         {
-            if (SOLRELIO.Utilities.FileTools.IsDirMassStorageAndPresent(SD_CARD))
+            if (DPI.Utilities.FileTools.IsDirMassStorageAndPresent(SD_CARD))
             {
                 m_bEnabled = true;
                 if (!Directory.Exists(LoggingPath))
@@ -466,7 +466,7 @@ namespace SOLRELIO.DataLog
                     String StatusUnits;
                     String FuncUnits;
 
-                    Units = Program.MyInstrument.mPressureUnits.GetBaseUnitsString(SOLRELIO.View.E_DISPLAY_AREA.MAIN);
+                    Units = Program.MyInstrument.mPressureUnits.GetBaseUnitsString(DPI.View.E_DISPLAY_AREA.MAIN);
 
                     E_AERONAUTICAL_MODE eMain;
                     E_AERONAUTICAL_MODE eStatus;
@@ -476,9 +476,9 @@ namespace SOLRELIO.DataLog
                     eStatus = Program.MyInstrument.GetStatusAeronauticalMode();
                     eFunction = Program.MyInstrument.GetFunctionAeronauticalMode();
                     
-                    Units = SOLRELIO.Task.Aeronautical.AeronauticalTaskView.GetUnits(eMain);
-                    StatusUnits = SOLRELIO.Task.Aeronautical.AeronauticalTaskView.GetUnits(eStatus);
-                    FuncUnits = SOLRELIO.Task.Aeronautical.AeronauticalTaskView.GetUnits(eFunction);
+                    Units = DPI.Task.Aeronautical.AeronauticalTaskView.GetUnits(eMain);
+                    StatusUnits = DPI.Task.Aeronautical.AeronauticalTaskView.GetUnits(eStatus);
+                    FuncUnits = DPI.Task.Aeronautical.AeronauticalTaskView.GetUnits(eFunction);
                     
                     sw.WriteLine(GetDisplayparams(eMain, Units, nDataAreas++));
                     sw.WriteLine(GetDisplayparams(eStatus, StatusUnits, nDataAreas++));
@@ -487,10 +487,10 @@ namespace SOLRELIO.DataLog
                 }
                 else if (eTask == E_INSTRUMENT_TASK.AIRFIELD)
                 {
-                    Units = Program.MyInstrument.mPressureUnits.GetBaseUnitsString(SOLRELIO.View.E_DISPLAY_AREA.MAIN);
+                    Units = Program.MyInstrument.mPressureUnits.GetBaseUnitsString(DPI.View.E_DISPLAY_AREA.MAIN);
                     
-                    String StatusUnits = Program.MyInstrument.mPressureUnits.GetBaseUnitsString(SOLRELIO.View.E_DISPLAY_AREA.STATUS);
-                    String FuncUnits = Program.MyInstrument.mPressureUnits.GetBaseUnitsString(SOLRELIO.View.E_DISPLAY_AREA.FUNCTION);
+                    String StatusUnits = Program.MyInstrument.mPressureUnits.GetBaseUnitsString(DPI.View.E_DISPLAY_AREA.STATUS);
+                    String FuncUnits = Program.MyInstrument.mPressureUnits.GetBaseUnitsString(DPI.View.E_DISPLAY_AREA.FUNCTION);
                     
                     E_AIRFIELD_MODE eMain;
                     E_AIRFIELD_MODE eStatus;
@@ -504,22 +504,22 @@ namespace SOLRELIO.DataLog
                 }
                 else
                 {
-                    Units = Program.MyInstrument.mPressureUnits.GetBaseUnitsString(SOLRELIO.View.E_DISPLAY_AREA.MAIN);
+                    Units = Program.MyInstrument.mPressureUnits.GetBaseUnitsString(DPI.View.E_DISPLAY_AREA.MAIN);
                     
                     // For other tasks, the units text of each area is prefixed with that area's
                     // positive full-scale value, converted from base units and formatted with the
                     // area's own format spec.
-                    double dFS = Program.MyInstrument.ConvertFromBaseUnits(Program.mMainView.mRange[(int)Program.MyInstrument.GetRange()].GetPosFS(), false, SOLRELIO.View.E_DISPLAY_AREA.MAIN);
-                    Units = dFS.ToString(Program.MyInstrument.FormatSpec(SOLRELIO.View.E_DISPLAY_AREA.MAIN)) + Units;
+                    double dFS = Program.MyInstrument.ConvertFromBaseUnits(Program.mMainView.mRange[(int)Program.MyInstrument.GetRange()].GetPosFS(), false, DPI.View.E_DISPLAY_AREA.MAIN);
+                    Units = dFS.ToString(Program.MyInstrument.FormatSpec(DPI.View.E_DISPLAY_AREA.MAIN)) + Units;
 
-                    String StatusUnits = Program.MyInstrument.mPressureUnits.GetBaseUnitsString(SOLRELIO.View.E_DISPLAY_AREA.STATUS);
+                    String StatusUnits = Program.MyInstrument.mPressureUnits.GetBaseUnitsString(DPI.View.E_DISPLAY_AREA.STATUS);
                     
-                    double daFS = Program.MyInstrument.ConvertFromBaseUnits(Program.mMainView.mRange[(int)Program.MyInstrument.GetStatusRange()].GetPosFS(), false, SOLRELIO.View.E_DISPLAY_AREA.STATUS);
-                    StatusUnits = daFS.ToString(Program.MyInstrument.FormatSpec(SOLRELIO.View.E_DISPLAY_AREA.STATUS)) + StatusUnits;
+                    double daFS = Program.MyInstrument.ConvertFromBaseUnits(Program.mMainView.mRange[(int)Program.MyInstrument.GetStatusRange()].GetPosFS(), false, DPI.View.E_DISPLAY_AREA.STATUS);
+                    StatusUnits = daFS.ToString(Program.MyInstrument.FormatSpec(DPI.View.E_DISPLAY_AREA.STATUS)) + StatusUnits;
                     
-                    String FuncUnits = Program.MyInstrument.mPressureUnits.GetBaseUnitsString(SOLRELIO.View.E_DISPLAY_AREA.FUNCTION);
-                    double dFuncFS = Program.MyInstrument.ConvertFromBaseUnits(Program.mMainView.mRange[(int)Program.MyInstrument.GetFunctionRange()].GetPosFS(), false, SOLRELIO.View.E_DISPLAY_AREA.FUNCTION);
-                    FuncUnits = dFuncFS.ToString(Program.MyInstrument.FormatSpec(SOLRELIO.View.E_DISPLAY_AREA.FUNCTION)) + FuncUnits;
+                    String FuncUnits = Program.MyInstrument.mPressureUnits.GetBaseUnitsString(DPI.View.E_DISPLAY_AREA.FUNCTION);
+                    double dFuncFS = Program.MyInstrument.ConvertFromBaseUnits(Program.mMainView.mRange[(int)Program.MyInstrument.GetFunctionRange()].GetPosFS(), false, DPI.View.E_DISPLAY_AREA.FUNCTION);
+                    FuncUnits = dFuncFS.ToString(Program.MyInstrument.FormatSpec(DPI.View.E_DISPLAY_AREA.FUNCTION)) + FuncUnits;
                 
                     E_FUNCTION_AREA eFunctionArea = Program.MyInstrument.GetFunctionAreaCondition();
                     E_STATUS_AREA eStatusArea = (E_STATUS_AREA)Program.MyInstrument.GetStatusAreaCondition();
@@ -548,7 +548,7 @@ namespace SOLRELIO.DataLog
             sensorHeader.Append("Date,Time,");
             // One column per SPI range is always written, with a blank column for a sensor that is
             // not connected. This keeps the column positions fixed whichever sensors are present.
-            for (SOLRELIO.View.E_RANGE eRange = SOLRELIO.View.E_RANGE.RANGE_SPI1; eRange <= SOLRELIO.View.E_RANGE.RANGE_SPI4; eRange++)
+            for (DPI.View.E_RANGE eRange = DPI.View.E_RANGE.RANGE_SPI1; eRange <= DPI.View.E_RANGE.RANGE_SPI4; eRange++)
             {
                 if (Program.mMainView.mRange[(int)eRange].GetSensorConnected())
                 {
@@ -585,12 +585,12 @@ namespace SOLRELIO.DataLog
             if (eStatusArea == E_STATUS_AREA.SECOND_RANGE)
             {
                 visible = true;
-                st += visible.ToString() + m_Delim + eStatusArea.ToString() + m_Delim + units + m_Delim + Program.MyInstrument.FormatSpec(SOLRELIO.View.E_DISPLAY_AREA.STATUS) + m_Delim + "SN" + SerialNumber;
+                st += visible.ToString() + m_Delim + eStatusArea.ToString() + m_Delim + units + m_Delim + Program.MyInstrument.FormatSpec(DPI.View.E_DISPLAY_AREA.STATUS) + m_Delim + "SN" + SerialNumber;
             }
             else if (eStatusArea == E_STATUS_AREA.RATE_OF_CHANGE)
             {
                 String sUnits = Program.MyInstrument.mPressureUnits.GetUnitsString();
-                String sUnitsDesc = (Program.MyInstrument.GetPressureRate() == 0) ? (String)SOLRELIO.View.DView.CurrentLanguageTable["ID_PER_SEC"] : (String)SOLRELIO.View.DView.CurrentLanguageTable["ID_PER_MIN"];
+                String sUnitsDesc = (Program.MyInstrument.GetPressureRate() == 0) ? (String)DPI.View.DView.CurrentLanguageTable["ID_PER_SEC"] : (String)DPI.View.DView.CurrentLanguageTable["ID_PER_MIN"];
                 st += visible.ToString() + m_Delim + eStatusArea.ToString() + m_Delim + sUnits + sUnitsDesc;
             }
             else
@@ -608,7 +608,7 @@ namespace SOLRELIO.DataLog
             if (eThirdArea == E_FUNCTION_AREA.THIRD_RANGE)
             {
                 visible = true;
-                st += visible.ToString() + m_Delim + eThirdArea.ToString() + m_Delim + units + m_Delim + Program.MyInstrument.FormatSpec(SOLRELIO.View.E_DISPLAY_AREA.FUNCTION) + m_Delim + "SN" + SerialNumber;
+                st += visible.ToString() + m_Delim + eThirdArea.ToString() + m_Delim + units + m_Delim + Program.MyInstrument.FormatSpec(DPI.View.E_DISPLAY_AREA.FUNCTION) + m_Delim + "SN" + SerialNumber;
             }
             else if (eThirdArea == E_FUNCTION_AREA.P1_P2 || eThirdArea == E_FUNCTION_AREA.P2_P1 || eThirdArea == E_FUNCTION_AREA.P1_P2_SUM)
             {
@@ -648,7 +648,7 @@ namespace SOLRELIO.DataLog
                 case  E_AIRFIELD_MODE.BAROMETER:
                     visible = true;
                     st += visible.ToString() + m_Delim + eArea.ToString() + m_Delim + units + m_Delim + 
-                        Program.MyInstrument.FormatSpec(SOLRELIO.View.E_DISPLAY_AREA.MAIN);
+                        Program.MyInstrument.FormatSpec(DPI.View.E_DISPLAY_AREA.MAIN);
                     break;
                 default:
                     st += visible.ToString() + m_Delim + eArea.ToString();

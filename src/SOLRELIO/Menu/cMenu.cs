@@ -5,17 +5,17 @@ using System.Windows.Forms;
 
 using Utils.MessageBoxExLib;
 
-using SOLRELIO.Utilities;
-using SOLRELIO.View;
-using SOLRELIO.MeasureSetup;
-using SOLRELIO.VXI;
+using DPI.Utilities;
+using DPI.View;
+using DPI.MeasureSetup;
+using DPI.VXI;
 
 
 #region Page Menus
 
-namespace SOLRELIO.Menu
+namespace DPI.Menu
 {
-	public partial class cMenu : SOLRELIO.View.DView
+	public partial class cMenu : DPI.View.DView
 	{	
 		#region Local Variables
 		
@@ -115,15 +115,15 @@ namespace SOLRELIO.Menu
 		public int mVFC_1_DIAGNOSTICS;
 		public int mVFC_2_DIAGNOSTICS;
         private System.Windows.Forms.Label MenuLabel;
-        private SOLRELIO.Controls.Buttons.bcBase bc1;
-        private SOLRELIO.Controls.Buttons.bcBase bc2;
-        private SOLRELIO.Controls.Buttons.bcBase bc3;
-        private SOLRELIO.Controls.Buttons.bcBase bc4;
-        private SOLRELIO.Controls.Buttons.bcBase bc5;
-        private SOLRELIO.Controls.Buttons.bcBase bc6;
-        private SOLRELIO.Controls.Buttons.bcBase bcMore;
-        private SOLRELIO.Controls.Buttons.bcBase bcBack;
-        private SOLRELIO.Controls.Buttons.bcBase bcHome;
+        private DPI.Controls.Buttons.bcBase bc1;
+        private DPI.Controls.Buttons.bcBase bc2;
+        private DPI.Controls.Buttons.bcBase bc3;
+        private DPI.Controls.Buttons.bcBase bc4;
+        private DPI.Controls.Buttons.bcBase bc5;
+        private DPI.Controls.Buttons.bcBase bc6;
+        private DPI.Controls.Buttons.bcBase bcMore;
+        private DPI.Controls.Buttons.bcBase bcBack;
+        private DPI.Controls.Buttons.bcBase bcHome;
 
 		int		MenuIndex;
 		E_DISPLAY_AREA	CurrentContext;
@@ -135,7 +135,7 @@ namespace SOLRELIO.Menu
 		void DoPressureZeroMain ()
 		{
 			// if it is the Aeronautical Task, determine the range,
-			if (typeof(SOLRELIO.Task.Aeronautical.AeronauticalTaskView) == Program.mMainView.mTaskView.GetType ())
+			if (typeof(DPI.Task.Aeronautical.AeronauticalTaskView) == Program.mMainView.mTaskView.GetType ())
 			{
 				// based on the aeronautical mode
 				switch (Program.MyInstrument.GetMainAeronauticalMode ())
@@ -176,7 +176,7 @@ namespace SOLRELIO.Menu
 		void DoPressureZeroStatus ()
 		{
 			// if it is the Aeronautical Task, determine the range,
-			if (typeof(SOLRELIO.Task.Aeronautical.AeronauticalTaskView) == Program.mMainView.mTaskView.GetType ())
+			if (typeof(DPI.Task.Aeronautical.AeronauticalTaskView) == Program.mMainView.mTaskView.GetType ())
 			{
 				// based on the aeronautical mode
 				switch (Program.MyInstrument.GetStatusAeronauticalMode ())
@@ -213,7 +213,7 @@ namespace SOLRELIO.Menu
 		void DoPressureZeroFunction ()
 		{
 			// if it is the Aeronautical Task, determine the range,
-			if (typeof(SOLRELIO.Task.Aeronautical.AeronauticalTaskView) == Program.mMainView.mTaskView.GetType ())
+			if (typeof(DPI.Task.Aeronautical.AeronauticalTaskView) == Program.mMainView.mTaskView.GetType ())
 			{
 				// based on the aeronautical mode
 				switch (Program.MyInstrument.GetFunctionAeronauticalMode ())
@@ -286,7 +286,7 @@ namespace SOLRELIO.Menu
 				// screen.
 				Program.mMainView.mMenu.HideAll ();
 				
-				if (typeof(SOLRELIO.Task.Aeronautical.AeronauticalTaskView) == Program.mMainView.mTaskView.GetType ())
+				if (typeof(DPI.Task.Aeronautical.AeronauticalTaskView) == Program.mMainView.mTaskView.GetType ())
 				{
 					// One zero request sets at most one flag. They are checked in main, status,
 					// function order, and clearing the flag here keeps the next request from
@@ -358,7 +358,7 @@ namespace SOLRELIO.Menu
 		{
 			if (Program.MyInstrument.GetTask () == Instrument.E_INSTRUMENT_TASK.AIRFIELD)
 			{
-				SOLRELIO.Task.AirField.AirfieldTaskView.SetAirFieldDisplay (GetContext ());
+				DPI.Task.AirField.AirfieldTaskView.SetAirFieldDisplay (GetContext ());
 			}
 			else if (Program.MyInstrument.GetTask () == Instrument.E_INSTRUMENT_TASK.AERONAUTICAL)
 			{
@@ -366,7 +366,7 @@ namespace SOLRELIO.Menu
 				// one of altitude or airspeed.
 				if (Program.MyInstrument.GetAltitudeRange () != 0 || Program.MyInstrument.GetAirspeedRange () != 0)
 				{
-					SOLRELIO.Task.Aeronautical.AeronauticalTaskView.SetAeronauticalDisplay (GetContext ());
+					DPI.Task.Aeronautical.AeronauticalTaskView.SetAeronauticalDisplay (GetContext ());
 				}
 				else
 				{
@@ -383,7 +383,7 @@ namespace SOLRELIO.Menu
 			}
 			else
 			{
-				int n_ranges = SOLRELIO.View.Range.GetNumberOfRanges ();
+				int n_ranges = DPI.View.Range.GetNumberOfRanges ();
 				
 				// With no sensors the range page has nothing to offer, so a warning is shown
 				// instead.
@@ -414,22 +414,22 @@ namespace SOLRELIO.Menu
 
 		void DoPercentage ()
 		{
-			Program.mMainView.ShowParametersPage (new SOLRELIO.MeasureSetup.Process.PercentageParameters (0));
+			Program.mMainView.ShowParametersPage (new DPI.MeasureSetup.Process.PercentageParameters (0));
 		}
 
 		void DoPressureFilter ()
 		{
-			SOLRELIO.MeasureSetup.Process.PressureFilterParameters parameters = null;
+			DPI.MeasureSetup.Process.PressureFilterParameters parameters = null;
 			
-			if (typeof(SOLRELIO.Task.LKT.AirspeedLKTTaskView) == Program.mMainView.mTaskView.GetType ())
+			if (typeof(DPI.Task.LKT.AirspeedLKTTaskView) == Program.mMainView.mTaskView.GetType ())
 			{
-				parameters = new SOLRELIO.MeasureSetup.Process.AirspeedFilterParameters (0);
+				parameters = new DPI.MeasureSetup.Process.AirspeedFilterParameters (0);
 			}
-			else if (typeof(SOLRELIO.Task.LKT.AltitudeLKTTaskView) == Program.mMainView.mTaskView.GetType ())
+			else if (typeof(DPI.Task.LKT.AltitudeLKTTaskView) == Program.mMainView.mTaskView.GetType ())
 			{
-				parameters = new SOLRELIO.MeasureSetup.Process.AltitudeFilterParameters (0);
+				parameters = new DPI.MeasureSetup.Process.AltitudeFilterParameters (0);
 			}
-			else if (typeof(SOLRELIO.Task.Aeronautical.AeronauticalTaskView) == Program.mMainView.mTaskView.GetType ())
+			else if (typeof(DPI.Task.Aeronautical.AeronauticalTaskView) == Program.mMainView.mTaskView.GetType ())
 			{
 				// Each aeronautical area gets its own filter page: main altitude, status airspeed,
 				// function Mach.
@@ -437,26 +437,26 @@ namespace SOLRELIO.Menu
 				{
 					case E_DISPLAY_AREA.MAIN:
 					{
-						parameters = new SOLRELIO.MeasureSetup.Process.AltitudeFilterParameters (0);
+						parameters = new DPI.MeasureSetup.Process.AltitudeFilterParameters (0);
 						break;
 					}
 					
 					case E_DISPLAY_AREA.STATUS:
 					{
-						parameters = new SOLRELIO.MeasureSetup.Process.AirspeedFilterParameters (0);
+						parameters = new DPI.MeasureSetup.Process.AirspeedFilterParameters (0);
 						break;
 					}
 					
 					case E_DISPLAY_AREA.FUNCTION:
 					{
-						parameters = new SOLRELIO.MeasureSetup.Process.MachFilterParameters (0);
+						parameters = new DPI.MeasureSetup.Process.MachFilterParameters (0);
 						break;
 					}
 				}
 			}
 			else
 			{
-				parameters = new SOLRELIO.MeasureSetup.Process.PressureFilterParameters (0);
+				parameters = new DPI.MeasureSetup.Process.PressureFilterParameters (0);
 			}
 			
 			Program.mMainView.ShowParametersPage (parameters);
@@ -464,17 +464,17 @@ namespace SOLRELIO.Menu
 
 		void DoAltitudeFilter ()
 		{
-			Program.mMainView.ShowParametersPage (new SOLRELIO.MeasureSetup.Process.AltitudeFilterParameters (0));
+			Program.mMainView.ShowParametersPage (new DPI.MeasureSetup.Process.AltitudeFilterParameters (0));
 		}
 
 		void DoAirspeedFilter ()
 		{
-			Program.mMainView.ShowParametersPage (new SOLRELIO.MeasureSetup.Process.AirspeedFilterParameters (0));
+			Program.mMainView.ShowParametersPage (new DPI.MeasureSetup.Process.AirspeedFilterParameters (0));
 		}
 
 		void DoMaxMin ()
 		{
-			Program.mMainView.ShowParametersPage (new SOLRELIO.MeasureSetup.Process.PeakParameters (0));
+			Program.mMainView.ShowParametersPage (new DPI.MeasureSetup.Process.PeakParameters (0));
 		}
 
 		void DoMaxMinReset ()
@@ -490,22 +490,22 @@ namespace SOLRELIO.Menu
 
 		void DoRangeCompare ()
 		{
-			Program.mMainView.ShowParametersPage (new SOLRELIO.MeasureSetup.Process.RangeCompareParameters (0));
+			Program.mMainView.ShowParametersPage (new DPI.MeasureSetup.Process.RangeCompareParameters (0));
 		}
 
 		void DoTare ()
 		{
-			SOLRELIO.MeasureSetup.Process.TareParameters parameters = null;
+			DPI.MeasureSetup.Process.TareParameters parameters = null;
 			
-			if (typeof(SOLRELIO.Task.LKT.AirspeedLKTTaskView) == Program.mMainView.mTaskView.GetType ())
+			if (typeof(DPI.Task.LKT.AirspeedLKTTaskView) == Program.mMainView.mTaskView.GetType ())
 			{
-				parameters = new SOLRELIO.MeasureSetup.Process.AirspeedTareParameters (0);
+				parameters = new DPI.MeasureSetup.Process.AirspeedTareParameters (0);
 			}
-			else if (typeof(SOLRELIO.Task.LKT.AltitudeLKTTaskView) == Program.mMainView.mTaskView.GetType ())
+			else if (typeof(DPI.Task.LKT.AltitudeLKTTaskView) == Program.mMainView.mTaskView.GetType ())
 			{
-				parameters = new SOLRELIO.MeasureSetup.Process.AltitudeDatumParameters (0);
+				parameters = new DPI.MeasureSetup.Process.AltitudeDatumParameters (0);
 			}
-			else if (typeof(SOLRELIO.Task.Aeronautical.AeronauticalTaskView) == Program.mMainView.mTaskView.GetType ())
+			else if (typeof(DPI.Task.Aeronautical.AeronauticalTaskView) == Program.mMainView.mTaskView.GetType ())
 			{
 				switch (GetContext ())
 				{
@@ -520,11 +520,11 @@ namespace SOLRELIO.Menu
 						// assigned, and falls back to airspeed tare.
 						if (Program.MyInstrument.GetAltitudeRange () != 0)
 						{
-							parameters = new SOLRELIO.MeasureSetup.Process.AltitudeDatumParameters (0);
+							parameters = new DPI.MeasureSetup.Process.AltitudeDatumParameters (0);
 						}
 						else if (Program.MyInstrument.GetAirspeedRange () != 0)
 						{
-							parameters = new SOLRELIO.MeasureSetup.Process.AirspeedTareParameters (0);
+							parameters = new DPI.MeasureSetup.Process.AirspeedTareParameters (0);
 						}
 						break;
 					}
@@ -536,15 +536,15 @@ namespace SOLRELIO.Menu
 						// assigned, the status area follows that one.
 						if ((Program.MyInstrument.GetAltitudeRange () != 0) && (Program.MyInstrument.GetAirspeedRange () != 0))
 						{
-							parameters = new SOLRELIO.MeasureSetup.Process.AirspeedTareParameters (0);
+							parameters = new DPI.MeasureSetup.Process.AirspeedTareParameters (0);
 						}
 						else if (Program.MyInstrument.GetAltitudeRange () != 0)
 						{
-							parameters = new SOLRELIO.MeasureSetup.Process.AltitudeDatumParameters (0);
+							parameters = new DPI.MeasureSetup.Process.AltitudeDatumParameters (0);
 						}
 						else
 						{
-							parameters = new SOLRELIO.MeasureSetup.Process.AirspeedTareParameters (0);
+							parameters = new DPI.MeasureSetup.Process.AirspeedTareParameters (0);
 						}
 						break;
 					}
@@ -552,7 +552,7 @@ namespace SOLRELIO.Menu
 			}
 			else
 			{
-				parameters = new SOLRELIO.MeasureSetup.Process.TareParameters (0);
+				parameters = new DPI.MeasureSetup.Process.TareParameters (0);
 			}
 			
 			Program.mMainView.ShowParametersPage (parameters);
@@ -560,12 +560,12 @@ namespace SOLRELIO.Menu
 
 		void DoDatum ()
 		{
-			Program.mMainView.ShowParametersPage (new SOLRELIO.MeasureSetup.Process.AltitudeDatumParameters (0));
+			Program.mMainView.ShowParametersPage (new DPI.MeasureSetup.Process.AltitudeDatumParameters (0));
 		}
 
 		void DoPressureRate ()
 		{
-			Program.mMainView.ShowParametersPage (new SOLRELIO.MeasureSetup.Process.PressureRateParameters ((int)Program.MyInstrument.GetPressureRate ()));
+			Program.mMainView.ShowParametersPage (new DPI.MeasureSetup.Process.PressureRateParameters ((int)Program.MyInstrument.GetPressureRate ()));
 		}
 
 		void CannotSelectThisTask ()
@@ -710,7 +710,7 @@ namespace SOLRELIO.Menu
 
 		void DoUnits ()
 		{
-			if (typeof(SOLRELIO.Task.Aeronautical.AeronauticalTaskView) == Program.mMainView.mTaskView.GetType ())
+			if (typeof(DPI.Task.Aeronautical.AeronauticalTaskView) == Program.mMainView.mTaskView.GetType ())
 			{
 				switch (GetContext ())
 				{
@@ -733,11 +733,11 @@ namespace SOLRELIO.Menu
 					}
 				}
 			}
-			else if (typeof(SOLRELIO.Task.LKT.AltitudeLKTTaskView) == Program.mMainView.mTaskView.GetType ())
+			else if (typeof(DPI.Task.LKT.AltitudeLKTTaskView) == Program.mMainView.mTaskView.GetType ())
 			{
 				DoAltitudeUnits ();
 			}
-			else if (typeof(SOLRELIO.Task.LKT.AirspeedLKTTaskView) == Program.mMainView.mTaskView.GetType ())
+			else if (typeof(DPI.Task.LKT.AirspeedLKTTaskView) == Program.mMainView.mTaskView.GetType ())
 			{
 				DoAirspeedUnits ();
 			}
@@ -745,7 +745,7 @@ namespace SOLRELIO.Menu
 			{
 				// Outside the aeronautical and LKT tasks, the page always starts from the main
 				// pressure unit, whatever the context.
-				Program.mMainView.ShowParametersPage (new SOLRELIO.MeasureSetup.PressureUnitsParameters (
+				Program.mMainView.ShowParametersPage (new DPI.MeasureSetup.PressureUnitsParameters (
 						Program.MyInstrument.GetMainPressureUnit (), GetContext ()));
 			}
 		}
@@ -805,12 +805,12 @@ namespace SOLRELIO.Menu
 
 		void DoBarometricMode ()
 		{
-			Program.mMainView.ShowParametersPage (new SOLRELIO.MeasureSetup.BarometerSetupParameters (0));
+			Program.mMainView.ShowParametersPage (new DPI.MeasureSetup.BarometerSetupParameters (0));
 		}
 
 		void DoBarographPeriod ()
 		{
-			Program.mMainView.ShowParametersPage (new SOLRELIO.Task.Barometer.BarographParameters (0));
+			Program.mMainView.ShowParametersPage (new DPI.Task.Barometer.BarographParameters (0));
 		}
 
 		void DoZeroSCM ()
@@ -827,7 +827,7 @@ namespace SOLRELIO.Menu
 			// The E_PIN value tells the number entry which PIN this entry is for; nothing here
 			// acts on the result.
 			Program.mMainView.mNumberEntry.Show (
-				SOLRELIO.Utilities.NumberEntry.E_EntryMode.PIN,
+				DPI.Utilities.NumberEntry.E_EntryMode.PIN,
 				(string)CurrentLanguageTable ["ID_ENTER_SUP_PIN"],
 				string.Empty,
 				string.Empty,
@@ -840,19 +840,19 @@ namespace SOLRELIO.Menu
 
 		void DoAlarms ()
 		{
-			Program.mMainView.ShowParametersPage (new SOLRELIO.GlobalSetup.Supervisor.AlarmsParameters (0));
+			Program.mMainView.ShowParametersPage (new DPI.GlobalSetup.Supervisor.AlarmsParameters (0));
 		}
 
 		void DoAltitudeRange ()
 		{
 			Program.mMainView.ShowParametersPage
-				(new SOLRELIO.GlobalSetup.Supervisor.Aeronautical.AltitudeRangeParameters ((int)Program.MyInstrument.GetAltitudeRange (), GetContext ()));
+				(new DPI.GlobalSetup.Supervisor.Aeronautical.AltitudeRangeParameters ((int)Program.MyInstrument.GetAltitudeRange (), GetContext ()));
 		}
 
 		void DoAirspeedRange ()
 		{
 			Program.mMainView.ShowParametersPage
-				(new SOLRELIO.GlobalSetup.Supervisor.Aeronautical.AirspeedRangeParameters ((int)Program.MyInstrument.GetAirspeedRange (), GetContext ()));
+				(new DPI.GlobalSetup.Supervisor.Aeronautical.AirspeedRangeParameters ((int)Program.MyInstrument.GetAirspeedRange (), GetContext ()));
 		}
 
 		void DoSystem ()
@@ -861,13 +861,13 @@ namespace SOLRELIO.Menu
 
 		void DoLock ()
 		{
-			Program.mMainView.ShowParametersPage (new SOLRELIO.GlobalSetup.Supervisor.LockParameters (0));
+			Program.mMainView.ShowParametersPage (new DPI.GlobalSetup.Supervisor.LockParameters (0));
 		}
 
 		void DoNewSupPIN ()
 		{
 			Program.mMainView.mNumberEntry.Show (
-				SOLRELIO.Utilities.NumberEntry.E_EntryMode.PIN,
+				DPI.Utilities.NumberEntry.E_EntryMode.PIN,
 				(string)CurrentLanguageTable ["ID_ENTER_NEW_SUP_PIN"],
 				string.Empty,
 				string.Empty,
@@ -965,7 +965,7 @@ namespace SOLRELIO.Menu
 		void DoUserDefinedUnits ()
 		{
 			Program.mMainView.ShowParametersPage (new
-				SOLRELIO.GlobalSetup.Supervisor.UserDefUnitsParameters (0));
+				DPI.GlobalSetup.Supervisor.UserDefUnitsParameters (0));
 		}
 
 		void DoRangeAlias ()
@@ -975,13 +975,13 @@ namespace SOLRELIO.Menu
 
 		void DoInstrumentAliasName ()
 		{
-			Program.mMainView.ShowParametersPage (new SOLRELIO.GlobalSetup.Supervisor
+			Program.mMainView.ShowParametersPage (new DPI.GlobalSetup.Supervisor
 				.InstrumentAliasNameParameters (0));
 		}
 
 		void DoLanguage ()
 		{
-			Program.mMainView.ShowParametersPage (new SOLRELIO.GlobalSetup.Supervisor
+			Program.mMainView.ShowParametersPage (new DPI.GlobalSetup.Supervisor
 				.LanguageParameters (0));
 		}
 
@@ -993,7 +993,7 @@ namespace SOLRELIO.Menu
 		void DoCalibration ()
 		{
 			Program.mMainView.mNumberEntry.Show (
-				SOLRELIO.Utilities.NumberEntry.E_EntryMode.PIN,
+				DPI.Utilities.NumberEntry.E_EntryMode.PIN,
 				(string)CurrentLanguageTable ["ID_ENTER_CAL_PIN"],
 				string.Empty,
 				string.Empty,
@@ -1011,7 +1011,7 @@ namespace SOLRELIO.Menu
 			Program.MyInstrument.GetNowString (ref szNowLoc, ref szNowUTC, false);
 			
 			// The time entry is pre-filled with the UTC string.
-			if (Program.mMainView.mNumberEntry.Show (SOLRELIO.Utilities.NumberEntry.E_EntryMode.TIME,
+			if (Program.mMainView.mNumberEntry.Show (DPI.Utilities.NumberEntry.E_EntryMode.TIME,
 								(string)CurrentLanguageTable ["ID_ENTER_TIME"],
 								szNowUTC,
 								string.Empty,
@@ -1054,7 +1054,7 @@ namespace SOLRELIO.Menu
 			}
 			Program.MyInstrument.GetNowString (ref szNowLoc, ref szNowUTC, bUsAreaOfUse);
 			// The date entry is pre-filled with the local string, unlike the time entry.
-			if (Program.mMainView.mNumberEntry.Show (SOLRELIO.Utilities.NumberEntry.E_EntryMode.DATE,
+			if (Program.mMainView.mNumberEntry.Show (DPI.Utilities.NumberEntry.E_EntryMode.DATE,
 								sEntry,
 								szNowLoc,
 								string.Empty,
@@ -1079,7 +1079,7 @@ namespace SOLRELIO.Menu
 		void DoNewCalPIN ()
 		{
 			Program.mMainView.mNumberEntry.Show (
-				SOLRELIO.Utilities.NumberEntry.E_EntryMode.PIN,
+				DPI.Utilities.NumberEntry.E_EntryMode.PIN,
 				(string)CurrentLanguageTable ["ID_ENTER_NEW_CAL_PIN"],
 				string.Empty,
 				string.Empty,

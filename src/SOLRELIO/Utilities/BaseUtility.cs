@@ -3,7 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.InteropServices;
 
 
-namespace SOLRELIO.Utilities
+namespace DPI.Utilities
 {
     #region Utilities
     public class BaseUtility

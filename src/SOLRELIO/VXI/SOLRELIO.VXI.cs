@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using Utils.MessageBoxExLib;
 using System.IO;
 
-namespace SOLRELIO.VXI
+namespace DPI.VXI
 {
     class VXIControl
     {
@@ -32,10 +32,10 @@ namespace SOLRELIO.VXI
         private VxiDelegate delCallBack;
         private IntPtr hDelCallBack;
 
-        private SOLRELIO.Utilities.MyMsgWin m_MsgLanIdentify;
+        private DPI.Utilities.MyMsgWin m_MsgLanIdentify;
         private static int m_iLanIdentify = 0;
 
-        private SOLRELIO.Utilities.MyMsgWin m_MsgLanSettingsChanged;
+        private DPI.Utilities.MyMsgWin m_MsgLanSettingsChanged;
 
         private static bool m_ShowLanStatus = false;
 
@@ -192,11 +192,11 @@ namespace SOLRELIO.VXI
 
         private void InitLanStatus()
         {
-            m_MsgLanIdentify = new SOLRELIO.Utilities.MyMsgWin("WM_LAN_IDENTIFY", false);
-            m_MsgLanIdentify.MsgEvent += new SOLRELIO.Utilities.MyMsgWin.MyMsgWinHandler(DelLanIdentify);
+            m_MsgLanIdentify = new DPI.Utilities.MyMsgWin("WM_LAN_IDENTIFY", false);
+            m_MsgLanIdentify.MsgEvent += new DPI.Utilities.MyMsgWin.MyMsgWinHandler(DelLanIdentify);
 
-            m_MsgLanSettingsChanged = new SOLRELIO.Utilities.MyMsgWin("WM_LAN_SETTINGS_CHANGED", false);
-            m_MsgLanSettingsChanged.MsgEvent += new SOLRELIO.Utilities.MyMsgWin.MyMsgWinHandler(DelLanSettingsChanged);
+            m_MsgLanSettingsChanged = new DPI.Utilities.MyMsgWin("WM_LAN_SETTINGS_CHANGED", false);
+            m_MsgLanSettingsChanged.MsgEvent += new DPI.Utilities.MyMsgWin.MyMsgWinHandler(DelLanSettingsChanged);
 
         }
 

@@ -1,7 +1,6 @@
 using System;
 using DPI.View;
 using Maths.Units;
-using DPI.Comms;
 
 namespace DPI.CommandParser.EmulateSCPI_142
 {

@@ -6,11 +6,9 @@ using System.Windows.Forms;
 using System.IO;
 using DPI;
 using DPI.View;
-using DPI.Instrument;
-using DPI.Virtual_Keyboard.Commands;
+using Instrument;
 using VXI = DPI.VXI.Network;
 using DPI.VXI;
-using DPI.Instrument.MeasurementTask;
 
 
 

@@ -2,7 +2,6 @@
 
 using System;
 
-using DPI.Interfaces;
 using DPI.View;
 using DPI.Classes;
 using DPI.Task.Aeronautical;

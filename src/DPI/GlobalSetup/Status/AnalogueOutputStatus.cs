@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using DPI.View;
 using DPI.Utilities;
-using DPI.Instrument;
+using Instrument;
 using DPI.Controls.Buttons;
 
 namespace DPI.GlobalSetup.Status

@@ -2,9 +2,7 @@ namespace DPI.GlobalSetup.Status
 {
     using DPI;
     using DPI.Controls.Buttons;
-    using DPI.Images;
     using DPI.View;
-    using Intel.EMDB;
     using System;
     using System.ComponentModel;
     using System.Drawing;

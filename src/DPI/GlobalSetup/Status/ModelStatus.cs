@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using DPI.View;
-using DPI.Comms;
 using DPI.Controls;
 
 namespace DPI.GlobalSetup.Status

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using DPI.Controls;
 using DPI.Controls.Buttons;
-using DPI.Controls.Panels;
-using DataTypes;
 using DPI.View;
 using DPI.Utilities;
 

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Instrument.DInstrument;
+using static Instrument.DInstrument;
 using DPI.View;
 using DPI.Controls.Buttons;
 using DPI.Controls;

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using DPI.Controls;
 using DPI.Classes;
-using DataTypes;
 using DPI.View;
 using DPI.Utilities;
 

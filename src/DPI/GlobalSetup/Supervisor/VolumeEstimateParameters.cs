@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Instrument;
-using DPI.Machines.Executive;
 using DPI.Utilities;
 using Utils;
 using DPI.Controls;

@@ -3,7 +3,6 @@ using Instrument;
 using DPI.Utilities;
 using DPI.Controls;
 using DPI.View;
-using DPI.Task.Logging;
 using DPI.MeasureSetup.Process;
 
 namespace DPI.MeasureSetup.Process

@@ -4,8 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DPI.View;
-using DPI.Comms;
-using DPI.Calibration;
 using System.Diagnostics;
 
 namespace DPI.MeasureSetup.Process

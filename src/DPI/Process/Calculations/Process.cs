@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
-using DPI.Instrument;
-using DPI.Seneca;
+using Instrument;
 using DPI.Classes;
 using DPI.Controls;
 using Microsoft.WindowsCE.Forms;

@@ -1,5 +1,4 @@
 using DPI.View;
-using DPI.Instument;
 using System.Collections.Generic;
 
 using System.Windows.Forms;

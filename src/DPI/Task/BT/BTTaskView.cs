@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Utils.MessageBoxExLib;
 
-using DPI.Library;
 using DPI.Process.Calculations;
 using System.Threading;
 using Utils;

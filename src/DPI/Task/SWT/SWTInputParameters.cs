@@ -4,7 +4,7 @@ using DPI.View;
 using DPI.Task.SWT;
 using DPI.Controls;
 using DPI.Classes;
-using Instrument.DInstrument;
+using static Instrument.DInstrument;
 using Instrument;
 
 namespace DPI.Task.SWT

@@ -8,8 +8,6 @@ using DPI.Controls.Buttons;
 
 using Instrument;
 
-using Utils.Language;
-using Utils.Theme;
 using DPI.View;
 
 namespace DPI.Task.SWT

@@ -7,8 +7,6 @@ using System.IO;
 using PACE6000.Images;
 
 using Instrument;
-using Instrument.CTRLR;
-using Instrument.CTRLR.Calibrator;
 
 using Utils.MessageBoxExLib;
 using Maths.Units;
@@ -19,7 +17,6 @@ using DPI.GlobalSetup;
 using DPI.Utilities;
 using DPI.Controls;
 using DPI.Controls.Buttons;
-using DPI.Controls.Displays;
 
 namespace DPI.Task.TestProgram
 {

@@ -6,7 +6,6 @@ using DPI.Classes;
 using DPI.Controls;
 using DPI.View;
 using Utils.MessageBoxExLib;
-using NORLETEC.DataController;
 
 namespace DPI.Task.TestProgram
 {

@@ -3,7 +3,6 @@ using System.Drawing;
 using Utils;
 using DPI.Controls.Buttons;
 using System.IO;
-using DPI.Instruments;
 using Utils.MessageBoxExLib;
 using System.Windows.Forms;
 

@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Text;
-using SOLRELIO.DataLog.Utilities;
 
 
-namespace SOLRELIO.DataLog.Graph
+namespace DPI.DataLog.Graph
 {
     public class MultiYBitMapGraph : BitMapGraph
     {

@@ -1,18 +1,16 @@
 using System.Collections.Generic;
-using SOLRELIO.View;
-using SOLRELIO.Menu;
-using SOLRELIO.Task;
-using SOLRELIO.Events;
-using SOLRELIO.Utilities;
-using SOLRELIO.Controls;
-using SOLRELIO.Utilities.EventArguments;
+using DPI.View;
+using DPI.Menu;
+using DPI.Task;
+using DPI.Utilities;
+using DPI.Controls;
 using System.Timers;
 using System.Windows.Forms;
-using SOLRELIO.Task.Aeronautical;
-using SOLRELIO.Classes;
+using DPI.Task.Aeronautical;
+using DPI.Classes;
 using Instrument;
 
-namespace SOLRELIO.GlobalSetup.Supervisor
+namespace DPI.GlobalSetup.Supervisor
 {
     /// <summary>
     /// This page lists the alarm settings for the current range only. The rows are high condition,

@@ -1,7 +1,7 @@
-using SOLRELIO.Classes;
-using SOLRELIO;
+using DPI.Classes;
+using DPI;
 
-namespace SOLRELIO.Task.Barometer
+namespace DPI.Task.Barometer
 {
     /// <summary>
     /// Top-level graph setup page with two rows, the recording period and the graph scale. Each
@@ -42,7 +42,7 @@ namespace SOLRELIO.Task.Barometer
 
             iScaling = iIndex++;
             this.PEV.sDescription[iScaling] = Program.mMainView.mGeneral.TEXT("ID_GRAPH_SCALE");
-            SOLRELIO.Instrument.E_GRAPH_SCALE tScaleType = Program.MyInstrument.GetGraphScale();
+            DPI.Instrument.E_GRAPH_SCALE tScaleType = Program.MyInstrument.GetGraphScale();
             this.PEV.sData[iScaling] = Program.mMainView.mGeneral.TEXT("ID_" + tScaleType.ToString());
 
             // Trims the list to the rows actually filled, overriding the count of four set in the

@@ -1,7 +1,7 @@
-using SOLRELIO.Classes;
-using SOLRELIO.Utilities;
+using DPI.Classes;
+using DPI.Utilities;
 
-namespace SOLRELIO.Task.Barometer
+namespace DPI.Task.Barometer
 {
     /// <summary>
     /// Period page: the preset day spans come first, with the custom interval fixed at row 3, right
@@ -20,25 +20,25 @@ namespace SOLRELIO.Task.Barometer
         public BarographPeriodParameters(int selected_parameter) : base(selected_parameter)
         {
             this.PEV.iNumberOfParameters = 4;
-            this.PEV.lTitle.Text = (string)SOLRELIO.View.DView.CurrentLanguageTable["ID_GRAPH_PERIOD"];
+            this.PEV.lTitle.Text = (string)DPI.View.DView.CurrentLanguageTable["ID_GRAPH_PERIOD"];
 
             for (int i = 0; i < BarographPeriodTags.Length; i++)
             {
-                this.PEV.sDescription[i] = (string)SOLRELIO.View.DView.CurrentLanguageTable["ID_GRAPH_PERIOD"];
+                this.PEV.sDescription[i] = (string)DPI.View.DView.CurrentLanguageTable["ID_GRAPH_PERIOD"];
             }
 
-            this.PEV.sDescription[3] = (string)SOLRELIO.View.DView.CurrentLanguageTable["ID_USER"];
+            this.PEV.sDescription[3] = (string)DPI.View.DView.CurrentLanguageTable["ID_USER"];
             Initialise();
         }
 
         protected override void GetData()
         {
             // Retrieve the user period
-            SOLRELIO.Instrument.SYSTEMTIME t = Program.MyInstrument.GetBarographInterval();
+            DPI.Instrument.SYSTEMTIME t = Program.MyInstrument.GetBarographInterval();
 
             for (int i = 0; i < BarographPeriodTags.Length; i++)
             {
-                this.PEV.sData[i] = (string)SOLRELIO.View.DView.CurrentLanguageTable[BarographPeriodTags[i]];
+                this.PEV.sData[i] = (string)DPI.View.DView.CurrentLanguageTable[BarographPeriodTags[i]];
             }
 
             // Shows the custom interval as hh:mm:ss, for example 1:05:09 as "01:05:09".
@@ -82,7 +82,7 @@ namespace SOLRELIO.Task.Barometer
             else
             {
                 // Show the time 
-                Instrument.SYSTEMTIME tTime = new SOLRELIO.Instrument.SYSTEMTIME();
+                Instrument.SYSTEMTIME tTime = new DPI.Instrument.SYSTEMTIME();
                 if (Program.mMainView.mNumberEntry.Show(
                     NumberEntry.E_EntryMode.TIME_WITH_LIMITS,
                     this.PEV.sDescription[iSelected],
@@ -90,7 +90,7 @@ namespace SOLRELIO.Task.Barometer
                     "",
                     359999, 60,
                     0, 0,
-                    SOLRELIO.Instrument.E_PIN.NULL) == System.Windows.Forms.DialogResult.OK)
+                    DPI.Instrument.E_PIN.NULL) == System.Windows.Forms.DialogResult.OK)
                 {
 
                     Program.mMainView.mNumberEntry.GetResultTime(ref tTime.wHour, ref tTime.wMinute, ref tTime.wSecond);

@@ -1,9 +1,9 @@
 using System;
-using SOLRELIO.Classes;
-using SOLRELIO;
-using SOLRELIO.Utilities;
+using DPI.Classes;
+using DPI;
+using DPI.Utilities;
 
-namespace SOLRELIO.Task.Barometer
+namespace DPI.Task.Barometer
 {
     /// <summary>
     /// Scale page: row 0 is the scale type. A user scale adds High then Low rows, in altitude units
@@ -49,8 +49,8 @@ namespace SOLRELIO.Task.Barometer
 
                // Altitude limits apply only when the graph task is airfield and the airfield unit
                // is aeronautical; any other combination uses pressure limits.
-               if ((Program.MyInstrument.GetGraphTask() == SOLRELIO.Instrument.E_INSTRUMENT_TASK.AIRFIELD) &&
-                    (Program.MyInstrument.GetAirfieldUnit()==SOLRELIO.Process.Calculations.Barometer.eAirfieldUnit.AERONAUTICAL))
+               if ((Program.MyInstrument.GetGraphTask() == DPI.Instrument.E_INSTRUMENT_TASK.AIRFIELD) &&
+                    (Program.MyInstrument.GetAirfieldUnit()==DPI.Process.Calculations.Barometer.eAirfieldUnit.AERONAUTICAL))
                 {
                     bAero = true;
                     units = Program.MyInstrument.mAirfieldUnits.GetUnitsString();
@@ -90,7 +90,7 @@ namespace SOLRELIO.Task.Barometer
         {
             double dRangeMaxUnits;
             double dRangeMinUnits;
-            SOLRELIO.View.E_RANGE iRange = SOLRELIO.View.E_RANGE.RANGE_NULL;
+            DPI.View.E_RANGE iRange = DPI.View.E_RANGE.RANGE_NULL;
 
             int iSelected = this.PEV.iSelectedParameter;
             string units="";
@@ -155,7 +155,7 @@ namespace SOLRELIO.Task.Barometer
                     units,
                     dRangeMaxUnits, dRangeMinUnits,
                     8, (bAero == true) ? 0 : 2,
-                    SOLRELIO.Instrument.E_PIN.NULL) == System.Windows.Forms.DialogResult.OK)
+                    DPI.Instrument.E_PIN.NULL) == System.Windows.Forms.DialogResult.OK)
                 {
                     // Retrieve the value in the displayed units
                     double dVal = Program.mMainView.mNumberEntry.GetResultDouble();

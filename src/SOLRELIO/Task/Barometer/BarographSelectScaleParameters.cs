@@ -1,8 +1,8 @@
 using System;
-using SOLRELIO.Classes;
-using SOLRELIO;
+using DPI.Classes;
+using DPI;
 
-namespace SOLRELIO.Task.Barometer
+namespace DPI.Task.Barometer
 {
     /// <summary>
     /// Lists every graph scale type. The row index is cast directly to the scale enum, so rows
@@ -40,7 +40,7 @@ namespace SOLRELIO.Task.Barometer
             int iSelected = this.PEV.iSelectedParameter;
 
             // Set the parameter and return!
-            Program.MyInstrument.SetGraphScale((SOLRELIO.Instrument.E_GRAPH_SCALE)iSelected);
+            Program.MyInstrument.SetGraphScale((DPI.Instrument.E_GRAPH_SCALE)iSelected);
 
             // Cancel the parameters page (no need to 'back' the screen modes)
             BackHandler("");

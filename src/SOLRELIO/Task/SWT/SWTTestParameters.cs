@@ -1,9 +1,8 @@
 using System;
-using SOLRELIO.Classes;
-using SOLRELIO.Controls;
-using BCA;
+using DPI.Classes;
+using DPI.Controls;
 
-namespace SOLRELIO.Task.SWT
+namespace DPI.Task.SWT
 {
     /// <summary>
     /// Page of six switch-test settings; each value is read from the instrument for the current

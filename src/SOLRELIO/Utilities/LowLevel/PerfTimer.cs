@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace SOLRELIO.Utilities.LowLevel {
+namespace DPI.Utilities.LowLevel {
 	public class PerfTimer {
 		static long m_frequency;
 		long m_start;

@@ -1,13 +1,9 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using DPI.GlobalSetup.Diagnostics;
-using UtilitiesCE;
 using Utils;
 using System.Threading;
-using DPI.Calibration;
 using DPI.Classes;
-using DPI.Classes.Parameters;
 using DPI.GlobalSetup.Calibration.Service;
 
 namespace DPI.GlobalSetup.Calibration.Service

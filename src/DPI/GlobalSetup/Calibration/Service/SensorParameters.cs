@@ -5,7 +5,6 @@ using DPI.Classes;
 using DPI.Utilities;
 using DPI.Controls;
 using DPI.View;
-using DPI.KeypadEntry;
 
 namespace DPI.GlobalSetup.Calibration.Service
 {

@@ -10,7 +10,6 @@ using DPI.Controls;
 
 using DPI.GlobalSetup;
 using DPI.Controls.Buttons;
-using DPI.Controls.Icons;
 
 #endregion
 

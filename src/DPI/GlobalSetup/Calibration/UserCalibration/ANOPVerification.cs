@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Threading;
 using DPI.View;
-using DPI.Instrument;
+using Instrument;
 using DPI.Utilities;
 using DPI.Controls;
 

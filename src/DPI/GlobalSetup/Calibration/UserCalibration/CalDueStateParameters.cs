@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using DPI.Classes;
 using DPI.Controls;
-using DPI.Enum;
 using DPI.View;
 
 namespace DPI.GlobalSetup.Calibration.UserCalibration

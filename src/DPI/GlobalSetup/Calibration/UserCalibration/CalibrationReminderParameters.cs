@@ -2,10 +2,8 @@ using System;
 using System.Windows.Forms;
 
 using DPI.Controls;
-using DPI.Controls.Misc;
 using DPI.Utilities;
 using DPI.View;
-using DPI.Task.Data;
 using DPI.Classes;
 
 namespace DPI.GlobalSetup.Calibration.UserCalibration

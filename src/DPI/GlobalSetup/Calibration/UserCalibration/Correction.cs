@@ -5,13 +5,9 @@ using System.Windows.Forms;
 
 using DPI.Controls;
 using DPI.Controls.Buttons;
-using DPI.Controls.Misc;
-using DPI.Task.Data;
-using DPI.Task.RemoteDataLogging;
 using DPI.Utilities;
 using DPI.View;
 using DPI.Task;
-using DPI.Task.Sequence;
 
 using System.Threading;
 

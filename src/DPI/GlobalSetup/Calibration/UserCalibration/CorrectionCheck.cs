@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Threading;
-using UtilitiesCE;
 
 namespace DPI.GlobalSetup.Calibration.UserCalibration
 {

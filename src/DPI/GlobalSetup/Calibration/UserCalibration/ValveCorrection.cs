@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DPI.View;
 using DPI.Controls;
-using MouseClick;
 using PACE6000.Images;
 using Utils.MessageBoxExLib;
 

@@ -1,7 +1,6 @@
 #region Using directives
 
 
-using DPI.Interfaces;
 using DPI.View;
 using DPI.Classes;
 using DPI.Task.Aeronautical;

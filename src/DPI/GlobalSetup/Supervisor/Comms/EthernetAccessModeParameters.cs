@@ -1,7 +1,6 @@
 using System;
 using DPI.Classes;
 using DPI.Controls;
-using DPI.Instument;
 using DPI.View;
 
 

@@ -1,8 +1,6 @@
 using System;
 
 using DPI.Controls;
-using DPI.Instument;
-using DPI.Resources;
 using DPI.View;
 
 namespace DPI.GlobalSetup.Supervisor.Comms

@@ -1,7 +1,5 @@
 using System;
 using DPI.Classes;
-using DPI.Instument;
-using DPI.Resources;
 using DPI.View;
 
 namespace DPI.GlobalSetup.Supervisor.Comms

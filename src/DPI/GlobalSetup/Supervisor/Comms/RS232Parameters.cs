@@ -1,5 +1,4 @@
 using DPI.Classes;
-using DPI.Process.Supervisor;
 
 namespace DPI.GlobalSetup.Supervisor.Comms
 {
