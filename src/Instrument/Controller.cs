@@ -7,6 +7,7 @@ using System.Threading;
 using CAN;
 using CAN.Hardware;
 using DPI;
+using DPI.View;
 
 namespace Instrument
 {

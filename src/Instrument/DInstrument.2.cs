@@ -8,6 +8,7 @@ using DPI.MeasureSetup;
 
 using static DPI.Process.Calculations.Barometer;
 using Maths.Units;
+using DPI.View;
 
 namespace Instrument
 {

@@ -20,7 +20,7 @@ namespace Instrument
 
 				// The contact is passed as the first delegate argument so the queued save can
 				// rebuild the key later.
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveVfcAnalogueOpRange), vfc_contact, iValue);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveVfcAnalogueOpRange), vfc_contact, iValue);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_vfc_analogue_op_range[vfc_contact] = true;
@@ -77,7 +77,7 @@ namespace Instrument
 				vfc.vfc_index = vfc_index;
 				vfc.vfc_contact = vfc_contact;
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveVfcFutureTime), vfc, tmp);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveVfcFutureTime), vfc, tmp);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_vfc_future_time[vfc_index, vfc_contact] = true;
@@ -132,7 +132,7 @@ namespace Instrument
 				vfc.vfc_index = vfc_index;
 				vfc.vfc_contact = vfc_contact;
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveVfcFutureDate), vfc, value);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveVfcFutureDate), vfc, value);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_vfc_future_date[vfc_index, vfc_contact] = true;
@@ -191,7 +191,7 @@ namespace Instrument
 
 				// The enum is boxed here. The save converts it to int, so the file holds the
 				// numeric value.
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveVfcRange), vfc, eValue);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveVfcRange), vfc, eValue);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_vfc_range[vfc_index, vfc_contact] = true;
@@ -240,7 +240,7 @@ namespace Instrument
 				vfc.vfc_index = vfc_index;
 				vfc.vfc_contact = vfc_contact;
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveVfcTask), vfc, eValue);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveVfcTask), vfc, eValue);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_vfc_task[vfc_index, vfc_contact] = true;
@@ -288,7 +288,7 @@ namespace Instrument
 				vfc.vfc_index = vfc_index;
 				vfc.vfc_contact = vfc_contact;
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveVfcPercentageCondition), vfc, iValue);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveVfcPercentageCondition), vfc, iValue);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_vfc_percentage_condition[vfc_index, vfc_contact] = true;
@@ -358,7 +358,7 @@ namespace Instrument
 				// sound changes even if the save is still pending.
 				SetVolume(iValue);
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveAudioVolume), null, iValue);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveAudioVolume), null, iValue);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_audio_volume = true;
@@ -401,7 +401,7 @@ namespace Instrument
 				// through the queue.
 				DPI.Program.mMainView.mBacklight.SetFull(iValue);
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveBacklightBrightness), null, iValue);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveBacklightBrightness), null, iValue);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_backlight_brightness = true;
@@ -445,7 +445,7 @@ namespace Instrument
 
 				DPI.Program.mMainView.mBacklight.SetTimeout(tmp);
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveBacklightInterval), null, tmp);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveBacklightInterval), null, tmp);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_backlight_interval = true;
@@ -497,7 +497,7 @@ namespace Instrument
 					DPI.Program.mMainView.mBacklight.SetTimeout(time);
 				}
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveBacklightCondition), null, iValue);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveBacklightCondition), null, iValue);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_backlight_condition = true;
@@ -534,7 +534,7 @@ namespace Instrument
 			{
 				calibration_period = iValue;
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveCalibrationPeriod), null, iValue);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveCalibrationPeriod), null, iValue);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_calibration_period = true;
@@ -569,7 +569,7 @@ namespace Instrument
 			{
 				due_reminder = iValue;
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveDueReminder), null, iValue);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveDueReminder), null, iValue);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_due_reminder = true;
@@ -604,7 +604,7 @@ namespace Instrument
 			{
 				due_reminder_enable = iValue;
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveDueReminderEnable), null, iValue);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveDueReminderEnable), null, iValue);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_due_reminder_enable = true;
@@ -645,7 +645,7 @@ namespace Instrument
 			{
 				ieee488_protocol = eValue;
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveIEEE488Protocol), null, eValue);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveIEEE488Protocol), null, eValue);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_ieee488_protocol = true;
@@ -688,7 +688,7 @@ namespace Instrument
 					DPI.Program.mIEEE488.InitialiseNewAddress();
 				}
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveIEEE488Address), null, iValue);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveIEEE488Address), null, iValue);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_ieee488_address = true;
@@ -729,7 +729,7 @@ namespace Instrument
 					DPI.Program.mIEEE488.InitialiseNewAddress();
 				}
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveIEEE488Terminator), null, iValue);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveIEEE488Terminator), null, iValue);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_ieee488_terminator = true;
@@ -769,7 +769,7 @@ namespace Instrument
 					DPI.Program.mIEEE488.InitialiseNewAddress();
 				}
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveIEEE488Checksum), null, iValue);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveIEEE488Checksum), null, iValue);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_ieee488_checksum = true;
@@ -814,7 +814,7 @@ namespace Instrument
 					DPI.Program.mSerial.Initialise();
 				}
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveRS232Protocol), null, eValue);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveRS232Protocol), null, eValue);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_rs232_protocol = true;
@@ -854,7 +854,7 @@ namespace Instrument
 					DPI.Program.mSerial.Initialise();
 				}
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveRS232BaudRate), null, iValue);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveRS232BaudRate), null, iValue);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_rs232_baud_rate = true;
@@ -894,7 +894,7 @@ namespace Instrument
 					DPI.Program.mSerial.Initialise();
 				}
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveRS232Parity), null, iValue);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveRS232Parity), null, iValue);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_rs232_parity = true;
@@ -934,7 +934,7 @@ namespace Instrument
 					DPI.Program.mSerial.Initialise();
 				}
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveRS232DataBits), null, iValue);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveRS232DataBits), null, iValue);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_rs232_data_bits = true;
@@ -974,7 +974,7 @@ namespace Instrument
 					DPI.Program.mSerial.Initialise();
 				}
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveRS232StopBits), null, iValue);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveRS232StopBits), null, iValue);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_rs232_stop_bits = true;
@@ -1014,7 +1014,7 @@ namespace Instrument
 					DPI.Program.mSerial.Initialise();
 				}
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveRS232FlowControl), null, iValue);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveRS232FlowControl), null, iValue);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_rs232_flow_control = true;
@@ -1054,7 +1054,7 @@ namespace Instrument
 					DPI.Program.mSerial.Initialise();
 				}
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveRS232Terminator), null, iValue);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveRS232Terminator), null, iValue);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_rs232_terminator = true;
@@ -1094,7 +1094,7 @@ namespace Instrument
 					DPI.Program.mSerial.Initialise();
 				}
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveRS232Checksum), null, iValue);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveRS232Checksum), null, iValue);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_rs232_checksum = true;
@@ -1133,7 +1133,7 @@ namespace Instrument
 			{
 				rs232_pseudohashtag = iValue;
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveRS232PseudoHashTag), null, iValue);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveRS232PseudoHashTag), null, iValue);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_rs232_pseudohashtag = true;
@@ -1173,7 +1173,7 @@ namespace Instrument
 			{
 				ethernet_pseudohashtag = iValue;
 
-				XML_Write_Args args = new XML_Write_Args(new DPI.Program.Delegate_XML_Write(SaveEthernetPseudoHashTag), null, iValue);
+				XML_Write_Args args = new XML_Write_Args(new Delegate_XML_Write(SaveEthernetPseudoHashTag), null, iValue);
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref args);
 
 				b_ethernet_pseudohashtag = true;

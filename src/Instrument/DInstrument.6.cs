@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using DPI;
+using View = DPI.View;
 
 namespace Instrument
 {

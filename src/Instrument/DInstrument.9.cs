@@ -22,7 +22,7 @@ public partial class DInstrument
 		public E_RANGE sensor;
 	}
 
-	public struct SWT_INPUT_STRUCT
+	public partial struct SWT_INPUT_STRUCT
 	{
 		public E_INSTRUMENT_TYPE device_type;
 		public int device_index;

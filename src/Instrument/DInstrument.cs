@@ -1150,7 +1150,7 @@ namespace Instrument
         #region Sub Menu Functions
 
         // SWT Menu
-        public struct SWT_INPUT_STRUCT
+        public partial struct SWT_INPUT_STRUCT
         {
             public SYSTEMTIME stBarograph;
 

@@ -12,6 +12,7 @@ using DPI.Controls;
 using DPI.Task;
 using DPI.Task.Aeronautical;
 using Utils;
+using MessageBoxExLib = Utils.MessageBoxExLib;
 
 namespace Instrument
 {

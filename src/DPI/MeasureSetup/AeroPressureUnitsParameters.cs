@@ -74,7 +74,7 @@ namespace DPI.MeasureSetup
 
             for (i = 0; i < iLimit; i++)
             {
-                PEV.sData[i] = (string)DView.CurrentLanguageTable[(DPI.Maths.Units.DPressureUnits.PressureUnitsTags[i])];
+                PEV.sData[i] = (string)DView.CurrentLanguageTable[(Maths.Units.DPressureUnits.PressureUnitsTags[i])];
             }
 
             // The four user-defined unit names always follow the standard units, at rows iLimit to

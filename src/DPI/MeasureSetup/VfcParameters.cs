@@ -5,7 +5,6 @@ using DPI.View;
 using DPI.Classes;
 using DPI.Controls;
 using Instrument;
-using Comms;
 
 
 namespace DPI.MeasureSetup 

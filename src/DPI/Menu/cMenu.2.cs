@@ -34,7 +34,7 @@ namespace DPI.Menu
         {
             // The reply is compared with the Yes label from the current language table, so any
             // other answer leaves every soft option fitted.
-            if (reply == (String)Menu.cMenu.CurrentLanguageTable["ID_BUTTON_YES"])
+            if (reply == (String)CurrentLanguageTable["ID_BUTTON_YES"])
             {
                 // Soft options are numbered from 1 up to and including this count. A count of 0
                 // skips the loop, and the remaining steps still run.
@@ -80,7 +80,7 @@ namespace DPI.Menu
         {
             // The view is kept in a static field on DMainView as well as added as a child, so it
             // can be reached outside this menu.
-            DPI.View.DMainView.mCANDiagnosticsView = new CAN.View.CANDiagnostics();
+            DPI.View.DMainView.mCANDiagnosticsView = new CAN.View.CANTrafficView();
             AddChildDView(DPI.View.DMainView.mCANDiagnosticsView);
         }
         #endregion
@@ -499,7 +499,7 @@ namespace DPI.Menu
         /// </summary>
         private void DoOverwriteSettingsFile(System.String reply)
         {
-            if (reply == (String)Menu.cMenu.CurrentLanguageTable["ID_BUTTON_YES"])
+            if (reply == (String)CurrentLanguageTable["ID_BUTTON_YES"])
             {
                 System.IO.File.Copy(sFileSource, sFileDest, true);
             }

@@ -2147,7 +2147,7 @@ namespace DPI.View
                                     }
                                     break;
                                 case VFC.eCONTACT_CONDITION.MAX_MIN:
-                                    if (Program.MyInstrument.GetFunctionAreaCondition() == FunctionAreaCondition.MaxMin)
+                                    if (Program.MyInstrument.GetFunctionAreaCondition() == E_FUNCTION_AREA.MAX_MIN)
                                     {
                                         bstate = true;
                                     }
@@ -2266,7 +2266,7 @@ namespace DPI.View
             }
         }
 
-        public static CAN.View.CANDiagnostics mCANDiagnosticsView = null;
+        public static CAN.View.CANTrafficView mCANDiagnosticsView = null;
     }
 
 }

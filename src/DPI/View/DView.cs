@@ -12,6 +12,7 @@ using DPI.Controls;
 using DPI.Controls.Buttons;
 using Utils.MessageBoxExLib;
 using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
+using Message = Microsoft.WindowsCE.Forms.Message;
 
 namespace DPI.View
 {
@@ -65,7 +66,7 @@ namespace DPI.View
 		{
 			// 0xFFFF is the broadcast window handle, so the message is posted to all top-level
 			// windows.
-			Message MyMessage = Message.Create((IntPtr)0xFFFF, MyMessageWindow.MSG_DPI, (IntPtr)eMessageID, (IntPtr)iMessageData);
+			Message MyMessage = Message.Create((IntPtr)0xFFFF, (int)MyMessageWindow.MSG_DPI, (IntPtr)eMessageID, (IntPtr)iMessageData);
 			MessageWindow.PostMessage(ref MyMessage);
 		}
 		protected virtual void MessageBoxReply(string reply) { }

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using DPI.View;
 using System.IO;
 using Utils;
+using MessageBoxExLib = Utils.MessageBoxExLib;
 using DPI;
 
 namespace DPI.View
@@ -212,7 +213,7 @@ namespace DPI.View
         /// </summary>
         public void CheckForTerpsAbsolute()
         {
-            if (eSensorFormatType == Range.eSensorFormatTypes.SENSOR_FORMAT_TERPS)
+            if (eSensorFormatType == eSensorFormatTypes.SENSOR_FORMAT_TERPS)
             {
                 if (((eSensorType == E_SENSOR_TYPE.ABSOLUTE) || (eSensorType == E_SENSOR_TYPE.BAROMETER)) && (dPosFS == Range.TERPS_2000_MBAR))
                 {
@@ -220,7 +221,7 @@ namespace DPI.View
                     BarometerArray[(int)eRangeIndex] = this;
                 }
             }
-            else if (eSensorFormatType == Range.eSensorFormatTypes.SENSOR_FORMAT_RPT)
+            else if (eSensorFormatType == eSensorFormatTypes.SENSOR_FORMAT_RPT)
             {
                 if ((eSensorType == E_SENSOR_TYPE.ABSOLUTE) || (eSensorType == E_SENSOR_TYPE.BAROMETER))
                 {
@@ -1022,7 +1023,7 @@ namespace DPI.View
         public void SetSensorFormatType(byte TransType)
         {
             eSensorFormatType = (eSensorFormatTypes)TransType;
-            bRPT = (eSensorFormatType == eSensorFormatTypes.SENSOR_FORMAT_RPT ||eSensorFormatType == Range.eSensorFormatTypes.SENSOR_FORMAT_TERPS) ? true : false;
+            bRPT = (eSensorFormatType == eSensorFormatTypes.SENSOR_FORMAT_RPT ||eSensorFormatType == eSensorFormatTypes.SENSOR_FORMAT_TERPS) ? true : false;
         }
 
         /// <summary>
@@ -1187,7 +1188,7 @@ namespace DPI.View
             string decodedValue = sGrade;
             // Only slots up to SPI3 are decoded by format; later slots are treated as external
             // IDOS modules.
-            if (eRangeIndex <= Range.E_RANGE.RANGE_SPI3)
+            if (eRangeIndex <= E_RANGE.RANGE_SPI3)
             {
                 if (SensorFormatTypes == eSensorFormatTypes.SENSOR_FORMAT_PRT)
                 {
@@ -1232,7 +1233,7 @@ namespace DPI.View
                 }
                 else if (SensorFormatTypes == eSensorFormatTypes.SENSOR_FORMAT_TERPS)
                 {
-                    if (eSensorType == Range.E_SENSOR_TYPE.BAROMETER)
+                    if (eSensorType == E_SENSOR_TYPE.BAROMETER)
                     {
                         switch (sGrade)
                         {
@@ -1253,7 +1254,7 @@ namespace DPI.View
                                 break;
                         }
                     }
-                    if (eSensorType == Range.E_SENSOR_TYPE.BAROMETER1300 || eSensorType == Range.E_SENSOR_TYPE.BAROMETER2600)
+                    if (eSensorType == E_SENSOR_TYPE.BAROMETER1300 || eSensorType == E_SENSOR_TYPE.BAROMETER2600)
                     {
                         switch (sGrade)
                         {
@@ -1274,7 +1275,7 @@ namespace DPI.View
                                 break;
                         }
                     }
-                    if (eSensorType == Range.E_SENSOR_TYPE.ABSOLUTE)
+                    if (eSensorType == E_SENSOR_TYPE.ABSOLUTE)
                     {
                         switch (sGrade)
                         {
@@ -1328,7 +1329,7 @@ namespace DPI.View
         private string DecodeValidManufactureGrade(string sGrade, E_SENSOR_TYPE eSensorType, eSensorFormatTypes SensorFormatTypes)
         {
             string decodedValue = sGrade;
-            if (eRangeIndex <= Range.E_RANGE.RANGE_SPI3)
+            if (eRangeIndex <= E_RANGE.RANGE_SPI3)
             {
                 if (SensorFormatTypes == eSensorFormatTypes.SENSOR_FORMAT_PRT)
                 {
@@ -1373,7 +1374,7 @@ namespace DPI.View
                 }
                 else if (SensorFormatTypes == eSensorFormatTypes.SENSOR_FORMAT_TERPS)
                 {
-                    if (eSensorType == Range.E_SENSOR_TYPE.BAROMETER)
+                    if (eSensorType == E_SENSOR_TYPE.BAROMETER)
                     {
                         switch (sGrade)
                         {
@@ -1394,7 +1395,7 @@ namespace DPI.View
                                 break;
                         }
                     }
-                    if (eSensorType == Range.E_SENSOR_TYPE.BAROMETER1300 || eSensorType == Range.E_SENSOR_TYPE.BAROMETER2600)
+                    if (eSensorType == E_SENSOR_TYPE.BAROMETER1300 || eSensorType == E_SENSOR_TYPE.BAROMETER2600)
                     {
                         switch (sGrade)
                         {
@@ -1415,7 +1416,7 @@ namespace DPI.View
                                 break;
                         }
                     }
-                    if (eSensorType == Range.E_SENSOR_TYPE.ABSOLUTE)
+                    if (eSensorType == E_SENSOR_TYPE.ABSOLUTE)
                     {
                         switch (sGrade)
                         {
@@ -1492,7 +1493,7 @@ namespace DPI.View
                 sUnitsFS = (string)DView.CurrentLanguageTable["ID_UNITS_MBAR"];
             }
 
-            if ((eRangeIndex >= Range.E_RANGE.RANGE_IDOS1) && (eRangeIndex <= Range.E_RANGE.RANGE_IDOS3))
+            if ((eRangeIndex >= E_RANGE.RANGE_IDOS1) && (eRangeIndex <= E_RANGE.RANGE_IDOS3))
             {
                 strGaugeName = (string)"(" + Program.mMainView.mGeneral.TEXT("ID_EXT") + ")";
             }

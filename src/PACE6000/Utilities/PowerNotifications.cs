@@ -9,7 +9,7 @@ using System.Text;
 using System.Runtime.InteropServices;
 using System.Threading;
 
-namespace PACE6000.Utilities
+namespace DPI.Utilities
 {
     public class PowerNotifications
     {

@@ -17,7 +17,7 @@ namespace Serial.View
 
         private void InitializeComponent()
         {
-            System.Resources.ComponentResourceManager resources = new System.Resources.ComponentResourceManager(typeof(SerialDiagnosticsView));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SerialDiagnosticsView));
             this.textBoxMsg = new System.Windows.Forms.TextBox();
             this.label2 = new System.Windows.Forms.Label();
             this.bcSetup = new DPI.Controls.Buttons.bcBase();

@@ -191,7 +191,7 @@ namespace DPI.CommandParser.SCPI
         {
             if (upgrade == 1)
             {
-                DPI.Instrument.Functions.ReplyConfirmUIUpgrade(Program.mMainView.mGeneral.TEXT("ID_BUTTON_YES"));
+                Instrument.Functions.ReplyConfirmUIUpgrade(Program.mMainView.mGeneral.TEXT("ID_BUTTON_YES"));
             }
             return 0;
         }

@@ -216,7 +216,7 @@ namespace DPI.Controls.Buttons
         {
             // The condition is read once; every label text is cleared first so that fields a mode
             // does not set stay blank.
-            DPI.Instrument.E_STATUS_AREA condition = (Instrument.E_STATUS_AREA)(Int32)Program.MyInstrument.GetStatusAreaCondition();
+            Instrument.E_STATUS_AREA condition = (Instrument.E_STATUS_AREA)(Int32)Program.MyInstrument.GetStatusAreaCondition();
             // L3 is hidden by default and only the rate-of-change layout turns it back on for the
             // units suffix.
             DkL3Visible = false;
@@ -442,7 +442,7 @@ namespace DPI.Controls.Buttons
         /// </summary>
         public void UpdateTitle()
         {
-            DPI.Instrument.E_STATUS_AREA condition = (Instrument.E_STATUS_AREA)(Int32)Program.MyInstrument.GetStatusAreaCondition();
+            Instrument.E_STATUS_AREA condition = (Instrument.E_STATUS_AREA)(Int32)Program.MyInstrument.GetStatusAreaCondition();
             switch (condition)
             {
                 case Instrument.E_STATUS_AREA.POS_NEG_FS:
@@ -506,13 +506,13 @@ namespace DPI.Controls.Buttons
         {
             Double dValue = 0;
 
-            DPI.Instrument.E_STATUS_AREA condition = (Instrument.E_STATUS_AREA)(Int32)Program.MyInstrument.GetStatusAreaCondition();
+            Instrument.E_STATUS_AREA condition = (Instrument.E_STATUS_AREA)(Int32)Program.MyInstrument.GetStatusAreaCondition();
             switch (condition)
             {
                 case Instrument.E_STATUS_AREA.POS_NEG_FS:
                     // In the airfield task the full-scale values come from the barometer range
                     // instead of the active range.
-                    if (Program.MyInstrument.GetTask() == DPI.Instrument.E_INSTRUMENT_TASK.AIRFIELD)
+                    if (Program.MyInstrument.GetTask() == Instrument.E_INSTRUMENT_TASK.AIRFIELD)
                     {
                         DkL1Text = Program.MyInstrument.GetSensorCurrentUnitsNegFS(DPI.View.Range.GetBarometerRange()).ToString(Program.MyInstrument.FormatSpec(false));
                         DkL2Text = Program.MyInstrument.GetSensorCurrentUnitsPosFS(DPI.View.Range.GetBarometerRange()).ToString(Program.MyInstrument.FormatSpec(false));
@@ -590,11 +590,11 @@ namespace DPI.Controls.Buttons
         /// </summary>
         public void StartUpdates()
         {
-            DPI.Instrument.E_INSTRUMENT_TASK task = Program.MyInstrument.GetTask();
+            Instrument.E_INSTRUMENT_TASK task = Program.MyInstrument.GetTask();
             switch (task)
             {
                 case Instrument.E_INSTRUMENT_TASK.BASIC:
-                    DPI.Instrument.E_STATUS_AREA condition = (Instrument.E_STATUS_AREA)(Int32)Program.MyInstrument.GetStatusAreaCondition();
+                    Instrument.E_STATUS_AREA condition = (Instrument.E_STATUS_AREA)(Int32)Program.MyInstrument.GetStatusAreaCondition();
 
                     switch (condition)
                     {

@@ -209,7 +209,7 @@ namespace DPI.GlobalSetup.Supervisor
         public override void ModifyHandler()
         {
             int p = PEV.iSelectedParameter;
-            DPI.Instrument.E_INSTRUMENT_TASK task; 
+            Instrument.E_INSTRUMENT_TASK task; 
 
             task = Program.MyInstrument.GetTask();
 

@@ -58,27 +58,27 @@ namespace DPI.MeasureSetup.Process
             ir_choice = Program.MyInstrument.GetMainPressureUnit();
             // Units below USER_DEFINED1 are looked up by index in the tag table; the four
             // user-defined units take their names from the instrument instead.
-            if (ir_choice < (int)DPI.Maths.Units.DPressureUnits.eUnits.USER_DEFINED1)
+            if (ir_choice < (int)Maths.Units.DPressureUnits.eUnits.USER_DEFINED1)
             {
                 sUnits = (string)View.DView.CurrentLanguageTable[Maths.Units.DPressureUnits.PressureUnitsTags[ir_choice]];
             }
             else
-                if (ir_choice == (int)DPI.Maths.Units.DPressureUnits.eUnits.USER_DEFINED1)
+                if (ir_choice == (int)Maths.Units.DPressureUnits.eUnits.USER_DEFINED1)
                 {
                     sUnits = Program.MyInstrument.GetUserDefUnitName1();
                 }
                 else
-                    if (ir_choice == (int)DPI.Maths.Units.DPressureUnits.eUnits.USER_DEFINED2)
+                    if (ir_choice == (int)Maths.Units.DPressureUnits.eUnits.USER_DEFINED2)
                     {
                         sUnits = Program.MyInstrument.GetUserDefUnitName2();
                     }
                     else
-                        if (ir_choice == (int)DPI.Maths.Units.DPressureUnits.eUnits.USER_DEFINED3)
+                        if (ir_choice == (int)Maths.Units.DPressureUnits.eUnits.USER_DEFINED3)
                         {
                             sUnits = Program.MyInstrument.GetUserDefUnitName3();
                         }
                         else
-                            if (ir_choice == (int)DPI.Maths.Units.DPressureUnits.eUnits.USER_DEFINED4)
+                            if (ir_choice == (int)Maths.Units.DPressureUnits.eUnits.USER_DEFINED4)
                             {
                                 sUnits = Program.MyInstrument.GetUserDefUnitName4();
                             }

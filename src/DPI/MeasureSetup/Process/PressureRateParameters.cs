@@ -1,6 +1,7 @@
 using System;
 using DPI.View;
 using DPI.Classes;
+using DPI.Controls;
 
 
 #pragma warning disable 108

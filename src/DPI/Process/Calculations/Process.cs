@@ -230,7 +230,7 @@ namespace DPI.Process.Calculations
             View.E_RANGE eFuncRange = (Program.MyInstrument.GetFunctionAreaCondition() == E_FUNCTION_AREA.THIRD_RANGE) ?
             Program.MyInstrument.GetFunctionRange() : View.E_RANGE.RANGE_1;
 
-            View.E_RANGE eStatRange = (Program.MyInstrument.GetStatusAreaCondition() == (uint)DInstrument.E_STATUS_AREA.SECOND_RANGE_SENSOR_TYPES) ?
+            View.E_RANGE eStatRange = (Program.MyInstrument.GetStatusAreaCondition() == (uint)E_STATUS_AREA.SECOND_RANGE_SENSOR_TYPES) ?
                 Program.MyInstrument.GetStatusRange() : View.E_RANGE.RANGE_1;
 
             mRangeCompare.StartCompare(Program.mMainView.mRange[(int)Program.MyInstrument.GetRange()], Program.mMainView.mRange[(int)eStatRange], Program.mMainView.mRange[(int)eFuncRange]);

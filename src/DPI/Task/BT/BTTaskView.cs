@@ -6,6 +6,7 @@ using Utils.MessageBoxExLib;
 using DPI.Process.Calculations;
 using System.Threading;
 using Utils;
+using MessageBoxExLib = Utils.MessageBoxExLib;
 
 namespace DPI.Task.BT
 {
@@ -624,7 +625,7 @@ namespace DPI.Task.BT
             oPoint.X = 100;
             oPoint.Y = 6;
             bcBT.DkLocation3 = oPoint;
-            bcBT.DkFont3 = Controls.Buttons.bcBase.Font12Bold;
+            bcBT.DkFont3 = DPI.Controls.Buttons.bcBase.Font12Bold;
             bcBT.DkVisible3 = false;
 
             oSize.Height = 28;
@@ -633,7 +634,7 @@ namespace DPI.Task.BT
             oPoint.X = 100;
             oPoint.Y = 34;
             bcBT.DkLocation4 = oPoint;
-            bcBT.DkFont4 = Controls.Buttons.bcBase.Font12Bold;
+            bcBT.DkFont4 = DPI.Controls.Buttons.bcBase.Font12Bold;
             bcBT.DkVisible4 = true;
 
             oSize.Height = 28;
@@ -642,7 +643,7 @@ namespace DPI.Task.BT
             oPoint.X = 100;
             oPoint.Y = 62;
             bcBT.DkLocation5 = oPoint;
-            bcBT.DkFont5 = Controls.Buttons.bcBase.Font12Bold;
+            bcBT.DkFont5 = DPI.Controls.Buttons.bcBase.Font12Bold;
             bcBT.DkVisible5 = true;
 
             oSize.Height = 28;
@@ -651,7 +652,7 @@ namespace DPI.Task.BT
             oPoint.X = 100;
             oPoint.Y = 90;
             bcBT.DkLocation6 = oPoint;
-            bcBT.DkFont6 = Controls.Buttons.bcBase.Font12Bold;
+            bcBT.DkFont6 = DPI.Controls.Buttons.bcBase.Font12Bold;
             bcBT.DkVisible6 = true;
 
             oSize.Height = 28;
@@ -660,7 +661,7 @@ namespace DPI.Task.BT
             oPoint.X = 100;
             oPoint.Y = 118;
             bcBT.DkLocation7 = oPoint;
-            bcBT.DkFont7 = Controls.Buttons.bcBase.Font12Bold;
+            bcBT.DkFont7 = DPI.Controls.Buttons.bcBase.Font12Bold;
             bcBT.DkVisible7 = false;
 
             bcBT.DkVisible8 = false;
@@ -698,13 +699,13 @@ namespace DPI.Task.BT
             }
 
             BTParameters eMIScaleD = new BTParameters(0);
-            Program.mMainView.mParameterEntry.Show(new DPI.ParameterEntry.UH_Void(eMIScaleD.ModifyHandler),
-                                                    new DPI.ParameterEntry.UH_Void(eMIScaleD.FormatLabelsHandler),
-                                                    new DPI.ParameterEntry.UH_Void(eMIScaleD.UpdateHandler),
-                                                    new DPI.ParameterEntry.UH_Void(eMIScaleD.FK1Handler),
-                                                    new DPI.ParameterEntry.UH_Void(eMIScaleD.FK2Handler),
-                                                    new DPI.ParameterEntry.UH_Void(eMIScaleD.FKVisibleHandler),
-                                                    new DPI.ParameterEntry.UH_String(BackHandler));
+            Program.mMainView.mParameterEntry.Show(new DPI.Task.ParameterEntry.UH_Void(eMIScaleD.ModifyHandler),
+                                                    new DPI.Task.ParameterEntry.UH_Void(eMIScaleD.FormatLabelsHandler),
+                                                    new DPI.Task.ParameterEntry.UH_Void(eMIScaleD.UpdateHandler),
+                                                    new DPI.Task.ParameterEntry.UH_Void(eMIScaleD.FK1Handler),
+                                                    new DPI.Task.ParameterEntry.UH_Void(eMIScaleD.FK2Handler),
+                                                    new DPI.Task.ParameterEntry.UH_Void(eMIScaleD.FKVisibleHandler),
+                                                    new DPI.Task.ParameterEntry.UH_String(BackHandler));
         }
         protected override void DisplayMeasureSetupMenu(object sender, System.EventArgs e)
         {

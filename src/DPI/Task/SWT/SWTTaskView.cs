@@ -437,7 +437,7 @@ namespace DPI.Task.SWT
             }
         }
 
-        public override void DoSWTUpdate(Instrument.Instrument.E_INSTRUMENT_TYPE device_type,
+        public override void DoSWTUpdate(Instrument.E_INSTRUMENT_TYPE device_type,
                                           int device_index,
                                           byte switch_state,
                                           double value)
@@ -655,11 +655,11 @@ namespace DPI.Task.SWT
             // Any other input type gives an empty string.
             switch (Program.MyInstrument.GetSWTInput().device_type)
             {
-                case Instrument.Instrument.E_INSTRUMENT_TYPE.TYPE_ANALOGUE_OUTPUT:
+                case Instrument.E_INSTRUMENT_TYPE.TYPE_ANALOGUE_OUTPUT:
                     // device_index is zero-based but shown one-based, so index 0 is shown as 1.
                     sOutput = Program.mMainView.mGeneral.TEXT("ID_ANALOGUE") + " " + ((int)(iIndex + 1)).ToString();   
                     break;
-                case Instrument.Instrument.E_INSTRUMENT_TYPE.TYPE_VOLT_FREE_CONTACT:
+                case Instrument.E_INSTRUMENT_TYPE.TYPE_VOLT_FREE_CONTACT:
                     sOutput = Program.mMainView.mGeneral.TEXT("ID_VFC_ABV") + " " + ((int)(iIndex + 1)).ToString(); 
                     break;
             }

@@ -447,7 +447,7 @@ namespace DPI.Task.TestProgram
 		    			MessageBoxArgs mba = new MessageBoxArgs("ID_PLEASE_WAIT", "ID_RANGE_CHANGING", MessageBoxExButtons.None, MessageBoxExIcon.Wait, 3000, TimeoutResult.Timeout, null, false);
 						Program.mMessageBoxControl.OnEventMessageBox(mba);
 						int param1r = DInstrument.ToInt32(sParams[1]);
-						Program.MyInstrument.SetRange((Instrument.E_RANGE) param1r);
+						Program.MyInstrument.SetRange((E_RANGE) param1r);
 					}			
 				}
 				if (sParams[0].Equals("ID_PROG_RATE_MAX"))

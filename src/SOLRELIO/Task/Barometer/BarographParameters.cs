@@ -42,7 +42,7 @@ namespace DPI.Task.Barometer
 
             iScaling = iIndex++;
             this.PEV.sDescription[iScaling] = Program.mMainView.mGeneral.TEXT("ID_GRAPH_SCALE");
-            DPI.Instrument.E_GRAPH_SCALE tScaleType = Program.MyInstrument.GetGraphScale();
+            Instrument.E_GRAPH_SCALE tScaleType = Program.MyInstrument.GetGraphScale();
             this.PEV.sData[iScaling] = Program.mMainView.mGeneral.TEXT("ID_" + tScaleType.ToString());
 
             // Trims the list to the rows actually filled, overriding the count of four set in the

@@ -34,7 +34,7 @@ namespace DPI.Task.Barometer
         protected override void GetData()
         {
             // Retrieve the user period
-            DPI.Instrument.SYSTEMTIME t = Program.MyInstrument.GetBarographInterval();
+            Instrument.SYSTEMTIME t = Program.MyInstrument.GetBarographInterval();
 
             for (int i = 0; i < BarographPeriodTags.Length; i++)
             {
@@ -82,7 +82,7 @@ namespace DPI.Task.Barometer
             else
             {
                 // Show the time 
-                Instrument.SYSTEMTIME tTime = new DPI.Instrument.SYSTEMTIME();
+                Instrument.SYSTEMTIME tTime = new Instrument.SYSTEMTIME();
                 if (Program.mMainView.mNumberEntry.Show(
                     NumberEntry.E_EntryMode.TIME_WITH_LIMITS,
                     this.PEV.sDescription[iSelected],
@@ -90,7 +90,7 @@ namespace DPI.Task.Barometer
                     "",
                     359999, 60,
                     0, 0,
-                    DPI.Instrument.E_PIN.NULL) == System.Windows.Forms.DialogResult.OK)
+                    Instrument.E_PIN.NULL) == System.Windows.Forms.DialogResult.OK)
                 {
 
                     Program.mMainView.mNumberEntry.GetResultTime(ref tTime.wHour, ref tTime.wMinute, ref tTime.wSecond);

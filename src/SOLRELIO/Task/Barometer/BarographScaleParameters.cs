@@ -49,7 +49,7 @@ namespace DPI.Task.Barometer
 
                // Altitude limits apply only when the graph task is airfield and the airfield unit
                // is aeronautical; any other combination uses pressure limits.
-               if ((Program.MyInstrument.GetGraphTask() == DPI.Instrument.E_INSTRUMENT_TASK.AIRFIELD) &&
+               if ((Program.MyInstrument.GetGraphTask() == Instrument.E_INSTRUMENT_TASK.AIRFIELD) &&
                     (Program.MyInstrument.GetAirfieldUnit()==DPI.Process.Calculations.Barometer.eAirfieldUnit.AERONAUTICAL))
                 {
                     bAero = true;
@@ -155,7 +155,7 @@ namespace DPI.Task.Barometer
                     units,
                     dRangeMaxUnits, dRangeMinUnits,
                     8, (bAero == true) ? 0 : 2,
-                    DPI.Instrument.E_PIN.NULL) == System.Windows.Forms.DialogResult.OK)
+                    Instrument.E_PIN.NULL) == System.Windows.Forms.DialogResult.OK)
                 {
                     // Retrieve the value in the displayed units
                     double dVal = Program.mMainView.mNumberEntry.GetResultDouble();

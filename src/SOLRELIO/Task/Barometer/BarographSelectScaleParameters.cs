@@ -40,7 +40,7 @@ namespace DPI.Task.Barometer
             int iSelected = this.PEV.iSelectedParameter;
 
             // Set the parameter and return!
-            Program.MyInstrument.SetGraphScale((DPI.Instrument.E_GRAPH_SCALE)iSelected);
+            Program.MyInstrument.SetGraphScale((Instrument.E_GRAPH_SCALE)iSelected);
 
             // Cancel the parameters page (no need to 'back' the screen modes)
             BackHandler("");

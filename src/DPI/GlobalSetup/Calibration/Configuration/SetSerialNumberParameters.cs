@@ -142,7 +142,7 @@ namespace DPI.GlobalSetup.Calibration.Configuration
                 _serialNumber = Program.MyInstrument.GetUISerialNumber();
                 
                 if (Program.mMainView.mNumberEntry.Show(DPI.Utilities.NumberEntry.E_EntryMode.SERIAL_NUMBER,
-                    PEV.sDescription[_index], PEV.bcModify.DkL1Text, string.Empty, 99999999, 0, 8, 0, DPI.Instrument.E_PIN.NULL) == System.Windows.Forms.DialogResult.OK)
+                    PEV.sDescription[_index], PEV.bcModify.DkL1Text, string.Empty, 99999999, 0, 8, 0, Instrument.E_PIN.NULL) == System.Windows.Forms.DialogResult.OK)
                 {
                     _serialNumber = Program.mMainView.mNumberEntry.GetResultUInt32();
 
@@ -155,7 +155,7 @@ namespace DPI.GlobalSetup.Calibration.Configuration
                 _serialNumber = Program.GetAnalogueOP(0).SerialNumber;
 
                 if (Program.mMainView.mNumberEntry.Show(DPI.Utilities.NumberEntry.E_EntryMode.SERIAL_NUMBER,
-                    PEV.sDescription[_index], PEV.bcModify.DkL1Text, string.Empty, 99999999, 0, 8, 0, DPI.Instrument.E_PIN.NULL) == System.Windows.Forms.DialogResult.OK)
+                    PEV.sDescription[_index], PEV.bcModify.DkL1Text, string.Empty, 99999999, 0, 8, 0, Instrument.E_PIN.NULL) == System.Windows.Forms.DialogResult.OK)
                 {
                     _serialNumber = Program.mMainView.mNumberEntry.GetResultUInt32();
 
@@ -163,8 +163,8 @@ namespace DPI.GlobalSetup.Calibration.Configuration
                     Program.GetAnalogueOP(0).SerialNumber = _serialNumber;
                     // The module must be unlocked before the serial number write is sent, or the
                     // module will not accept the write. Keep these two calls in this order.
-                    Program.mCAN.PasswordProtection(Program.GetAnalogueOP(0).CANAddress, DPI.Instrument.CANReadWrite.WRITE, 151264u);
-                    Program.mCAN.SerialNumber(Program.GetAnalogueOP(0).CANAddress, DPI.Instrument.CANReadWrite.WRITE, _serialNumber);
+                    Program.mCAN.PasswordProtection(Program.GetAnalogueOP(0).CANAddress, CANReadWrite.WRITE, 151264u);
+                    Program.mCAN.SerialNumber(Program.GetAnalogueOP(0).CANAddress, CANReadWrite.WRITE, _serialNumber);
                 }
             }
 
@@ -173,14 +173,14 @@ namespace DPI.GlobalSetup.Calibration.Configuration
                 _serialNumber = Program.GetAnalogueOP(1).SerialNumber;
                 
                 if (Program.mMainView.mNumberEntry.Show(DPI.Utilities.NumberEntry.E_EntryMode.SERIAL_NUMBER,
-                    PEV.sDescription[_index], PEV.bcModify.DkL1Text, string.Empty, 99999999, 0, 8, 0, DPI.Instrument.E_PIN.NULL) == System.Windows.Forms.DialogResult.OK)
+                    PEV.sDescription[_index], PEV.bcModify.DkL1Text, string.Empty, 99999999, 0, 8, 0, Instrument.E_PIN.NULL) == System.Windows.Forms.DialogResult.OK)
                 {
                     _serialNumber = Program.mMainView.mNumberEntry.GetResultUInt32();
 
                     // Configure Instrument with password protection
                     Program.GetAnalogueOP(1).SerialNumber = _serialNumber;
-                    Program.mCAN.PasswordProtection(Program.GetAnalogueOP(1).CANAddress, DPI.Instrument.CANReadWrite.WRITE, 151264u);
-                    Program.mCAN.SerialNumber(Program.GetAnalogueOP(1).CANAddress, DPI.Instrument.CANReadWrite.WRITE, _serialNumber);
+                    Program.mCAN.PasswordProtection(Program.GetAnalogueOP(1).CANAddress, CANReadWrite.WRITE, 151264u);
+                    Program.mCAN.SerialNumber(Program.GetAnalogueOP(1).CANAddress, CANReadWrite.WRITE, _serialNumber);
                 }
             }
 
@@ -189,14 +189,14 @@ namespace DPI.GlobalSetup.Calibration.Configuration
                 _serialNumber = Program.GetVFC(0).SerialNumber;
                 
                 if (Program.mMainView.mNumberEntry.Show(DPI.Utilities.NumberEntry.E_EntryMode.SERIAL_NUMBER,
-                    PEV.sDescription[_index], PEV.bcModify.DkL1Text, string.Empty, 99999999, 0, 8, 0, DPI.Instrument.E_PIN.NULL) == System.Windows.Forms.DialogResult.OK)
+                    PEV.sDescription[_index], PEV.bcModify.DkL1Text, string.Empty, 99999999, 0, 8, 0, Instrument.E_PIN.NULL) == System.Windows.Forms.DialogResult.OK)
                 {
                     _serialNumber = Program.mMainView.mNumberEntry.GetResultUInt32();
 
                     // Configure Instrument with password protection
                     Program.GetVFC(0).SerialNumber = _serialNumber;
-                    Program.mCAN.PasswordProtection(Program.GetVFC(0).CANAddress, DPI.Instrument.CANReadWrite.WRITE, 151264u);
-                    Program.mCAN.SerialNumber(Program.GetVFC(0).CANAddress, DPI.Instrument.CANReadWrite.WRITE, _serialNumber);
+                    Program.mCAN.PasswordProtection(Program.GetVFC(0).CANAddress, CANReadWrite.WRITE, 151264u);
+                    Program.mCAN.SerialNumber(Program.GetVFC(0).CANAddress, CANReadWrite.WRITE, _serialNumber);
                 }
             }
 
@@ -205,14 +205,14 @@ namespace DPI.GlobalSetup.Calibration.Configuration
                 _serialNumber = Program.GetVFC(1).SerialNumber;
                 
                 if (Program.mMainView.mNumberEntry.Show(DPI.Utilities.NumberEntry.E_EntryMode.SERIAL_NUMBER,
-                    PEV.sDescription[_index], PEV.bcModify.DkL1Text, string.Empty, 99999999, 0, 8, 0, DPI.Instrument.E_PIN.NULL) == System.Windows.Forms.DialogResult.OK)
+                    PEV.sDescription[_index], PEV.bcModify.DkL1Text, string.Empty, 99999999, 0, 8, 0, Instrument.E_PIN.NULL) == System.Windows.Forms.DialogResult.OK)
                 {
                     _serialNumber = Program.mMainView.mNumberEntry.GetResultUInt32();
 
                     // Configure Instrument with password protection
                     Program.GetVFC(1).SerialNumber = _serialNumber;
-                    Program.mCAN.PasswordProtection(Program.GetVFC(1).CANAddress, DPI.Instrument.CANReadWrite.WRITE, 151264u);
-                    Program.mCAN.SerialNumber(Program.GetVFC(1).CANAddress, DPI.Instrument.CANReadWrite.WRITE, _serialNumber);
+                    Program.mCAN.PasswordProtection(Program.GetVFC(1).CANAddress, CANReadWrite.WRITE, 151264u);
+                    Program.mCAN.SerialNumber(Program.GetVFC(1).CANAddress, CANReadWrite.WRITE, _serialNumber);
                 }
             }
 

@@ -258,11 +258,11 @@ namespace DPI.GlobalSetup.Calibration.UserCalibration
 
         // This is called in response to the can bus message instrument status pressure
 		// the pressure is in the units indicated by the machine in the status data
-		public override void DoPressureReadingUpdate(Instrument.E_RANGE eRange)
+		public override void DoPressureReadingUpdate(E_RANGE eRange)
 		{
 			double response = 0.0;
 			string sPressure;
-			if (eRange == Instrument.E_RANGE.CONTROL)
+			if (eRange == E_RANGE.CONTROL)
 			{
 				response = Program.MyInstrument.mController.DkProcessedControlPressure;
 				// Pressure readings are shown as received, with no ConvertFromBaseUnits, unlike
@@ -270,13 +270,13 @@ namespace DPI.GlobalSetup.Calibration.UserCalibration
 				sPressure = response.ToString(Program.MyInstrument.FormatSpec());
                 labelPressure.Text = Program.mMainView.mGeneral.TEXT("ID_PRESSURE") + ":  " + sPressure + " " + sUnits;
 			}
-			else if (eRange == Instrument.E_RANGE.SOURCE)
+			else if (eRange == E_RANGE.SOURCE)
 			{
 				response = Program.MyInstrument.mController.DkCurrentUnitsPosSourcePressure;
 				sPressure = response.ToString(Program.MyInstrument.FormatSpec());
 				labelPressurePos.Text = Program.mMainView.mGeneral.TEXT("ID_POSITIVE_SOURCE") + ":  " + sPressure + " " + sUnits;
 			}
-			else if (eRange == Instrument.E_RANGE.VACUUM)
+			else if (eRange == E_RANGE.VACUUM)
 			{
 				response = Program.MyInstrument.mController.DkCurrentUnitsNegSourcePressure;
 				sPressure = response.ToString(Program.MyInstrument.FormatSpec());
@@ -454,7 +454,7 @@ namespace DPI.GlobalSetup.Calibration.UserCalibration
             StartStopButtonUpdate();
 
             // The control range is selected before the start command is sent to the board.
-            Program.MyInstrument.SetRange(Instrument.E_RANGE.CONTROL);
+            Program.MyInstrument.SetRange(E_RANGE.CONTROL);
 
             // The second argument selects the action: 0x00 starts the correction and 0x01 stops
             // it.

@@ -337,7 +337,7 @@ namespace DPI.GlobalSetup.Status.CommunicationsStatus
 
             // The last row shows the pseudo hash tag under SCPI and the checksum for other
             // protocols.
-            if (Protocol == DPI.View.ePROTOCOL.SCPI)
+            if (Protocol == ePROTOCOL.SCPI)
             {
                 str = string.Empty;
                 Which = Program.MyInstrument.GetRS232PseudoHashTag();
@@ -361,7 +361,7 @@ namespace DPI.GlobalSetup.Status.CommunicationsStatus
             {
                 str = string.Empty;
                 // Always true inside this else branch, so the empty-text branch below never runs.
-                if (Protocol != DPI.View.ePROTOCOL.SCPI)
+                if (Protocol != ePROTOCOL.SCPI)
                 {
                     Which = Program.MyInstrument.GetRS232Checksum();
                     if (Which == 0)

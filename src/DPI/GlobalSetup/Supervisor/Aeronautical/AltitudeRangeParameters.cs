@@ -17,7 +17,7 @@ namespace DPI.GlobalSetup.Supervisor.Aeronautical
         {
             E_RANGE eRange = E_RANGE.RANGE_NULL;
 
-            iNumberOfRanges = DView.Range.GetNumberOfRanges() + 1;         //include "---" in number of ranges
+            iNumberOfRanges = Range.GetNumberOfRanges() + 1;         //include "---" in number of ranges
             String sBarometerString = (String)DView.CurrentLanguageTable["ID_UNITS_MBAR"];
 
             //"---"
