@@ -451,7 +451,7 @@ namespace Instrument
 
         public double DkProcessedPseudoAbsPressure
         {
-            get { return Program.MyInstrument.mProcess.Calculate(BasePseudoAbsPressure, true); }
+            get { return Program.MyInstrument.mProcess.Calculate(BasePseudoAbsPressure); }
             set { }
         }
 

@@ -91,7 +91,7 @@ namespace DPI.MeasureSetup
                 {
                     // The default name skips the duplicate check so several ranges can share it.
                     name = (string)DView.CurrentLanguageTable["ID_MEASURE"];
-                    bSuccess = Program.MyInstrument.SetRangeAlias(range_index, name);
+                    Program.MyInstrument.SetRangeAlias(range_index, name);
                     Program.mMainView.mTaskView.SetUnitsLabelTag();
                     // reset the parameters
                     GetData();
@@ -104,7 +104,7 @@ namespace DPI.MeasureSetup
                     // rejected and the page is left unchanged.
                     if (DoNameCheck(name))
                     {
-                        bSuccess = Program.MyInstrument.SetRangeAlias(range_index, name);
+                        Program.MyInstrument.SetRangeAlias(range_index, name);
                         Program.mMainView.mTaskView.SetUnitsLabelTag();
                         // reset the parameters
                         GetData();

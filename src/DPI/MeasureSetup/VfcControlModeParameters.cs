@@ -51,7 +51,7 @@ namespace DPI.MeasureSetup
         public override void BackHandler(String s)
         {
             // Both a selection and Back return to the condition page of the same contact.
-            Program.mMainView.ShowParametersPage(new ContactConditionParameters(VfcContact));
+            Program.mMainView.ShowParametersPage(new ContactConditionParameters(VfcContact, 0));
         }
     }
 }

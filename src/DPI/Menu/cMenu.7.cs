@@ -451,7 +451,7 @@ namespace DPI.Menu
         /// MenuStack for back and home navigation. iSubMenuIndex is the page number, with 6 items
         /// per page.
         /// </summary>
-        public void SetUpMenu(int iMenuIndex, int iSubMenuIndex)
+        public void SetUpMenu(int iMenuIndex, int iSubMenuIndex = 0)
         {
 
             MenuIndex = iMenuIndex;

@@ -177,7 +177,7 @@ namespace DPI.Menu
             // used both as the mRange index and, cast, as the E_RANGE value, so channel 4 opens
             // the page for mRange[4] with (E_RANGE)4. The two numberings must stay aligned.
             string menuItemText = (string)CurrentLanguageTable["ID_CALIBRATING"] + " " + Program.mMainView.mRange[(int)Program.MyInstrument.mUI.CalChannel].GetSensorDescription();
-            Program.mMainView.mCorrection = new Correction((E_RANGE)Program.MyInstrument.mUI.CalChannel, menuItemText, Correction.E_CAL_PARAMETER.PRESSURE);
+            Program.mMainView.mCorrection = new Correction((int)Program.MyInstrument.mUI.CalChannel, menuItemText, Correction.E_CAL_PARAMETER.PRESSURE);
             Program.mMainView.mCorrection.BringToFront();
             Program.mMainView.mCorrection.Show();
         }
@@ -215,7 +215,7 @@ namespace DPI.Menu
             string menuItemText = Program.mMainView.mGeneral.TEXT("ID_CALIBRATION_CHECK") + " " + Program.mMainView.mRange[(int)Program.MyInstrument.mUI.CalChannel].GetSensorDescription();
             // The check page is held in mCorrection, the same field as a new calibration, so only
             // the latest of the two is referenced.
-            Program.mMainView.mCorrection = new CorrectionCheck((E_RANGE)Program.MyInstrument.mUI.CalChannel, menuItemText, Correction.E_CAL_PARAMETER.PRESSURE);
+            Program.mMainView.mCorrection = new CorrectionCheck((int)Program.MyInstrument.mUI.CalChannel, menuItemText, Correction.E_CAL_PARAMETER.PRESSURE);
             Program.mMainView.mCorrection.BringToFront();
             Program.mMainView.mCorrection.Show();
         }

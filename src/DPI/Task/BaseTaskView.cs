@@ -80,7 +80,7 @@ namespace DPI.Task
         private System.ComponentModel.IContainer components;
         protected DPI.Controls.ProcessIconControl processIconControl1;
         protected DPI.Controls.Buttons.ButtonControl bcMeasure;
-        private DPI.Controls.Buttons.bcBase bcLocal;
+        protected DPI.Controls.Buttons.bcBase bcLocal;
 
         public System.Windows.Forms.Timer IconUpdateTimer;
         public Base2TaskView Base2Task;

@@ -353,7 +353,7 @@ namespace Utils.MessageBoxExLib
         private ResponseDelegate mFunction;
         private bool mLog;
 
-        public MessageBoxArgs(string CaptionID, string TextID, MessageBoxExButtons Buttons, MessageBoxExIcon Icon, int TimeOut, TimeoutResult TimeOutResult, ResponseDelegate Function, bool log)
+        public MessageBoxArgs(string CaptionID, string TextID, MessageBoxExButtons Buttons, MessageBoxExIcon Icon, int TimeOut = 0, TimeoutResult TimeOutResult = TimeoutResult.Timeout, ResponseDelegate Function = null, bool log = false)
         {
             mCaptionID = CaptionID;
             mTextID = TextID;

@@ -191,7 +191,7 @@ namespace DPI.CommandParser.EmulateSCPI_142
             UInt32 DiodeCounts = 0;
 
             DMainView.DLL.DPIGetBridgeAndDiodeCountsAndMV((int)Range.GetBarometerRange(),
-                out milliVolts, out bridgeMV, out dBarometricMV, out diodeMV, out BridgeCounts, out DiodeCounts);
+                ref milliVolts, ref bridgeMV, ref dBarometricMV, ref diodeMV, ref BridgeCounts, ref DiodeCounts);
             // Convert.ToInt32 rounds half to even, so 2.5 gives 2 and 3.5 gives 4.
             return Convert.ToInt32(milliVolts);
             
@@ -209,7 +209,7 @@ namespace DPI.CommandParser.EmulateSCPI_142
             // Reads the barometer range whatever sensor is selected. Only the diode millivolts are
             // returned, and the other outputs are discarded.
             DMainView.DLL.DPIGetBridgeAndDiodeCountsAndMV((int)Range.GetBarometerRange(),
-                out milliVolts, out bridgeMV, out dBarometricMV, out diodeMV, out BridgeCounts, out DiodeCounts);
+                ref milliVolts, ref bridgeMV, ref dBarometricMV, ref diodeMV, ref BridgeCounts, ref DiodeCounts);
             return diodeMV;
         }
 
@@ -249,7 +249,7 @@ namespace DPI.CommandParser.EmulateSCPI_142
                 DMainView.DLL.DPIPrepareStatus((int)chamber);
                 // Waits up to 5000 ms for the signal that the status is ready. The status is read
                 // only if the signal arrived.
-                if (Program.mCAN.EF_IdosErrorStatus.WaitOne(5000, false)) DMainView.DLL.DPIGetStatus((int)chamber, out iStatus);
+                if (Program.mCAN.EF_IdosErrorStatus.WaitOne(5000, false)) DMainView.DLL.DPIGetStatus((int)chamber, ref iStatus);
 
             }
             return  (iStatus);

@@ -220,7 +220,7 @@ namespace DPI.DataLog.Graph
         /// the first bitmap, and null entries are skipped. With an empty array, merged is left
         /// untouched.
         /// </summary>
-        public static void MergeImages(ref Bitmap merged, Color transCol, Bitmap[] bmArr)
+        public static void MergeImages(ref Bitmap merged, Color transCol, params Bitmap[] bmArr)
         {
             if (bmArr.Length > 0)
             {

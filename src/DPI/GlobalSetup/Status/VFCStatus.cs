@@ -39,7 +39,7 @@ namespace DPI.GlobalSetup.Status
                 // The lookup key comes from the enum member name, so each contact condition needs
                 // an "ID_" entry in the language table.
                 string s = "ID_" + c.ToString();
-                s = DPI.View.DView.CurrentLanguageTable[s];
+                s = (string)DPI.View.DView.CurrentLanguageTable[s];
                 string line = DPI.View.DView.CurrentLanguageTable["ID_CONTACT"] + " " + (i+1).ToString() + " = ";
                 // Only three contacts are shown; l4 and l5 are left empty.
                 switch (i)

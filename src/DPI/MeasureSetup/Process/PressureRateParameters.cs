@@ -18,18 +18,18 @@ namespace DPI.MeasureSetup.Process
             : base(selected_parameter)
         {
             PEV.iNumberOfParameters = 2;
-            PEV.lTitle.Text = DPI.View.DView.CurrentLanguageTable["ID_RATE_PARAMETERS"];
-            PEV.sDescription[0] = DPI.View.DView.CurrentLanguageTable["ID_RATE"];
+            PEV.lTitle.Text = (string)DPI.View.DView.CurrentLanguageTable["ID_RATE_PARAMETERS"];
+            PEV.sDescription[0] = (string)DPI.View.DView.CurrentLanguageTable["ID_RATE"];
             // Both rows use the same description, and only the data text tells per second from per
             // minute.
-            PEV.sDescription[1] = DPI.View.DView.CurrentLanguageTable["ID_RATE"];
+            PEV.sDescription[1] = (string)DPI.View.DView.CurrentLanguageTable["ID_RATE"];
             Initialise();
         }
 
         protected override void GetData()
         {
-            PEV.sData[0] = DPI.View.DView.CurrentLanguageTable["ID_PER_SECOND"];
-            PEV.sData[1] = DPI.View.DView.CurrentLanguageTable["ID_PER_MINUTE"];
+            PEV.sData[0] = (string)DPI.View.DView.CurrentLanguageTable["ID_PER_SECOND"];
+            PEV.sData[1] = (string)DPI.View.DView.CurrentLanguageTable["ID_PER_MINUTE"];
      
         }
 

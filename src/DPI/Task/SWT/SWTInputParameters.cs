@@ -25,7 +25,7 @@ namespace DPI.Task.SWT
         {
             vfc_index = index;
             VfcContact = vfc_contact;
-            PEV.lTitle.Text = DPI.View.DView.CurrentLanguageTable["ID_SWITCH_TEST_INPUT"];
+            PEV.lTitle.Text = (string)DPI.View.DView.CurrentLanguageTable["ID_SWITCH_TEST_INPUT"];
 
             // The count starts at zero because GetData increments it once for each device it
             // lists.

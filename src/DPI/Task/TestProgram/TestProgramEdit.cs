@@ -1752,7 +1752,7 @@ namespace DPI.Task.TestProgram
 		{
 			this.range_modified = false;
 			
-			DPI.MeasureSetup.RangeParameters anotherParamEntry = new RangeParameters(i);
+			DPI.MeasureSetup.RangeParameters anotherParamEntry = new RangeParameters(i, DPI.View.E_DISPLAY_AREA.MAIN);
 
 			Program.mMainView.mParameterEntry.Show(new ParameterEntry.UH_Void(ModifyHandlerRange),
 				new ParameterEntry.UH_Void(anotherParamEntry.FormatLabelsHandler),
