@@ -873,7 +873,7 @@ namespace Instrument
         public double ConvertBarometerHeightFromBaseUnits(double dValue)
         {
             double dResult = dValue;
-            if (GetBarometerHeightUnit() == DPI.MeasureSetup.BarometerHeightUnitsParameters.eBaroHeight.Feet)
+            if (GetBarometerHeightUnit() == Maths.Units.DAltitudeUnits.eAltitudeUnits.UNITS_FEET)
             {
                 // The stored height is in metres, shown in feet when that unit is selected: 100 m
                 // gives about 328.08 ft.
@@ -885,7 +885,7 @@ namespace Instrument
         public double ConvertBarometerHeightToBaseUnits(double dValue)
         {
             double dResult = dValue;
-            if (GetBarometerHeightUnit() == DPI.MeasureSetup.BarometerHeightUnitsParameters.eBaroHeight.Feet)
+            if (GetBarometerHeightUnit() == Maths.Units.DAltitudeUnits.eAltitudeUnits.UNITS_FEET)
             {
                 dResult = (dValue / 3.280839894);
             }

@@ -15,7 +15,7 @@ namespace DPI.Task
     /// <summary>
     /// Summary description for TaskView
     /// </summary>
-    public class BaseTaskView : DPI.View.DView
+    public partial class BaseTaskView : DPI.View.DView
     {
         public enum E_STATUS
         {
@@ -716,7 +716,7 @@ namespace DPI.Task
                 }
 
                 //Diff Mode (called Range Compare in NAV)
-                if (Program.MyInstrument.GetTask() == Instrument.DInstrument.E_APP.BASIC)
+                if (Program.MyInstrument.GetTask() == Instrument.E_INSTRUMENT_TASK.BASIC)
                 {
                     if (Program.MyInstrument.GetRangeCompareCondition() == (int)Utils.Globals.E_ON_OFF.ON)
                     {

@@ -20,7 +20,7 @@ namespace DPI.View
 	/// Base class for every view used in this application. The main view is of class DMainView
 	/// and inherits from this, as does every other view displayed in the main view.
 	/// </summary>
-	public class DView : Form
+	public partial class DView : Form
 	{
 		#region TYPEDEFS
 
@@ -482,12 +482,12 @@ namespace DPI.View
 			switch (display_area)
 			{
 				case E_DISPLAY_AREA.STATUS:
-					if (Program.MyInstrument.GetTask() == Instrument.E_TASK.CALIBRATE
+					if (Program.MyInstrument.GetTask().ToString() == Instrument.E_TASK.CALIBRATE.ToString()
 						&& Program.MyInstrument.GetStatusAreaCondition() != (uint)Instrument.E_STATUS_AREA.SENSOR_TYPE)
 						zero = false;
 					break;
 				case E_DISPLAY_AREA.FUNCTION:
-					if (Program.MyInstrument.GetTask() == Instrument.E_TASK.CALIBRATE
+					if (Program.MyInstrument.GetTask().ToString() == Instrument.E_TASK.CALIBRATE.ToString()
 						&& Program.MyInstrument.GetFunctionAreaCondition() != Instrument.E_FUNCTION_AREA.THIRD_RANGE)
 						zero = false;
 					break;
@@ -523,12 +523,12 @@ namespace DPI.View
 			switch (display_area)
 			{
 				case E_DISPLAY_AREA.STATUS:
-					if (Program.MyInstrument.GetTask() == Instrument.E_TASK.CALIBRATE
+					if (Program.MyInstrument.GetTask().ToString() == Instrument.E_TASK.CALIBRATE.ToString()
 						&& Program.MyInstrument.GetStatusAreaCondition() != (uint)Instrument.E_STATUS_AREA.SENSOR_TYPE)
 						zero = false;
 					break;
 				case E_DISPLAY_AREA.FUNCTION:
-					if (Program.MyInstrument.GetTask() == Instrument.E_TASK.CALIBRATE
+					if (Program.MyInstrument.GetTask().ToString() == Instrument.E_TASK.CALIBRATE.ToString()
 						&& Program.MyInstrument.GetFunctionAreaCondition() != Instrument.E_FUNCTION_AREA.THIRD_RANGE)
 						zero = false;
 					break;
