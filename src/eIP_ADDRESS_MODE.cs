@@ -1,1 +1,1 @@
-public enum eIP_ADDRESS_MODE { AUTO_IP, STATIC };
+public enum eIP_ADDRESS_MODE { AUTO_IP, STATIC, AUTO = AUTO_IP };

@@ -1,1 +1,1 @@
-public enum ePROTOCOL { SCPI=0, DPI142_150=1, DPI141=2 };
+public enum ePROTOCOL { SCPI=0, DPI142_150=1, DPI141=2, DPI500=3 };

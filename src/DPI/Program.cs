@@ -16,7 +16,7 @@ using DPI.Task.AirField;
 
 namespace DPI
 {
-    static class Program
+    static partial class Program
     {
         public static DInstrument MyInstrument;
         public static CANControl mCAN;

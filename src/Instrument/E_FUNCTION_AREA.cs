@@ -11,6 +11,7 @@ namespace Instrument
         THIRD_RANGE_P2_P3,
         THIRD_RANGE_P1_P3_SUM,
         THIRD_RANGE_P2_P3_SUM,
-        DISABLED
+        DISABLED,
+        NONE
     }
 }

@@ -10,6 +10,7 @@ namespace Instrument
         AIRSPEED_LEAK_TEST,
         ALTITUDE_LEAK_TEST,
         BAROGRAPH,
-        MAX_TASKS
+        MAX_TASKS,
+        AEROSPACE = AERONAUTICAL
     }
 }

@@ -4,6 +4,7 @@ using System.IO;
 using Graph;
 using DPI.CommandParser;
 using System.Reflection;
+using Utils.MessageBoxExLib;
 
 namespace Instrument
 {
@@ -34,6 +35,25 @@ namespace Instrument
         {
             OFF = 0,
             ON,
+        }
+
+        /// <summary>
+        /// Progress of an operation the controller runs on request, such as a zero or a vent.
+        /// </summary>
+        public enum eSTATUS : byte
+        {
+            IDLE = 0,
+            IN_PROGRESS,
+            COMPLETE,
+            FAILED,
+        }
+
+        /// <summary>
+        /// Font family of the screens built in code; it covers every language the instrument shows.
+        /// </summary>
+        public string GeneralFont
+        {
+            get { return "Arial Unicode MS"; }
         }
 
         public string TEXT(string s)
@@ -81,6 +101,27 @@ namespace Instrument
                 return true;
             }
             return false;
+        }
+
+        /// <summary>
+        /// A name is valid when it is not empty and holds only letters, digits and spaces, the
+        /// same rule as FileData.CheckValidFilename. With bShowError an invalid name is reported.
+        /// </summary>
+        public bool IsValidFilename(string sName, bool bShowError)
+        {
+            bool bValid = !string.IsNullOrEmpty(sName);
+            for (int i = 0; bValid && i < sName.Length; i++)
+            {
+                bValid = Char.IsLetterOrDigit(sName[i]) || Char.IsSeparator(sName[i]);
+            }
+            if (!bValid && bShowError)
+            {
+                MessageBoxArgs mb = new MessageBoxArgs("ID_ERROR", "ID_INVALID_CHARACTERS",
+                    MessageBoxExButtons.OK, MessageBoxExIcon.Error, 0,
+                    TimeoutResult.Timeout, null, false);
+                DPI.Program.mMessageBoxControl.OnEventMessageBox(mb);
+            }
+            return bValid;
         }
 
         public static void WriteToFile(string filename, string line)

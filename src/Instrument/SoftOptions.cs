@@ -52,6 +52,7 @@ namespace Instrument
 		   if ( DPI.Program.mMainView.mNumberEntry.Show(NumberEntry.E_EntryMode.OPTION, (string)DPI.View.DView.CurrentLanguageTable["ID_ENTER_NEW_OPTION_KEY"], string.Empty, string.Empty, UInt32.MaxValue,0,10,0,E_PIN.NULL) == DialogResult.OK )
 		   {
 			   uint SoftOptionKey = DPI.Program.mMainView.mNumberEntry.GetResultUInt32();
+			   DoOptionKeyCheck(SoftOptionKey);
 		   }
 		}
 

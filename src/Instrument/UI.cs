@@ -202,6 +202,23 @@ namespace Instrument
         private bool TriggerRangeCompare;
 
         /// <summary>
+        /// Tells every remote-command parser that a vent has finished, so it shows in the status
+        /// registers.
+        /// </summary>
+        public void SignalVentComplete()
+        {
+            DPI.Program.apParsers.SignalVentComplete();
+        }
+
+        /// <summary>
+        /// Tells every remote-command parser that the switch input has changed state.
+        /// </summary>
+        public void SignalSwitchChangedState()
+        {
+            DPI.Program.apParsers.SignalSwitchChangeState();
+        }
+
+        /// <summary>
         /// Eleven slots, one per sensor index; bIdosCalDate uses the same indexing.
         /// </summary>
         private SYSTEMTIME[] sSystemTime = new SYSTEMTIME[11];

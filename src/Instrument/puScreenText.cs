@@ -11,6 +11,16 @@ namespace Instrument
     /// </summary>
     public class puScreenText
     {
+        /// <summary>
+        /// One line of the screen text file: where the boot screen draws the text, and the text.
+        /// </summary>
+        public struct SCREENTEXT_INPUT_STRUCT
+        {
+            public ushort x;
+            public ushort y;
+            public string text;
+        }
+
         Thread tPU;
         AutoResetEvent mPUEvent = new AutoResetEvent(false);
 

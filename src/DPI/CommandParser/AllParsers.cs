@@ -113,6 +113,11 @@ namespace DPI.CommandParser
             updateParsers(GenericParser.eSignalStates.SwitchChangedState);
         }
 
+        public void SignalVentComplete()
+        {
+            updateParsers(GenericParser.eSignalStates.VentComplete);
+        }
+
         public void SignalRangeCompareAlarm()
         {
             updateParsers(GenericParser.eSignalStates.RangeCompareAlarm);

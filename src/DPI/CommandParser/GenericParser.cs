@@ -63,6 +63,19 @@ namespace DPI.CommandParser
         public double pressure;
         protected terminators terminatorType = terminators.CRLF;
 
+        /// <summary>
+        /// The parser thread. Without a command set the port is only drained until shutdown.
+        /// </summary>
+        protected virtual void Parser()
+        {
+            bReady = true;
+            while (!bShutdown)
+            {
+                GetRemoteByte();
+            }
+            bReady = false;
+        }
+
         public virtual void setSignalState(eSignalStates eNewState)
         {
             if (eNewState == eSignalStates.inLimits)

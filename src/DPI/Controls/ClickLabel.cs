@@ -26,6 +26,9 @@ namespace DPI.Controls
             this.Size = new Size(50, 20);
             myLabel.Location = new Point(0, 0);
             myLabel.Size = this.Size;
+            // A touch on the text is a touch on this control (a Windows CE label lets it through).
+            myLabel.MouseDown += new MouseEventHandler(this.DoMouseDown);
+            myLabel.MouseUp += new MouseEventHandler(this.DoMouseUp);
         }
 
         public override string Text

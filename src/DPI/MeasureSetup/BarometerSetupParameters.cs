@@ -11,6 +11,8 @@ namespace DPI.MeasureSetup
     /// </summary>
     internal class BarometerSetupParameters : DPI.Classes.BaseParameters
     {
+        private enum eParams { QFETEMP, QFFTEMP }
+
         private string sHeightUnits;
         private string sTempUnits;
         /// <summary>

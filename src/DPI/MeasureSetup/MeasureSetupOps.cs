@@ -193,12 +193,12 @@ namespace DPI.MeasureSetup {
             int selection = PEV.iSelectedParameter;
             // Keeps the current pressure range and changes only the output type; the selection
             // index 0 to 5 follows the sData order.
-            Program.MyInstrument.SetAORange(ao_index, Program.MyInstrument.GetAOPressureRange(ao_index), (uint)(selection));
+            Program.MyInstrument.SetAORange(ao_index, Program.MyInstrument.GetAOPressureRange(ao_index), (selection));
 
             // Row 0 (off) stays on this page; the other rows go on to range setup, which gets the
             // selected label text.
             if (selection > 0) {
-                Program.mMainView.ShowParametersPage(new AnalogueOPSetupParameters(0, ao_index, (uint)(selection),
+                Program.mMainView.ShowParametersPage(new AnalogueOPSetupParameters(0, ao_index, (selection),
                 Program.MyInstrument.GetAOPressureRange(ao_index), PEV.sData[selection]));
             }
         }

@@ -27,7 +27,7 @@ using System.Xml.Serialization;
 
 namespace DPI.Task
 {
-    public class Base2TaskView : BaseTaskView//KeypadTaskView
+    public partial class Base2TaskView : BaseTaskView//KeypadTaskView
     {
         protected const int TARGET_MAX = 25;
 

@@ -21,7 +21,19 @@ namespace DPI.Task
         {
             STOP,
             RUN,
-            STEP
+            STEP,
+            BREAK,
+            NORMAL = STOP
+        }
+
+        /// <summary>
+        /// Pause state of a running test program: PAUSED while it waits, GO once the user answers.
+        /// </summary>
+        public enum E_PAUSE_STATUS
+        {
+            OFF,
+            GO,
+            PAUSED
         }
 
         //----------------------------------------------------------------------

@@ -11,7 +11,7 @@ using DPI.Controls.Buttons;
 
 namespace DPI.Task
 {
-    public class ParameterEntry : DPI.View.DView
+    public partial class ParameterEntry : DPI.View.DView
     {
 
         public const int MAX_PARAMETERS = 6;

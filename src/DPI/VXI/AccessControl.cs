@@ -22,6 +22,11 @@ namespace DPI.VXI
             QUERY_ONLY = 2
         }
 
+        /// <summary>
+        /// Answer to a link request when no access control is set up.
+        /// </summary>
+        internal enum E_ACCESS_CONTROL { ALLOW = (int)E_CREATE_LINK_RESP.WRITE_ALLOWED }
+
         private String m_LogFileName = null;
         System.Collections.Generic.List<Link> m_LinkList = new System.Collections.Generic.List<Link>();
 

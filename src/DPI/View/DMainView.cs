@@ -31,8 +31,12 @@ namespace DPI.View
     /// <summary>
     /// Class view for main screen.
     /// </summary>
-    public class DMainView : DView
+    public partial class DMainView : DView
     {
+        /// <summary>
+        /// Return codes of the DPIFunction library calls.
+        /// </summary>
+        public enum E_RETURN_CODES { RET_RANGE_OK }
 
         #region definitions
         public delegate void DisplayHandler(E_INITIALISE e);

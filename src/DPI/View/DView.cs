@@ -55,6 +55,7 @@ namespace DPI.View
 		}
 		protected void AddChildDView(DView ChildView)
 		{
+			ChildView.TopLevel = false;
 			this.Controls.Add(ChildView);
 			ChildView.BringToFront();
 			ChildView.Show();

@@ -42,7 +42,8 @@ namespace DPI.View
         CHANNEL_ACTIVE,
         CHANNEL_BAROMETER,
         CHANNEL_PSEUDO,
-        ALL_CHANNELS
+        ALL_CHANNELS,
+        PRESSURE = CHANNEL_ACTIVE
     }
 
     public enum E_CHANNEL_STATE
@@ -80,7 +81,42 @@ namespace DPI.View
         /// <summary>
         /// The count value is last, so new ranges go before NUMBER_OF_RANGES.
         /// </summary>
-        NUMBER_OF_RANGES
+        NUMBER_OF_RANGES,
+
+        // Other names the code uses for the values above.
+        NULL = RANGE_NULL,
+        RANGE_NONE = RANGE_NULL,
+        RANGE_1 = RANGE_SPI1,
+        RANGE3 = RANGE_SPI3,
+        INTERNAL1 = RANGE_IDOS1,
+        RANGE_SPI4 = RANGE_IDOS3,
+        RANGE_SPI6 = RANGE_IDOS3,
+        RANGE_USB3 = RANGE_IDOS3,
+        RANGE_PSEUDO_GAU_3 = RANGE_PSEUDO_GAUGE_2,
+        /// <summary>
+        /// Bounds that end the sensor ranges (before the pseudo ranges) or all ranges.
+        /// </summary>
+        MAX = RANGE_PSEUDO_ABS_1,
+        MR5 = RANGE_PSEUDO_ABS_1,
+        RANGE_MODULE_COUNT = RANGE_PSEUDO_ABS_1,
+        RANGE1P = RANGE_PSEUDO_ABS_1,
+        RANGE_BAD = NUMBER_OF_RANGES,
+        LAST_RANGE = NUMBER_OF_RANGES,
+        /// <summary>
+        /// Sensor positions of a pressure controller; Controller indexes its sensor arrays with
+        /// them.
+        /// </summary>
+        CONTROL = 0,
+        SOURCE = 1,
+        VACUUM = 2,
+        BAROMETRIC = 3,
+        REFERENCE = 4,
+        PSEUDO_ABS = 6,
+        /// <summary>
+        /// No range of this instrument has these values.
+        /// </summary>
+        RANGE_EXTERNAL = NUMBER_OF_RANGES + 1,
+        R_7000_5000_MBAR
     }
 
     public enum E_RANGE_COMPARE
@@ -92,7 +128,8 @@ namespace DPI.View
         RANGE_1_2_EQUAL_RANGE_3,
         RANGE_1_3_EQUAL_RANGE_2,
         RANGE_1_EQUAL_RANGE_2_3,
-        ALL_RANGES_EQUAL
+        ALL_RANGES_EQUAL,
+        ALL_RANGE_INCOMPATIBLE
     }
 
     /// <summary>
@@ -109,7 +146,14 @@ namespace DPI.View
         PSEUDO_ABSOLUTE = 6,
         PSEUDO_GAUGE = 7,
         BAROMETER1300 = 8,
-        BAROMETER2600 = 9
+        BAROMETER2600 = 9,
+        /// <summary>
+        /// Sensor types of a pressure controller (Controller). They are kept apart from the values
+        /// above because the sensor file stores BAROMETER by name.
+        /// </summary>
+        DIFFERENTIAL = 10,
+        BAROMETRIC = 11,
+        PSEUDO_ABS = 12
     }
 
     public struct TempFileData_Tag

@@ -8,6 +8,8 @@ namespace DPI.Utilities
     #region Utilities
     public class BaseUtility
     {
+        public enum eSTATE { OFF, ON }
+
         //DPU80 system calls
 #if PLATFORM_PC
         [DllImport("kernel32.dll", EntryPoint = "CreateFile", CharSet=CharSet.Unicode)]

@@ -47,6 +47,10 @@ namespace Utils.MessageBoxExLib
 
         public MessageBoxControl()
         {
+            // Windows CE makes the window with the control; here it is made now, on the UI thread,
+            // so that DisplayMessageBox can hand the worker's calls over to that thread.
+            CreateHandle();
+
             if (!Directory.Exists("Intel\\DPI\\History\\"))
             {
                 Directory.CreateDirectory("Intel\\DPI\\History\\");

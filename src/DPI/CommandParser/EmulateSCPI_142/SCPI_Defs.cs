@@ -93,7 +93,6 @@ namespace DPI.CommandParser.EmulateSCPI_142
         /// </summary>
         public enum eOperCond
         {
-            SCPI_OCOND_INLIMITS = 0x0004,
             SCPI_OCOND_ALARM = 0x0040
         }
     }

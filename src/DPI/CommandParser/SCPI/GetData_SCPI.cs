@@ -526,8 +526,8 @@ namespace DPI.CommandParser.SCPI
 
         public string SensMachRang()
         {
-            // iWindow is not used. The Mach range is global.
-            Int32 iWindow = Program.mMainView.mTaskView.GetRange();
+            // The Mach range is global.
+            Program.mMainView.mTaskView.GetRange();
             return (DPI.Program.MyInstrument.DKMachRange).ToString("0.00")
                                 + Program.mMainView.mGeneral.TEXT("ID_MACH");
         }
@@ -724,37 +724,37 @@ namespace DPI.CommandParser.SCPI
             // unknown index is reported as 0.
             switch (baudrate)
             {
-                case (int)View.Instrument.RS232.BaudRate.bps_2400:
+                case (int)Instrument.RS232.BaudRate.bps_2400:
                 {
                     return 2400;
                 }
 
-                case (int)View.Instrument.RS232.BaudRate.bps_4800:
+                case (int)Instrument.RS232.BaudRate.bps_4800:
                 {
                     return 4800;
                 }
 
-                case (int)View.Instrument.RS232.BaudRate.bps_9600:
+                case (int)Instrument.RS232.BaudRate.bps_9600:
                 {
                     return 9600;
                 }
 
-                case (int)View.Instrument.RS232.BaudRate.bps_19200:
+                case (int)Instrument.RS232.BaudRate.bps_19200:
                 {
                     return 19200;
                 }
 
-                case (int)View.Instrument.RS232.BaudRate.bps_38400:
+                case (int)Instrument.RS232.BaudRate.bps_38400:
                 {
                     return 38400;
                 }
 
-                case (int)View.Instrument.RS232.BaudRate.bps_57600:
+                case (int)Instrument.RS232.BaudRate.bps_57600:
                 {
                     return 57600;
                 }
 
-                case (int)View.Instrument.RS232.BaudRate.bps_115200:
+                case (int)Instrument.RS232.BaudRate.bps_115200:
                 {
                     return 115200;
                 }
@@ -773,7 +773,7 @@ namespace DPI.CommandParser.SCPI
 
         public bool SystCommSerContRTS()
         {
-            if (Program.MyInstrument.GetRS232FlowControl() == (int)View.Instrument.RS232.FlowControl.RTS_CTS)
+            if (Program.MyInstrument.GetRS232FlowControl() == (int)Instrument.E_RS232_HW_FC.RTS_CTS)
             {
                 return true;
             }
@@ -783,7 +783,7 @@ namespace DPI.CommandParser.SCPI
 
         public bool SystCommSerContXonx()
         {
-            if (Program.MyInstrument.GetRS232FlowControl() == (int)View.Instrument.RS232.FlowControl.XON_XOFF)
+            if (Program.MyInstrument.GetRS232FlowControl() == (int)Instrument.E_RS232_HW_FC.XON_XOFF)
             {
                 return true;
             }

@@ -238,9 +238,11 @@ namespace DPI.Controls.Buttons
 
             DrawMyButtonImage();
 
-            DrawMyText();
+            if (bL1Visible)
+                DrawMyText();
 
-            DrawMyText2();
+            if (bL2Visible)
+                DrawMyText2();
 
             gxOff.Dispose();
         }
@@ -288,7 +290,7 @@ namespace DPI.Controls.Buttons
                 }
             }
 
-            if (MyButtonImage != null)
+            if (MyButtonImage != null && bPB1Visible)
             {
                 gxOff.DrawImage(MyButtonImage, MyImageLocation.X, MyImageLocation.Y);
             }
@@ -318,7 +320,7 @@ namespace DPI.Controls.Buttons
                 //This is the most user friendly way for this - it means for the developer 
                 //if they want to alter the button so that it is disabled then they don't
                 //have to remember to do anything like check for disabled in Show
-                if ((this.Enabled == false) && (MyButtonGreyImage != null))
+                if ((this.Enabled == false) && (MyButtonGreyImage != null) && bPBGreyVisible)
                 {
                     return MyButtonGreyImage;
                 }

@@ -246,7 +246,7 @@ namespace DPI.DataLog.Graph
                 {
                     m_DrawnBitmap.Dispose();
                     m_DrawnBitmap = null;
-                    GC.Collect();
+                    System.GC.Collect();
                 }
                 m_DrawnBitmap = new Bitmap(width, height);
             }

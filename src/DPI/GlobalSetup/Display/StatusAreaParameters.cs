@@ -17,6 +17,12 @@ namespace DPI.GlobalSetup.Display
 	class StatusAreaParameters : BaseParameters
 	{
 		/// <summary>
+		/// NULL marks a row index that is not set; rows are listed from INITIAL on.
+		/// </summary>
+		private enum eCONDITIONS { NULL = -1 }
+		private enum eSA { INITIAL }
+
+		/// <summary>
 		/// Each index stays NULL until GetData has run, so ModifyHandler relies on Initialise
 		/// running first.
 		/// </summary>

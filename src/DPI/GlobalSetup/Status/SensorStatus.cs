@@ -220,7 +220,7 @@ namespace DPI.GlobalSetup.Status {
             MenuLabel.Text = ((string)CurrentLanguageTable["ID_SENSOR_STATUS"]) + ":  " + mRange;
             // The "00000000" format below pads to eight digits, so 1234 shows as 00001234; longer
             // numbers are shown in full.
-            uint sn = Program.mMainView.mRange[(int)eSelectedRange].GetSerialNumber();
+            uint sn = (uint)Program.mMainView.mRange[(int)eSelectedRange].GetSerialNumber();
             lSerialNumber.Text = ((string)CurrentLanguageTable["ID_SERIAL_NUMBER"]) + ":  " + sn.ToString("00000000");
             string pos_fs_text = (string)CurrentLanguageTable["ID_POSITIVE_FS"];
             string neg_fs_text = (string)CurrentLanguageTable["ID_NEGATIVE_FS"];

@@ -13,6 +13,12 @@ namespace DPI.MeasureSetup.Process
     /// </summary>
     class AirspeedTareParameters : TareParameters
     {
+        /// <summary>
+        /// Rows of the page, in the layout of TareParameters; the state row is the only one shown
+        /// while the offset is off.
+        /// </summary>
+        private enum E6_PARAMETERS { E_AIRSPEED_STATE, E_AIRSPEED_UNITS, E_AIRSPEED_CORRECTION, MAX_OPTION_PARAMETERS }
+
         #region Constructor, IniT Methods
         public AirspeedTareParameters(int selected_parameter) : base(selected_parameter)
         {

@@ -33,6 +33,7 @@ namespace DPI.Process.Calculations
         public Airspeed                             mAirspeed                   ;
         public Percentage                           mPercentage                 ;
         public RangeCompare                         mRangeCompare               ;
+        public MWP                                  mMWP                        ;
         private bool over_range_alarm                                           ;
 
         private bool bShowCalc;
@@ -67,6 +68,7 @@ namespace DPI.Process.Calculations
             mAirspeedFilter   = new Filter();
             mPercentage       = new Percentage();
             mRangeCompare     = new RangeCompare();
+            mMWP              = new MWP();
         }
         #endregion Constructors
         #region Private Methods

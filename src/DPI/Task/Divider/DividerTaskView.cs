@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace DPI.Task.Divider
 {
-    public class DividerTaskView : Base2TaskView
+    public partial class DividerTaskView : Base2TaskView
     {
         #region INIT
         private System.ComponentModel.IContainer components = null;

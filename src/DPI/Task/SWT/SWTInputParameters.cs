@@ -117,7 +117,7 @@ namespace DPI.Task.SWT
             if (selection < device_list.Count)
             {
                 Device d = device_list[selection];
-                SWT_INPUT_STRUCT swt;
+                SWT_INPUT_STRUCT swt = new SWT_INPUT_STRUCT();
 
                 swt.device_type = d.MyType;
                 swt.device_index = d.DeviceIndex;

@@ -9,6 +9,11 @@ namespace DPI.GlobalSetup.Calibration.UserCalibration
 {
     public class ANOPCorrection : DPI.View.DView
     {
+        /// <summary>
+        /// Calibration channel of an analogue output card; also the slot of its calibration date.
+        /// </summary>
+        public enum E_ANOP_CAL_CHANNEL { CURRENT, VOLTAGE }
+
         public enum E_CAL_PARAMETER : int
         {
             PRESSURE = 0,

@@ -345,6 +345,43 @@ namespace DPI.GlobalSetup.Calibration.UserCalibration
             CheckPeriodicUpdatesPressure();
         }
 
+        /// <summary>
+        /// Source pressure sensors (1 positive, 2 negative) whose periodic readings this page
+        /// asked for.
+        /// </summary>
+        private bool[] bPressureUpdates = new bool[3];
+
+        public void StartPeriodicUpdatesPressure(int sensor, int ms)
+        {
+            Program.mCAN.PeriodicMessageSetup((ushort)CANStandardCommands.READ_PRESSURE_SENSOR, (byte)sensor, (uint)ms);
+            bPressureUpdates[sensor] = true;
+        }
+
+        public void StartPeriodicUpdatesPWM()
+        {
+            Program.mCAN.PeriodicMessageSetup((ushort)CANControllerCommands.VALVE_PWM, 0x00, 500);
+        }
+
+        public void StopPeriodicUpdatesPWM()
+        {
+            Program.mCAN.PeriodicMessageSetup((ushort)CANControllerCommands.VALVE_PWM, 0x00, 0);
+        }
+
+        /// <summary>
+        /// Stops the source pressure readings this page started.
+        /// </summary>
+        public void CheckPeriodicUpdatesPressure()
+        {
+            for (int sensor = 1; sensor < bPressureUpdates.Length; sensor++)
+            {
+                if (bPressureUpdates[sensor])
+                {
+                    Program.mCAN.PeriodicMessageSetup((ushort)CANStandardCommands.READ_PRESSURE_SENSOR, (byte)sensor, 0);
+                    bPressureUpdates[sensor] = false;
+                }
+            }
+        }
+
         public override void DoPWMUpdate(byte bValve, uint ulValue)             // received by CANReadWrite.cs
         {
             string sApplyPWM;

@@ -1,0 +1,4 @@
+namespace DPI.View
+{
+    public enum E_HEAD_CORRECTION { OFF, ON }
+}

@@ -1,0 +1,4 @@
+namespace DPI.View
+{
+    public enum RANGE_COMPARE_CONDITIONS_TYPE { NO_CONDITION, COMPLEX_CONDITION }
+}

@@ -1,0 +1,4 @@
+namespace Instrument
+{
+    public enum E_CONTROL_MODE { ACTIVE, PASSIVE, GAUGE }
+}

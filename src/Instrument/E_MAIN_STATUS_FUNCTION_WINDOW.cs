@@ -1,0 +1,4 @@
+namespace Instrument
+{
+    public enum E_MAIN_STATUS_FUNCTION_WINDOW { MAIN_WINDOW, STATUS_WINDOW, FUNCTION_WINDOW }
+}

@@ -1,0 +1,4 @@
+namespace Instrument
+{
+    public enum E_PERCENTAGE_ON_OFF { PERCENTAGE_OFF, FULL_SCALE_PERCENTAGE, SPAN_PERCENTAGE }
+}

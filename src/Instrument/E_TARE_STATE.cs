@@ -1,0 +1,4 @@
+namespace Instrument
+{
+    public enum E_TARE_STATE { TARE_OFF, TARE_ON }
+}

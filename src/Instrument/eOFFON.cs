@@ -1,0 +1,4 @@
+namespace Instrument
+{
+    public enum eOFFON { OFF, ON }
+}
