@@ -52,6 +52,8 @@ namespace DPI.View
 		public DView()
 		{
 			InitializeComponent();
+			// Windows CE shows every form at the top left of the screen.
+			StartPosition = FormStartPosition.Manual;
 		}
 		protected void AddChildDView(DView ChildView)
 		{
