@@ -190,10 +190,10 @@ namespace CAN.Hardware
             switch (command)
             {
                 case (uint)CANStandardCommands.IDENTITY:
-                    Reply(CANStandardCommands.IDENTITY, (byte)Type, (ushort)(400 + (int)Type), (uint)0x01020003);
+                    Reply(CANStandardCommands.IDENTITY, (byte)Type, (ushort)(400 + (int)Type), (uint)10203);
                     return;
                 case (uint)CANStandardCommands.BOOT_IDENTITY:
-                    Reply(CANStandardCommands.BOOT_IDENTITY, (byte)Type, (ushort)(500 + (int)Type), (uint)0x01000000);
+                    Reply(CANStandardCommands.BOOT_IDENTITY, (byte)Type, (ushort)(500 + (int)Type), (uint)10000);
                     return;
                 case (uint)CANStandardCommands.SERIAL_NUMBER:
                     if (read) Reply(CANStandardCommands.SERIAL_NUMBER, mSerial);

@@ -17,8 +17,8 @@
 #define SIM_FILE "Intel/DPI/Simulation.txt"
 #define NR 11       /* E_RANGE: 0 none, 1-3 internal, 4-6 external, 7-8 pseudo absolute, 9-10 pseudo gauge */
 #define NA 5        /* E_DISPLAY_AREA: 1 main, 2 status, 3 function, 4 barograph */
-#define TICK_MS 250
-#define HIST 48     /* 12 s of readings for the rate calculations */
+#define TICK_MS 500 /* two readings a second, as the task views' rate and average code expects */
+#define HIST 48     /* 24 s of readings for the rate calculations */
 enum { ABSOLUTE = 1, GAUGE = 2, BAROMETER = 5, PSEUDO_ABSOLUTE = 6, PSEUDO_GAUGE = 7 };
 
 typedef struct {
@@ -109,11 +109,11 @@ static int pseudo_source(int r)
     return 0;
 }
 
-/* Sensor reading with its user calibration (not while being calibrated). */
+/* Sensor reading with its user calibration; a new calibration fits the raw value (cal_raw), so a check sees the corrected one. */
 static double corrected(int i)
 {
     sensor_t *s = &sens[i];
-    return cal_range == i ? s->applied : s->applied * s->gain + s->offset;
+    return s->applied * s->gain + s->offset;
 }
 
 static int range_ok(int r)
@@ -553,9 +553,9 @@ int DPIPrepareCalibrationData(int range) { return 0; }
 
 int DPIGetCalibrationData(int range, calibration_t *d)
 {
-    if (range < 1 || range > 6) return -1;
+    if (range < 1 || range >= NR) return -1;
     pthread_mutex_lock(&lock);
-    sensor_t *s = &sens[range];
+    sensor_t *s = &sens[range <= 6 ? range : pseudo_source(range)];
     d->SpanRatio1 = s->gain; d->SpanRatio2 = s->pgain;
     d->SpanRatio1R = s->gain ? 1 / s->gain : 0; d->SpanRatio2R = s->pgain ? 1 / s->pgain : 0;
     d->SpanZero1 = s->offset; d->SpanZero2 = s->poffset;

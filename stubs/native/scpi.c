@@ -226,9 +226,9 @@ static const cmd_t tab_142[] = {
 
 /* Pressure unit numbers of the program (DPressureUnits order). */
 static const char *units[] = {
-    "MBAR", "BAR", "PA", "HPA", "KPA", "MPA", "MMHG", "CMHG", "MHG", "INHG", "KGCM2", "KGM2",
-    "MMH2O", "CMH2O", "MH2O", "MMH2OT", "CMH2OT", "MH2OT", "TORR", "ATM", "PSI", "LBFT2",
-    "INH2O4", "INH2O20", "INH2O60", "FTH2O4", "FTH2O20", "FTH2O60", "USER1", "USER2", "USER3", "USER4"
+    "MBAR", "BAR", "PA", "HPA", "KPA", "MPA", "PSI", "LBFT2", "INHG", "INHG60", "MMHG", "CMHG",
+    "MHG", "TORR", "MTORR", "INH2O4", "INH2O20", "INH2O60", "FTH2O4", "FTH2O20", "FTH2O60", "MMH2O",
+    "CMH2O", "MH2O", "KGCM2", "KGM2", "GCM2", "ATM", "USER1", "USER2", "USER3", "USER4"
 };
 #define NUNITS ((int)(sizeof(units) / sizeof(units[0])))
 

@@ -83,7 +83,7 @@ namespace DPI.MeasureSetup {
 
             // Rows appear only in the MEASURE task; otherwise the count becomes 0 and nothing can
             // be chosen.
-            if (Program.MyInstrument.GetTask().ToString() == Instrument.E_TASK.MEASURE.ToString()) {
+            if (Program.MyInstrument.GetTask().ToString() != Instrument.E_TASK.CALIBRATE.ToString()) {
 
                 PEV.sData[j] = "Top Tab Range";
                 PEV.sDescription[j++] = "Analogue Input";

@@ -955,7 +955,7 @@ namespace DPI.Task
         /// This stores the reading with a 16-bit timestamp, then returns the rate of change. It
         /// also updates dProcessedReading, dRunningAverage and DkPeak[2] as side effects.
         /// </summary>
-        private double CalculateRateOfChange(double dBaseReading)
+        protected double CalculateRateOfChange(double dBaseReading)
         {
             PressureReadingStruct sPreviousRead;
             double dResult = 0;

@@ -362,7 +362,6 @@ namespace DPI.Utilities
             m.SetUpMenu(iMenu, 0);
             iMenu = -1;
             m.Show();
-            m.BringToFront();
         }
 
         public double GetResultDouble()

@@ -546,7 +546,7 @@ namespace DPI.VXI
         byte[] pInputBuffer = Encoding.Unicode.GetBytes(adpName + '\0' + '\0');
         uint dwInputSize = (uint)pInputBuffer.Length;
 
-        Marshal.AllocHGlobal(Marshal.SizeOf(pInputBuffer));
+        Marshal.AllocHGlobal(pInputBuffer.Length);
 
         Boolean fResult = Network.DeviceIoControl(ddHandle, Network.IOCTL_NDIS_REBIND_ADAPTER,
           pInputBuffer, dwInputSize, null, 0, ref lpBytesReturned, IntPtr.Zero);

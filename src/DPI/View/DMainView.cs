@@ -1728,6 +1728,7 @@ namespace DPI.View
             mBacklight = new Backlight();
             mSoftwareHistory = new SoftwareHistory();
             mHardwareHistory = new HardwareHistory();
+            Program.MyInstrument.mUI.Initialise();
 
             Program.mSerial = new Serial.Hardware.SerialControl();
             Program.mMessageBoxControl = new Utils.MessageBoxExLib.MessageBoxControl();

@@ -185,7 +185,7 @@ namespace Utils.MessageBoxExLib
                         using (StreamReader sr = new StreamReader(sFileName))
                         {
                             string text = sr.ReadToEnd();
-                            lines = Regex.Split(text, "\r\n");
+                            lines = Regex.Split(text, "\r?\n");
                         }
 
                         // One extra line is allowed for the empty string left after the final line

@@ -154,6 +154,9 @@ namespace Utils.MessageBoxExLib
 		public void DoShow(ResponseDelegate Function)
 		{
 			Form.Format();
+			// A box raised over a pad (ShowDialog) must take taps; the host's modal loop disables
+			// every other form, CE only the pad's owner.
+			Form.Enabled = true;
 			Form.DoShow(Function);
 			Form.BringToFront();
 		}
@@ -164,11 +167,22 @@ namespace Utils.MessageBoxExLib
 		/// </summary>
 		public void CancelMessageBox()
 		{
+			CancelMessageBox(true);
+		}
+
+		private void CancelMessageBox(bool bWaitForShow)
+		{
 			if (!IsVisible)
+			{
+				// A box pushed just before may still be on its way to the UI thread (the worker
+				// hands it over with Invoke); look once more after the messages queued there.
+				if (bWaitForShow && DPI.Program.mMessageBoxControl != null)
+					DPI.Program.mMessageBoxControl.BeginInvoke(new MethodInvoker(delegate { CancelMessageBox(false); }));
 				return;
+			}
 
 			if (msgBox.InvokeRequired)
-				msgBox.BeginInvoke(new MethodInvoker(CancelMessageBox));
+				msgBox.BeginInvoke(new MethodInvoker(delegate { CancelMessageBox(false); }));
 			else
 				msgBox.SetResultAndClose("Cancel");
 		}

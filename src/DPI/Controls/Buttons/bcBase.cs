@@ -98,6 +98,8 @@ namespace DPI.Controls.Buttons
 			PB1 = NewPicture();
 			PBGrey = NewPicture();
 			PBGrey.Visible = false;
+			// The small icon pictures show only where a designer turns them on.
+			PB2.Visible = PB3.Visible = false;
 			// Added last, so it lies behind everything else.
 			PBFrame = NewPicture();
 			PBFrame.Location = new Point(0, 0);
@@ -231,6 +233,8 @@ namespace DPI.Controls.Buttons
 			}
 			PBFrame.Size = Size;
 			PBFrame.Image = UpImage;
+			// A derived designer may have reordered the parts; the frame stays behind them.
+			PBFrame.SendToBack();
 		}
 
 		/// <summary>

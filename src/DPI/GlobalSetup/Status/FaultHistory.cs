@@ -73,7 +73,7 @@ namespace DPI.GlobalSetup.Status
                 {
                     // Splitting on "\r\n" leaves an empty final element when the file ends with a
                     // newline. Such elements are skipped below.
-                    string[] strArray = Regex.Split(reader.ReadToEnd(), "\r\n");
+                    string[] strArray = Regex.Split(reader.ReadToEnd(), "\r?\n");
                     int index = 0;
                     foreach (string str in strArray)
                     {

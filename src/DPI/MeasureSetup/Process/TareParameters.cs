@@ -24,10 +24,17 @@ namespace DPI.MeasureSetup.Process
             PEV.sDescription[0] = Program.mMainView.mGeneral.TEXT("ID_CONDITION");
             PEV.sDescription[1] = Program.mMainView.mGeneral.TEXT("ID_TARE");
             PEV.sDescription[2] = Program.mMainView.mGeneral.TEXT("ID_VALUE");
-            // The modify button follows the live reading, the one row 1 tares; the airspeed and
-            // altitude pages read their new zero from it.
-            PEV.DkAllowUpdate = true;
             Initialise();
+            UpdateHandler();
+        }
+
+        /// <summary>
+        /// While row 1 is selected the modify button follows the live reading, the one row 1
+        /// tares; the airspeed and altitude pages read their new zero from it.
+        /// </summary>
+        public override void UpdateHandler()
+        {
+            PEV.DkAllowUpdate = (PEV.iSelectedParameter == 1);
         }
 
         protected override void GetData()

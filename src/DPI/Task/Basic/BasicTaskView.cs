@@ -60,9 +60,8 @@ namespace DPI.Task.Basic
             }
             Program.mMainView.eLastTask = E_INSTRUMENT_TASK.BASIC;
 
-            // Head correction, filter, tare and units, as every other user of the reading sees it.
-            double dReading = Program.MyInstrument.mProcess.Calculate(dBaseReading);
-            Program.MyInstrument.DkProcessedPressureReading = dReading;
+            // Processed once by SetMainReading (head correction, filter, tare, units), as every other user sees it.
+            double dReading = Program.MyInstrument.DkProcessedPressureReading;
             Program.apParsers.SignalReadingAvailable();
 
             bcMeasure.MyForeColor = Program.MyInstrument.mProcess.GetColor(dBaseReading, Program.MyInstrument.GetRange());
@@ -75,13 +74,14 @@ namespace DPI.Task.Basic
 
             // Running min and max (DkPeak[0], DkPeak[1]) of the processed reading.
             base.DoPressureReadingUpdate(E_DISPLAY_AREA.MAIN, Type, dReading, dMax, dMin);
-            dRunningAverage = RunningAverage(dReading);
-            DkPeak[2] = dRunningAverage;
+            // Rate of change, and the running average (DkPeak[2]) over the averaging time constant.
+            dRateOfChange = CalculateRateOfChange(dBaseReading);
 
             if (PeakReset && Program.mMainView.IsFunctionInitialised(E_DISPLAY_AREA.MAIN))
             {
                 sPressureReadings.Clear();
                 DMainView.DLL.DPIResetPeak((int)Type);
+                DkPeak[0] = DkPeak[1] = dMinVal = dMaxVal = dReading;
                 PeakReset = false;
             }
             dProcessedReading = dReading;
@@ -90,36 +90,6 @@ namespace DPI.Task.Basic
             DoStatusAreaUpdate();
             ProcessIconUpdate();
             Program.mMainView.mDataLogging.Checks(dReading);
-        }
-
-        /// <summary>
-        /// Average over the last averaging time constant, in the units of the reading.
-        /// </summary>
-        private double RunningAverage(double dReading)
-        {
-            PressureReadingStruct pr;
-            int span = (int)Program.MyInstrument.GetAverageTimeConstant() * ONE_SECOND;
-            pr.dPressureReading = dReading;
-            pr.TimeStamp = Environment.TickCount;
-            sPressureReadings.Add(pr);
-
-            double dTotal = 0;
-            int n = 0;
-            double dAverage = dReading;
-            for (int i = sPressureReadings.Count - 1; i >= 0; i--)
-            {
-                dTotal += sPressureReadings[i].dPressureReading;
-                n++;
-                if (pr.TimeStamp - sPressureReadings[i].TimeStamp >= span)
-                {
-                    // Samples older than the time constant are no longer needed.
-                    sPressureReadings.RemoveRange(0, i);
-                    break;
-                }
-            }
-            if (n > 0)
-                dAverage = dTotal / n;
-            return dAverage;
         }
 
         /// <summary>

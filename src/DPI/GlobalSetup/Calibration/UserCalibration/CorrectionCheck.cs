@@ -58,6 +58,7 @@ namespace DPI.GlobalSetup.Calibration.UserCalibration
 
 		protected override void bcBack_ClickedItem(object sender, System.EventArgs e)
 		{
+			DPI.View.DMainView.DLL.DPIEndCalMode();
 			DoClose();
 		}
 
