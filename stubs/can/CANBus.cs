@@ -217,7 +217,8 @@ namespace CAN.Hardware
                     }
                     return;
                 case (uint)CANStandardCommands.DOWNLOAD_DATA:
-                    Reply(CANStandardCommands.DOWNLOAD_DATA, (byte)(bDownload ? MESSAGE_ERROR.NONE : MESSAGE_ERROR.UNKNOWN_COMMAND));
+                    // Status in the first byte of the command's eight-byte layout.
+                    Reply(CANStandardCommands.DOWNLOAD_DATA, (byte)(bDownload ? MESSAGE_ERROR.NONE : MESSAGE_ERROR.UNKNOWN_COMMAND), new byte[7]);
                     return;
                 case (uint)CANVoltFreeContactCommands.VFC_INPUT_LINE_STATE:
                     Reply(CANVoltFreeContactCommands.VFC_INPUT_LINE_STATE, mInput);

@@ -972,7 +972,7 @@ namespace DPI.Task
 
         private void UpdateTime() {
             // The date part comes from the instrument's date format, followed by a 24-hour time.
-            lblDateTime.Text = DateTime.Now.ToString(Program.MyInstrument.GetDateFormat() + " HH:mm");
+            lblDateTime.Text = Program.MyInstrument.GetNow().ToString(Program.MyInstrument.GetDateFormat() + " HH:mm");
         }   // UpdateTime
     }
 }

@@ -376,7 +376,7 @@ namespace DPI.GlobalSetup.Status
 
         private void UpdateTime()
         {
-            DateTime Dt = DateTime.Now;
+            DateTime Dt = Program.MyInstrument.GetNow();
             // The date uses the instrument's chosen format, with the time on a second line of the
             // label.
             lblTimedate.Text = Dt.ToString(Program.MyInstrument.GetDateFormat() + "\nHH:mm:ss");

@@ -34,7 +34,7 @@ namespace DPI.Process.Calculations
             {// Timed
                 // The timer only runs in the Measure task. Leaving Measure cancels it, so the full
                 // interval restarts when the task returns to Measure.
-                if (Program.MyInstrument.GetTask().ToString() != Instrument.E_TASK.MEASURE.ToString())
+                if (Program.MyInstrument.GetTask().ToString() == Instrument.E_TASK.CALIBRATE.ToString())
                 {// only proceed with task was on Measure
                     TimerRunning = false;
                 }
