@@ -1,4 +1,5 @@
 using System.Drawing;
+using DPI.ImagesPng;
 
 namespace PACE6000.Images
 {
