@@ -186,7 +186,8 @@ static void *run(void *arg)
                 posts[n][0] = 2; posts[n][1] = 132; posts[n++][2] = ok ? 0 : 3;
             }
         }
-        for (i = 1; i < NA; i++) {
+        /* The secondary areas first: the main area's update shows them too, so they are fresh by then. */
+        for (i = NA - 1; i >= 1; i--) {
             if (!area_run[i]) continue;
             if (!area_ready[i]) { area_ready[i] = 1; posts[n][0] = 3; posts[n][1] = i; posts[n++][2] = 2; }
             if (range_ok(area_range[i])) { posts[n][0] = 4; posts[n][1] = i; posts[n++][2] = 0; }

@@ -60,6 +60,9 @@ namespace DPI.Tests
             Assert.Equal("MBAR", prog.Ask(":UNIT:PRES MBAR;:UNIT:PRES?\n"));
 
             Assert.Equal("-203,\"Command protected\"", prog.Ask(":CAL:PRES:ACC;:SYST:ERR?\n"));
+
+            prog.Send(":LOC\n");
+            Assert.True(RunningProgram.Until(() => !Program.MyInstrument.mUI.Remote));
         }
 
         [Fact]
