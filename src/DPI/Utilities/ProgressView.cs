@@ -11,8 +11,10 @@ namespace DPI.Utilities
     {
         private const int BAR_WIDTH = 400;
 
-        private int iMin, iMax, iDone;
-        private Label lTitle, lText, lPercent;
+        private int iMin, iMax;
+        protected int iDone;
+        protected Label lTitle, lText;
+        private Label lPercent;
         private Panel pFrame, pBar;
 
         public ProgressView(int min, int max)
