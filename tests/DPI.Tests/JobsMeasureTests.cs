@@ -31,7 +31,7 @@ namespace DPI.Tests
         static string Title { get { return ((ButtonControl)typeof(BaseTaskView).GetField("bcMeasure", Hidden).GetValue(View)).MyText2; } }
         static string T(string key) { return Program.mMainView.mGeneral.TEXT(key); }
         static bool Near(double a, double b, double tol = 0.01) { return Math.Abs(a - b) <= tol; }
-        static double Num(string s) { return double.Parse(s, CultureInfo.InvariantCulture); }
+        static double Num(string s) { double d; return double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? d : double.NaN; }
         static double Applied(string sim, int n) { return Num(Regex.Match(sim, "^sensor " + n + @" .* ([-0-9.]+)$", RegexOptions.Multiline).Groups[1].Value); }
         static void Apply(string sim, double mbar) { File.WriteAllText(Sim, Regex.Replace(sim, @"^(sensor 1 .* )[-0-9.]+$", m => m.Groups[1].Value + mbar.ToString(CultureInfo.InvariantCulture), RegexOptions.Multiline)); }
 
