@@ -22,6 +22,7 @@ namespace CAN.Hardware
 
         private object mLock = new object();
         private Dictionary<byte, SimCard> mCards = new Dictionary<byte, SimCard>();
+        private Dictionary<byte, SimCard> mKnown = new Dictionary<byte, SimCard>();
         private Queue<CANControl.CAN_MSG> mReplies = new Queue<CANControl.CAN_MSG>();
         private string mFileText;
 
@@ -90,8 +91,8 @@ namespace CAN.Hardware
         }
 
         /// <summary>
-        /// A card that stays fitted at the same address keeps its state; only its input line is
-        /// taken from the file again.
+        /// A card fitted at an address where it was before keeps its state (also across a read of
+        /// the file while it is being rewritten); only its input line is taken from the file again.
         /// </summary>
         private void Load()
         {
@@ -115,9 +116,10 @@ namespace CAN.Hardware
                 }
                 E_INSTRUMENT_TYPE type = (f[0] == "AO") ? E_INSTRUMENT_TYPE.TYPE_ANALOGUE_OUTPUT : E_INSTRUMENT_TYPE.TYPE_VOLT_FREE_CONTACT;
                 SimCard card;
-                if (!mCards.TryGetValue(address, out card) || card.Type != type)
+                if (!mKnown.TryGetValue(address, out card) || card.Type != type)
                 {
                     card = new SimCard(this, type, address, serial);
+                    mKnown[address] = card;
                 }
                 card.SetInput(input);
                 cards[address] = card;
