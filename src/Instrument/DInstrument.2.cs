@@ -267,13 +267,13 @@ namespace Instrument
 
 		public SYSTEMTIME GetDate(string sDate)
 		{
-			// Always reads day/month/year, even though GetDateString writes month/day/year for
-			// North America. A string produced for that area parses with day and month swapped.
-			string[] sString = sDate.Split('/'); //assume d/m/y is the used format
+			// Reads the order GetDateString writes: month/day/year for North America, else day/month/year.
+			string[] sString = sDate.Split('/');
+			int iMonthFirst = GetAreaOfUse() == E_AREA_OF_USE.AREA_NORTH_AMERICA ? 1 : 0;
 			return new SYSTEMTIME
             {
-                wDay = Convert.ToUInt16(sString[0]),
-                wMonth = Convert.ToUInt16(sString[1]),
+                wDay = Convert.ToUInt16(sString[iMonthFirst]),
+                wMonth = Convert.ToUInt16(sString[1 - iMonthFirst]),
                 wYear = Convert.ToUInt16(sString[2])
             };
 		}

@@ -114,6 +114,8 @@ namespace Instrument
 
                 this.iMainPressureUnit = iValue;
                 Program.mMainView.mTaskView.SetUnitsLabelTag();
+                // Peaks held in the old unit are restarted in the new one.
+                Program.mMainView.mTaskView.ResetPeak();
 
                 //set up write args
                 XML_Write_Args temp_xml_write_args = new XML_Write_Args(
@@ -161,6 +163,8 @@ namespace Instrument
 
                 this.iStatusPressureUnit = iValue;
                 Program.mMainView.mTaskView.SetUnitsLabelTag();
+                // Peaks held in the old unit are restarted in the new one.
+                Program.mMainView.mTaskView.ResetPeak();
 
                 //set up write args
                 XML_Write_Args temp_xml_write_args = new XML_Write_Args(
@@ -206,6 +210,8 @@ namespace Instrument
 
                 this.iFunctionPressureUnit = iValue;
                 Program.mMainView.mTaskView.SetUnitsLabelTag();
+                // Peaks held in the old unit are restarted in the new one.
+                Program.mMainView.mTaskView.ResetPeak();
 
                 //set up write args
                 XML_Write_Args temp_xml_write_args = new XML_Write_Args(

@@ -68,6 +68,23 @@ namespace DPI.Tests
             Assert.Equal(12.345, Program.GetAnalogueOP(0).DkReadValue, 6);
         }
 
+        [Fact]
+        public void TwoAnalogueOutputsAreBothCountedAndTheLowerSerialIsOutputOne()
+        {
+            // Cards registered as Program.NewAnalogueOP does (the placeholder at 0 replaced), then ordered at start-up.
+            var book = new AddressBook();
+            AnalogueOP placeholder = new AnalogueOP(0), higher = new AnalogueOP(32) { SerialNumber = 10001 }, lower = new AnalogueOP(40) { SerialNumber = 10000 };
+            book.AddContact(E_INSTRUMENT_TYPE.TYPE_ANALOGUE_OUTPUT, placeholder, 0, 0);
+            foreach (AnalogueOP card in new[] { higher, lower })
+            {
+                book.RemoveContact(E_INSTRUMENT_TYPE.TYPE_ANALOGUE_OUTPUT, placeholder, 0);
+                book.AddContact(E_INSTRUMENT_TYPE.TYPE_ANALOGUE_OUTPUT, card, card.CANAddress, card.SerialNumber);
+            }
+            Assert.Equal(2, book.NumberOfAnalogueOutputs);
+            book.Shuffle();
+            Assert.Same(lower, book.FindInstrument(E_INSTRUMENT_TYPE.TYPE_ANALOGUE_OUTPUT, 0));
+        }
+
         class FakeBus : ICANBus
         {
             public Queue<CANControl.CAN_MSG> Frames = new Queue<CANControl.CAN_MSG>();

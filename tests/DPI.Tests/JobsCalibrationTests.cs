@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -297,6 +298,18 @@ namespace DPI.Tests
             Assert.True(File.Exists("Intel/DPI/History/MessageLog"));
             Answer("ID_BUTTON_YES");
             Assert.False(File.Exists("Intel/DPI/History/MessageLog"));
+        }
+
+        [Fact]
+        public void StandardDeviationOfReadingsAroundZeroIsTheirSpread()
+        {
+            var sd = new DPI.Utilities.StandardDeviation();
+            double[] readings = { 0.003, -0.001, 0.002, 0.0, 0.001, 0.003, -0.001, 0.002, 0.001, 0.002, -0.002 };
+            foreach (double r in readings)
+                sd.StoreReading(r);
+            sd.Calculate();
+            double mean = readings.Average();
+            Assert.Equal(Math.Sqrt(readings.Sum(r => (r - mean) * (r - mean)) / readings.Length), sd.SD, 9);
         }
 
         [Fact]

@@ -22,6 +22,9 @@ namespace DPI.Tests
     [Collection("program")]
     public class JobsMeasureTests
     {
+        readonly RunningProgram prog;
+        public JobsMeasureTests(RunningProgram p) { prog = p; }
+
         const string Sim = "Intel/DPI/Simulation.txt";
         static readonly BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
         static DInstrument I { get { return Program.MyInstrument; } }
@@ -214,6 +217,77 @@ namespace DPI.Tests
                 OnUi(() => { I.SetHeadCorrGlobalState((int)E_HEAD_CORRECTION.OFF); I.SetHeadCorrHead(range, head); I.SetHeadCorrTestPort(range, port); I.SetRange(main); });
             }
             Assert.True(Until(() => Near(Shown(), shown0)), Reading);
+        }
+
+        [Fact]
+        public void UnitChangeLeavesMaxMinInTheNewUnit()
+        {
+            int unit = I.GetMainPressureUnit();
+            try
+            {
+                Assert.True(Until(() => { OnUi(() => { View.dMinVal = -5000.0; View.dMaxVal = 5000.0; }); return View.DkPeak[1] == 5000.0; }));
+                OnUi(() => Pick(new PressureUnitsParameters(unit, E_DISPLAY_AREA.MAIN), "kPa"));
+                Assert.True(Until(() => Reading.Length > 0 && Near(View.DkPeak[0], Shown()) && Near(View.DkPeak[1], Shown())), View.DkPeak[0] + " " + View.DkPeak[1]);
+            }
+            finally
+            {
+                OnUi(() => I.SetMainPressureUnit(unit));
+            }
+        }
+
+        [Fact]
+        public void RangeCompareOfTwoLikeRangesDrivesItsContactTriggerAndStatusBit()
+        {
+            E_RANGE main = I.GetRange(), sr = I.GetStatusRange();
+            uint status = I.GetStatusAreaCondition();
+            int on = I.GetRangeCompareCondition();
+            double limit = I.GetRangeCompareLimit();
+            string sim = File.ReadAllText(Sim);
+            // An external 2000 mbar absolute sensor beside sensor 1, in the status area, compared within 1 mbar.
+            Action<double> external = mbar => File.WriteAllText(Sim, sim + "sensor 4 absolute 2000 1400567 Standard SIM " + (Applied(sim, 1) + mbar).ToString(CultureInfo.InvariantCulture) + "\n");
+            try
+            {
+                ParserTests.UseProtocol(ePROTOCOL.SCPI);
+                external(0.0);
+                Assert.True(Until(() => Program.mMainView.mRange[(int)E_RANGE.RANGE_IDOS1].GetSensorConnected(), 15000));
+                OnUi(() => { I.SetRange(E_RANGE.RANGE_SPI1); I.SetStatusAreaCondition((uint)E_STATUS_AREA.SECOND_RANGE); I.SetStatusRange(E_RANGE.RANGE_IDOS1); I.SetRangeCompareLimit(1.0); I.SetRangeCompareCondition(1); });
+                System.Threading.Thread.Sleep(2000);
+                Assert.False(I.mUI.DkTriggerRangeCompare);
+                external(10.0);
+                Assert.True(Until(() => I.mUI.DkTriggerRangeCompare));
+                Assert.Equal(0x80, int.Parse(prog.Ask(":STAT:OPER:COND?\n")) & 0x80);
+                new CommandParser.SetData().RemoteMode(false);
+                external(0.0);
+                Assert.True(Until(() => !I.mUI.DkTriggerRangeCompare));
+            }
+            finally
+            {
+                OnUi(() => { I.SetRangeCompareCondition(on); I.SetRangeCompareLimit(limit); I.SetStatusRange(sr); I.SetStatusAreaCondition(status); I.SetRange(main); });
+                // The sensor is taken out once no area shows it; its messages (and an over-range warning of the
+                // reading taken across the range change) are answered.
+                File.WriteAllText(Sim, sim);
+                Until(() => !Program.mMainView.mRange[(int)E_RANGE.RANGE_IDOS1].GetSensorConnected(), 15000);
+                for (int i = 0; i < 4 && Until(() => Program.mMessageBoxControl.DkVisible, 1500); i++)
+                    Tap("ID_BUTTON_OK");
+            }
+        }
+
+        [Fact]
+        public void LiquidHeadOfTheStatusRangeTakesItsOwnDensity()
+        {
+            E_RANGE main = I.GetRange(), sr = I.GetStatusRange(), range = E_RANGE.RANGE_SPI2;
+            double head = I.GetHeadCorrHead(range), density = I.GetHeadCorrTestLiquidDensity(range), mainDensity = I.GetHeadCorrTestLiquidDensity(main);
+            int port = I.GetHeadCorrTestPort(range);
+            try
+            {
+                OnUi(() => { I.SetStatusRange(range); I.SetHeadCorrHead(range, 1.0); I.SetHeadCorrTestPort(range, (int)E_MEDIUM.LIQUID); I.SetHeadCorrTestLiquidDensity(range, 800.0); I.SetHeadCorrTestLiquidDensity(main, 1000.0); I.SetHeadCorrGlobalState((int)E_HEAD_CORRECTION.ON); });
+                // rho g h of 1 m of 800 kg/m3 at 9.81 m/s2: 78.48 mbar.
+                Assert.Equal(78.48, I.DkBaseSecondaryPressureReading - I.DkProcessedSecondaryPressureReading, 2);
+            }
+            finally
+            {
+                OnUi(() => { I.SetHeadCorrGlobalState((int)E_HEAD_CORRECTION.OFF); I.SetHeadCorrHead(range, head); I.SetHeadCorrTestPort(range, port); I.SetHeadCorrTestLiquidDensity(range, density); I.SetHeadCorrTestLiquidDensity(main, mainDensity); I.SetStatusRange(sr); });
+            }
         }
 
         [Fact]

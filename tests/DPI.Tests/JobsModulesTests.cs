@@ -268,10 +268,9 @@ namespace DPI.Tests
                     Ins.SetRS232Protocol(ePROTOCOL.DPI141);
                     Restart();
                     string reading = Rs232(term, "\x08");
-                    // Sign, then a 7-character field with a moving point, or "999999. " beyond (outside the
-                    // aeronautical task the reading is the error value).
+                    // Sign, then a 7-character field with a moving point, or "999999. " beyond; the reading the screen shows.
                     Assert.Matches(@"^[+-]((?=[0-9.]{7}$)\d*\.\d*|999999\. )$", reading);
-                    double p = Math.Max(-999999.0, Math.Min(999999.0, new GetData().Pressure()));
+                    double p = Math.Max(-999999.0, Math.Min(999999.0, Shown()));
                     Assert.Equal(p, double.Parse(reading, CultureInfo.InvariantCulture), 1);
                 }
                 finally

@@ -285,6 +285,9 @@ namespace DPI.Tests
             {
                 Pick(() => new AreaOfUseParameters(0), (int)E_AREA_OF_USE.AREA_NORTH_AMERICA);
                 Assert.Equal("12/31/30", I.GetDateString(31, 12, 30));
+                // A date stored as text (a contact's future date) reads back in the same order.
+                SYSTEMTIME date = I.GetDate(I.GetDateString(20, 6, 26));
+                Assert.Equal(new[] { 20, 6, 26 }, new[] { date.wDay, date.wMonth, date.wYear }.Select(v => (int)v));
             }
             finally
             {
@@ -318,6 +321,78 @@ namespace DPI.Tests
             {
                 I.SetUserSupPIN(pin);
                 CloseAll();
+            }
+        }
+
+        [Fact]
+        public void RangeAliasRenameKeepsTheRowsAndCancelledInstrumentAliasKeepsTheName()
+        {
+            E_RANGE range = Program.mMainView.eListRanges[0].GetRangeIndex();
+            string alias = I.GetRangeAlias(range), name = I.GetInstrumentAliasName();
+            try
+            {
+                BaseParameters page = Page(() => new RangeAliasParameters(0, E_DISPLAY_AREA.MAIN));
+                int rows = PEV.iNumberOfParameters;
+                Program.mMainView.BeginInvoke((MethodInvoker)(() => { PEV.iSelectedParameter = 0; page.ModifyHandler(); }));
+                Assert.True(Until(() => Program.mMainView.mAlphaEntry.Visible), "no name entry");
+                Tap("Z"); Tap("9"); Tap("ID_BUTTON_OK");
+                Assert.True(Until(() => I.GetRangeAlias(range) == alias + "Z9"), I.GetRangeAlias(range));
+                Assert.Equal(rows, PEV.iNumberOfParameters);
+
+                page = Page(() => new InstrumentAliasNameParameters(0));
+                Program.mMainView.BeginInvoke((MethodInvoker)(() => { PEV.iSelectedParameter = 0; page.ModifyHandler(); }));
+                Assert.True(Until(() => Program.mMainView.mAlphaEntry.Visible), "no name entry");
+                Tap("ID_BUTTON_CANCEL");
+                Assert.True(Until(() => !Program.mMainView.mAlphaEntry.Visible));
+                Assert.Equal(name, I.GetInstrumentAliasName());
+            }
+            finally
+            {
+                I.SetRangeAlias(range, alias);
+                I.SetInstrumentAliasName(name);
+                CloseAll();
+            }
+        }
+
+        [Fact]
+        public void DiscardedStaticAddressGivesBackTheStoredOne()
+        {
+            string stored = DPI.VXI.Network.GetCurrentSettings().StaticIpAddress.ToString();
+            try
+            {
+                Pick(() => new DPI.GlobalSetup.Supervisor.Comms.EthernetAddressTypeParameters(0), (int)eIP_ADDRESS_MODE.STATIC);
+                Pick(() => new DPI.GlobalSetup.Supervisor.Comms.EthernetAddressParameters(0), 1, "10.1.2.3");
+                Assert.Equal("10.1.2.3", PEV.sData[1]);
+                Tap(PEV.bcFK1);
+                Assert.Equal(stored, PEV.sData[1]);
+                Assert.False(PEV.bcFK2.Visible);
+            }
+            finally
+            {
+                Pick(() => new DPI.GlobalSetup.Supervisor.Comms.EthernetAddressTypeParameters(0), (int)eIP_ADDRESS_MODE.AUTO);
+                CloseAll();
+            }
+        }
+
+        [Fact]
+        public void AirspeedLeakTestRunsForItsOwnTestTime()
+        {
+            E_RANGE range = I.GetRange();
+            SYSTEMTIME dwell = I.GetLKTAirspeedMeasureDwell(range);
+            try
+            {
+                I.SetLKTAirspeedMeasureDwell(range, new SYSTEMTIME { wMinute = 2 });
+                OnUi(() =>
+                {
+                    var test = new DPI.Task.LKT.AirspeedLKTTaskView();
+                    typeof(DPI.Task.LKT.LKTTaskView).GetMethod("StartTP1Measure", Hidden).Invoke(test, null);
+                    Assert.Equal(120000, typeof(DPI.Task.LKT.LKTTaskView).GetField("iMSInterval", Hidden).GetValue(test));
+                    test.Dispose();
+                });
+            }
+            finally
+            {
+                I.SetLKTAirspeedMeasureDwell(range, dwell);
             }
         }
 

@@ -19,7 +19,7 @@ namespace DPI.Tests
         /// <summary>
         /// Changes the Ethernet protocol and restarts the parsers, as the Ethernet protocol page does.
         /// </summary>
-        static void UseProtocol(ePROTOCOL p)
+        internal static void UseProtocol(ePROTOCOL p)
         {
             Program.MyInstrument.SetEthernetProtocol(p);
             Program.apParsers.stopParsers();
@@ -61,6 +61,12 @@ namespace DPI.Tests
 
             Assert.Equal("-203,\"Command protected\"", prog.Ask(":CAL:PRES:ACC;:SYST:ERR?\n"));
 
+            // Peak value 0 is the maximum, 1 the minimum.
+            var view = (DPI.Task.Base2TaskView)Program.mMainView.mTaskView;
+            Assert.True(Until(() => { OnUi(() => { view.dMinVal = -5000.0; view.dMaxVal = 5000.0; }); return view.DkPeak[1] == 5000.0; }));
+            Assert.Equal(new[] { "5000", "-5000" }, new[] { prog.Ask(":SENS:PRES:PEAK:VAL? 0\n"), prog.Ask(":SENS:PRES:PEAK:VAL? 1\n") });
+            view.ResetPeak();
+
             prog.Send(":LOC\n");
             Assert.True(RunningProgram.Until(() => !Program.MyInstrument.mUI.Remote));
         }
@@ -74,8 +80,8 @@ namespace DPI.Tests
             Thread.Sleep(500);
             Assert.True(Program.MyInstrument.mUI.Remote);
 
-            string reply = prog.Ask("\x08");             // SEND_SELECTED_PV
-            double p = new GetData().Pressure();
+            string reply = prog.Ask("\x08");             // SEND_SELECTED_PV: the reading the screen shows
+            double p = Shown();
             Assert.Equal(p < 0 ? '-' : '+', reply[0]);
             Assert.Equal(Math.Min(Math.Abs(p), 999999.0), double.Parse(reply.Substring(1), CultureInfo.InvariantCulture), 1);
 

@@ -21,6 +21,9 @@ namespace DPI.Tests
     [Collection("program")]
     public class ScreensTests
     {
+        readonly RunningProgram prog;
+        public ScreensTests(RunningProgram p) { prog = p; }
+
         static ParameterEntry PEV { get { return Program.mMainView.mParameterEntry; } }
         static cMenu Menu { get { return Program.mMainView.mMenu; } }
 
@@ -174,6 +177,34 @@ namespace DPI.Tests
                 Menu.HideAll();
             });
             CloseMessages();
+        }
+
+        [Fact]
+        public void SupervisorEthernetOffersLanSettingsAndTheProtocolPageThatSwitchesTheLink()
+        {
+            var protocol = Program.MyInstrument.GetEthernetProtocol();
+            try
+            {
+                OnUi(() => { Menu.SetUpMenu(Menu.mSUPERVISOR); Menu.Show(); });
+                Choose("ID_COMMS");
+                Choose("ID_ETHERNET");
+                Assert.Equal(Menu.mETHERNET, OpenMenu());
+                Assert.NotNull(Button("ID_ETHERNET"));
+                Choose("ID_ETHERNET_COMMS");
+                Assert.True(Until(() => PEV.Visible));
+                Tap(PEV.LabelItems.First(l => l.Text.StartsWith(Program.mMainView.mGeneral.TEXT("ID_PROTOCOL"))));
+                Tap(PEV.bcModify);
+                Tap(PEV.LabelItems.First(l => l.Text.EndsWith(Program.mMainView.mGeneral.TEXT("ID_DPI142_150"))));
+                Tap(PEV.bcModify);
+                Assert.Equal(ePROTOCOL.DPI142_150, Program.MyInstrument.GetEthernetProtocol());
+                Assert.Equal(Shown(), double.Parse(prog.Ask(":SENS:PRES?\n"), System.Globalization.CultureInfo.InvariantCulture), 2);
+            }
+            finally
+            {
+                OnUi(() => { PEV.Hide(); Menu.HideAll(); });
+                ParserTests.UseProtocol(protocol);
+                new CommandParser.SetData().RemoteMode(false);
+            }
         }
 
         [Fact]

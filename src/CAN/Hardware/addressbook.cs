@@ -311,12 +311,12 @@ namespace CAN.Hardware
 
         public void RemoveContact(E_INSTRUMENT_TYPE type, Device instrument, byte address)
         {
-            // List.Remove compares structs field by field, including Serial_Number. A contact
-            // stored with a non-zero serial is therefore never removed here, but the counter below
-            // is still decremented.
+            // List.Remove compares structs field by field, including Serial_Number, so a contact
+            // stored with a non-zero serial is never removed here; the counters follow only a removal.
             Contact trace = new Contact(type, instrument, address, 0);
 
-            mContacts.Remove(trace);
+            if (!mContacts.Remove(trace))
+                return;
 
             if (type == E_INSTRUMENT_TYPE.TYPE_ANALOGUE_OUTPUT)
             {
@@ -506,7 +506,7 @@ namespace CAN.Hardware
                     bSwitch = false;
 
                     // Lets examine the volt free contact with the lowest serial number
-                    if (voltFreeContact0.SerialNumber < voltFreeContact1.SerialNumber)
+                    if (voltFreeContact0.SerialNumber > voltFreeContact1.SerialNumber)
                     {
                         bSwitch = true;
                     }
@@ -536,7 +536,7 @@ namespace CAN.Hardware
                     bSwitch = false;
 
                     // Analogue output 0 should always have the lowest serial number
-                    if (analogueOP0.SerialNumber < analogueOP1.SerialNumber)
+                    if (analogueOP0.SerialNumber > analogueOP1.SerialNumber)
                     {
                         bSwitch = true;
                     }

@@ -340,8 +340,9 @@ namespace DPI.CommandParser
 
         public virtual double Pressure()
         {
-            // The plain pressure reading is given only in the aerospace task.
-            if (Program.MyInstrument.GetTask() == Instrument.E_INSTRUMENT_TASK.AEROSPACE)
+            // The plain pressure reading, as the screen shows it, in every task but the aerospace
+            // one, whose display shows altitude and airspeed.
+            if (Program.MyInstrument.GetTask() != Instrument.E_INSTRUMENT_TASK.AEROSPACE)
             {
                 return Program.MyInstrument.DkProcessedPressureReading;
             }

@@ -144,7 +144,7 @@ public	class	SetData	: GetSetData
 		}	
 	
 	/// <summary>
-	/// The allowed head height is ±3000 when the area of use is North America, otherwise ±100.
+	/// The allowed head height is ±3000 in when the area of use is North America, otherwise ±100 m; it is stored in metres.
 	/// </summary>
 	public virtual	int HeadHeight(double height)
 		{
@@ -163,7 +163,7 @@ public	class	SetData	: GetSetData
 
 		int i = DOUBLECheck(height, q, r);
 		if	(i == 0)
-			Program.MyInstrument.SetHeadCorrHead(GetRange, height);
+			Program.MyInstrument.SetHeadCorrHead(GetRange, UseImperial() ? Program.MyInstrument.InchesTom(height) : height);
 		return	i;
 		}	
 	

@@ -124,10 +124,11 @@ namespace DPI.MeasureSetup {
 
         public override void ModifyHandler() {
             int selection = PEV.iSelectedParameter;
+            // The switch maps rows by position; when the middle row is absent, row 1 is the bottom row.
+            if (selection == 1 && Program.MyInstrument.GetStatusAreaCondition() != (uint)Instrument.E_STATUS_AREA.THREE_GAUGE)
+                selection = 2;
             switch (selection) { 
 
-                // The switch maps rows by position. When the middle row is absent, row 1 can be
-                // the bottom or a difference row, yet it still sets the middle range.
                 case 0:
                     Program.MyInstrument.SetAOInputPressureRange(ao_index, AO_INPUT_E_RANGE.AO_TOP_RANGE);
                     break;

@@ -39,9 +39,7 @@ namespace DPI.MeasureSetup
                                        Program.mMainView.eListRanges[eRangeData].GetSerialNumber().ToString() + " " +
                                        Program.mMainView.eListRanges[eRangeData].GetValidGrade();
                 Program.mMainView.eListRanges[eRangeData].SetMenuIndex(eRangeIndex);
-                // Incremented rather than assigned, so each call to GetData adds to the existing
-                // count.
-                PEV.iNumberOfParameters++;
+                PEV.iNumberOfParameters = eRangeIndex + 1;
             }
 
             // determine which range is selected

@@ -408,9 +408,7 @@ namespace DPI.MeasureSetup
 
         public override void FormatLabelsHandler()
         {
-            // Starts at 0, not iStartingParameter, so the labels always show the first rows of the
-            // list.
-            int i = 0;
+            int i = PEV.iStartingParameter;
             foreach (ClickLabel Label in PEV.LabelItems)
             {
                 Label.Text = PEV.sData[i];

@@ -186,13 +186,12 @@ namespace DPI.Menu
 
             }));
 
-            // ETHERNET_SETTINGS is listed here and again as the first entry of the Ethernet menu
-            // below.
+            // ETHERNET_MAIN opens the Ethernet menu below: the LAN settings and the protocol page.
             AddMenu(ref mCOMMUNICATIONS, new MenuStruct("ID_COMMUNICATIONS", new E_ARTICLE[] {
                 E_ARTICLE.IEEE488,
                 E_ARTICLE.RS232,
                 E_ARTICLE.USB,
-		        E_ARTICLE.ETHERNET_SETTINGS,
+		        E_ARTICLE.ETHERNET_MAIN,
 		        E_ARTICLE.COMMS_RANGE_SETUP,
             }));
 

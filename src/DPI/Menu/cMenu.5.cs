@@ -179,9 +179,9 @@ namespace DPI.Menu
             MenuArticles.Add(new MyMenuItem(E_ARTICLE.DISPLAY_STATE, "Display", "ID_DISPLAY_MODE", DoDisplayState, 0));		
             MenuArticles.Add(new MyMenuItem(E_ARTICLE.ENG_DEBUG, "Information", "ID_DEBUG_MESSAGES", DoDEBUG, 0));																							// Debug                                              
             MenuArticles.Add(new MyMenuItem(E_ARTICLE.ENG_DIAGNOSTIC_MODE, "Diagnostics", "ID_DIAGNOSTIC_MODE", null, mENGINEERING_DIAGNOSTICS));                        // Diagnostics
-            // ETHERNET_MAIN and ETHERNET_SETTINGS both run DoEthernetLanSettings. ETHERNET_SCPI is
+            // ETHERNET_MAIN opens mETHERNET, whose ETHERNET_SETTINGS runs DoEthernetLanSettings. ETHERNET_SCPI is
             // the only entry that uses DoEthernet, and it has the ID_ETHERNET_COMMS key.
-            MenuArticles.Add(new MyMenuItem(E_ARTICLE.ETHERNET_MAIN, "ethernet", "ID_ETHERNET", DoEthernetLanSettings, 0));																							// Ethernet Settings   
+            MenuArticles.Add(new MyMenuItem(E_ARTICLE.ETHERNET_MAIN, "ethernet", "ID_ETHERNET", null, mETHERNET));																							// Ethernet Settings   
             MenuArticles.Add(new MyMenuItem(E_ARTICLE.ETHERNET_SCPI, "ethernet", "ID_ETHERNET_COMMS", DoEthernet, 0));																									// Ethernet Settings
             // History and status share ID_ETHERNET with the settings entries, so only the handler
             // tells these three apart.

@@ -236,6 +236,8 @@ namespace DPI.Menu
             {
 
                 DPI.View.DMainView.DLL.DPIRetrievePreviousCal(Program.MyInstrument.mUI.CalChannel);
+                // The restored calibration's date is read back, as after a new calibration.
+                Program.MyInstrument.mUI.GetCaldate((int)Program.MyInstrument.mUI.CalChannel);
 
             }
         }

@@ -114,10 +114,7 @@ namespace DPI.Utilities
                 double sum_sq_difference = 0;
                 foreach (SD_STRUCT sd_item in sd_struct)
                 {
-                    // The difference is taken between magnitudes, so readings of opposite sign are
-                    // compared by size alone.
-                    sd_item.squared_difference = Math.Pow((Math.Abs
-                        (sd_item.pressure_reading) - Math.Abs(mean)), 2);
+                    sd_item.squared_difference = Math.Pow(sd_item.pressure_reading - mean, 2);
                     sum_sq_difference += sd_item.squared_difference;
                 }
                 // This divides by the count, not count minus one, so it gives the population

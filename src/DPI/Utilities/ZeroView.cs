@@ -93,6 +93,7 @@ namespace DPI.Utilities
             Program.MyInstrument.DkPerformingZero = false;
             Program.apParsers.SignalZeroComplete();
             progressBar.Visible = false;
+            lText.Text = lText.Text.Replace(Program.mMainView.mGeneral.TEXT("ID_PLEASE_WAIT"), string.Empty);
             lResult.Text = result;
             if (Program.MyInstrument.DkZeroMsgBoxRequired)
             {

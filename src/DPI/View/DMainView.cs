@@ -2186,13 +2186,9 @@ namespace DPI.View
                                     {
                                         ao_range = Program.MyInstrument.GetAORange(0, Program.MyInstrument.GetAOPressureRange(0));
                                         // The stored output range is shifted down by one to line
-                                        // up with the contact's range numbering, and 0 stays 0.
-                                        // For example, 3 becomes 2, while both 0 and 1 become 0.
-                                        ao_range = (
-                                            (ao_range == 0)
-                                            ? (0)
-                                            : (ao_range - 1)
-                                        );
+                                        // up with the contact's range numbering (3 becomes 2); 0
+                                        // (output off) becomes -1 and matches no row.
+                                        ao_range = ao_range - 1;
                                         if (ao_range == Program.MyInstrument.GetVfcAnalogueOpRange(j))
                                         {
                                             bstate = true;

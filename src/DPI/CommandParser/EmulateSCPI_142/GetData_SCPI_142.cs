@@ -308,11 +308,11 @@ namespace DPI.CommandParser.EmulateSCPI_142
         }
 
         /// <summary>
-        /// p = 0 for max, p = 1 for min.
+        /// p = 0 for max, p = 1 for min; DkPeak holds the minimum at [0] and the maximum at [1].
         /// </summary>
         internal double SensPresPeakVal(int p)
         {
-            return (Program.mMainView.mTaskView.DkPeak[p]);
+            return (Program.mMainView.mTaskView.DkPeak[1 - p]);
         }
 
         internal int SensPresTare()

@@ -475,13 +475,11 @@ namespace DPI.Controls.Buttons
                     }
                     else if (Program.mMainView.mRange[(Int32)Program.MyInstrument.GetStatusRange()].GetSensorType() == DPI.View.E_SENSOR_TYPE.BAROMETER1300)
                     {
-                        // Unlike Format, the sensor type string here is taken from the function
-                        // range, while the value, units and alias come from the status range.
-                        DkL1Text = rangestring + " " + sSecondaryValue + " " + sSecondaryUnits + " " + Program.mMainView.mRange[(Int32)Program.MyInstrument.GetFunctionRange()].GetSensorTypeString(sensortypestring);
+                        DkL1Text = rangestring + " " + sSecondaryValue + " " + sSecondaryUnits + " " + Program.mMainView.mRange[(Int32)Program.MyInstrument.GetStatusRange()].GetSensorTypeString(sensortypestring);
                     }
                     else if (Program.mMainView.mRange[(Int32)Program.MyInstrument.GetStatusRange()].GetSensorType() == DPI.View.E_SENSOR_TYPE.BAROMETER2600)
                     {
-                        DkL1Text = rangestring + " " + sSecondaryValue + " " + sSecondaryUnits + " " + Program.mMainView.mRange[(Int32)Program.MyInstrument.GetFunctionRange()].GetSensorTypeString(sensortypestring);
+                        DkL1Text = rangestring + " " + sSecondaryValue + " " + sSecondaryUnits + " " + Program.mMainView.mRange[(Int32)Program.MyInstrument.GetStatusRange()].GetSensorTypeString(sensortypestring);
                     }
                     else if (Program.mMainView.mRange[(Int32)Program.MyInstrument.GetStatusRange()].GetSensorConnected())
                     {

@@ -106,7 +106,7 @@ namespace DPI.GlobalSetup.Status
 						// This notice closes itself after 3 seconds, while the error notices stay
 						// open until OK is pressed.
 						MessageBoxArgs mba = new MessageBoxArgs("ID_FILE_COPY_COMPLETE", "ID_FILE_COPIED_TO_USB",
-							MessageBoxExButtons.OK, MessageBoxExIcon.Information, 3, TimeoutResult.Default, null, false);
+							MessageBoxExButtons.OK, MessageBoxExIcon.Information, 3000, TimeoutResult.Default, null, false);
 						Program.mMessageBoxControl.OnEventMessageBox(mba);
 					}
 					else

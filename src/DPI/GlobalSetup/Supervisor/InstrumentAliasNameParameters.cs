@@ -70,10 +70,8 @@ namespace DPI.GlobalSetup.Supervisor
                 if(Program.mMainView.mAlphaEntry.Show(PEV.bcModify.DkL1Text, 20) == DialogResult.OK)
 				{
                     str_result = Program.mMainView.mAlphaEntry.GetResultString();
+                    Program.MyInstrument.SetInstrumentAliasName(str_result);
 				}
-                // If the entry is cancelled, str_result is still null and SetInstrumentAliasName
-                // is called with null.
-                Program.MyInstrument.SetInstrumentAliasName(str_result);
 
 			}
 			// The name is read back from the instrument so the label shows the value the

@@ -67,14 +67,9 @@ namespace DPI.MeasureSetup.Process
                     //-- Change the airspeed value
                     if (Program.MyInstrument.GetAirspeedTareOffOn(Program.MyInstrument.GetAirspeedRange()) == iONE)
                     {
-                        // The stored offset goes through the current unit conversion with its zero
-                        // point removed, then is added to the value shown in the units row. If the
-                        // conversion has no offset, DkBase is 0 and only the scaling applies.
+                        // The stored offset, already in the current units with the conversion's
+                        // zero point removed, is added to the value shown in the units row.
                         double DkValue = Program.MyInstrument.GetAirspeedTareValue(Program.MyInstrument.GetAirspeedRange());
-
-                        DkValue = Program.MyInstrument.ConvertAirspeedFromBaseUnits(DkValue);
-                        double DkBase = Program.MyInstrument.ConvertAirspeedFromBaseUnits(0);
-                        DkValue -= DkBase;
 
                         double NewValue = Instrument.DInstrument.ToDouble(Program.mMainView.mParameterEntry.bcModify.DkL1Text);
                         NewValue += DkValue;

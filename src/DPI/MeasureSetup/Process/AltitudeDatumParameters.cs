@@ -55,12 +55,8 @@ namespace DPI.MeasureSetup.Process
                     // does nothing.
                     if (Program.MyInstrument.GetAltitudeDatumOffOn() == 1) // check ALT is enabled
                     {
+                        // The datum as a plain difference in display units.
                         double value1 = Program.MyInstrument.GetAltitudeDatumValue();
-                        // Subtracting the converted zero removes any fixed offset in the
-                        // conversion, leaving the datum as a plain difference in display units.
-                        value1 = Program.MyInstrument.ConvertAltitudeFromBaseUnits(value1);
-                        double value2 = Program.MyInstrument.ConvertAltitudeFromBaseUnits(0);
-                        value1 -= value2;
                         // The displayed reading is taken from the label text, so it must parse as
                         // a number.
                         double value_retrieved = Instrument.DInstrument.ToDouble(Program.mMainView.mParameterEntry.bcModify.DkL1Text);

@@ -110,8 +110,8 @@ namespace DPI.Process.Calculations
 				if(Program.mMainView.mRange[(int)eRange].GetSensorType() == View.E_SENSOR_TYPE.ABSOLUTE || eTestPortMedium == E_MEDIUM.LIQUID)
 					Dr = 0.0;
 				else
-					Dr = CalcDensity(Pbaro, eRefPortMedium);
-				Dt = CalcDensity(dPressure, eTestPortMedium);
+					Dr = CalcDensity(Pbaro, eRefPortMedium, eRange);
+				Dt = CalcDensity(dPressure, eTestPortMedium, eRange);
 				
 				// Ph = h * (Dt - Dr) * g in kPa units; with Dr forced to zero the full test-medium
 				// column is applied. Example: h 1, Dt 0.001, Dr 0, g 9.81 gives 0.00981 kPa, or
@@ -189,7 +189,7 @@ namespace DPI.Process.Calculations
 			return dDensity;
 		}
 
-		private double CalcDensity(double dPressure, E_MEDIUM eGas)
+		private double CalcDensity(double dPressure, E_MEDIUM eGas, DPI.View.E_RANGE eRange)
 		{
 			double dDensity = 0.0;
 			double dTemp = 0.0;
@@ -216,11 +216,10 @@ namespace DPI.Process.Calculations
 							+ 0.000011016 * dPressure+ 6.573/1000.0;
 				   break;				
 				}
-				// Liquid density comes from the current instrument range, not the eRange passed to
-				// HeadCorrectionCalculation, and is divided by 1000.
+				// Liquid density is the test liquid's of the range being corrected, divided by 1000.
 				case E_MEDIUM.LIQUID: //Test Liquid
 				{
-					dDensity = Program.MyInstrument.GetHeadCorrTestLiquidDensity(Program.MyInstrument.GetRange())/1000.0;
+					dDensity = Program.MyInstrument.GetHeadCorrTestLiquidDensity(eRange)/1000.0;
 					break;
 				}
 			}

@@ -86,6 +86,11 @@ namespace DPI.Task.Basic
             }
             dProcessedReading = dReading;
 
+            // An enabled range compare drives its contact, and its alarm sets the remote status bit.
+            Program.MyInstrument.mUI.DkTriggerRangeCompare = Program.MyInstrument.mProcess.CompareRanges() != 0;
+            if (Program.MyInstrument.mUI.DkTriggerRangeCompare)
+                Program.apParsers.SignalRangeCompareAlarm();
+
             FunctionResult(dBaseReading);
             DoStatusAreaUpdate();
             ProcessIconUpdate();

@@ -14,6 +14,7 @@ namespace DPI.Task.LKT
         protected override E_INSTRUMENT_TASK LeakTestTask { get { return E_INSTRUMENT_TASK.AIRSPEED_LEAK_TEST; } }
         protected override E_AERONAUTICAL_MODE Mode { get { return E_AERONAUTICAL_MODE.CAS; } }
         protected override string TitleID { get { return "ID_AIRSPEED"; } }
+        protected override SYSTEMTIME MeasureDwell() { return Program.MyInstrument.GetLKTAirspeedMeasureDwell(Program.MyInstrument.GetRange()); }
 
         protected override string UnitsString()
         {

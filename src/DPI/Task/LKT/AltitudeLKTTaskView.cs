@@ -11,6 +11,7 @@ namespace DPI.Task.LKT
         protected override E_INSTRUMENT_TASK LeakTestTask { get { return E_INSTRUMENT_TASK.ALTITUDE_LEAK_TEST; } }
         protected override E_AERONAUTICAL_MODE Mode { get { return E_AERONAUTICAL_MODE.ALT; } }
         protected override string TitleID { get { return "ID_ALTITUDE"; } }
+        protected override SYSTEMTIME MeasureDwell() { return Program.MyInstrument.GetLKTAltitudeMeasureDwell(Program.MyInstrument.GetRange()); }
 
         protected override string UnitsString()
         {

@@ -430,7 +430,7 @@ namespace DPI.Task.LKT
 			}
 			
 			this.bcLKT.DkVisible3 = false;
-			this.tTime = Program.MyInstrument.GetLKTMeasureDwell(Program.MyInstrument.GetRange());
+			this.tTime = MeasureDwell();
 			this.bcLKT.DkL1Text = (string)DView.CurrentLanguageTable["ID_TEST_TIME"] + " = " + string.Format("{0:d2}:{1:d2}:{2:d2}", tTime.wHour, tTime.wMinute, tTime.wSecond);
 			this.bcLKT.DkL1Color = this.InActive;
 			this.bcLKT.DkL1Visible = true;
@@ -461,6 +461,14 @@ namespace DPI.Task.LKT
 		}
 		#endregion NoData
 
+		/// <summary>
+		/// The test time of this leak test, as its parameters page stores it.
+		/// </summary>
+		protected virtual SYSTEMTIME MeasureDwell()
+		{
+			return Program.MyInstrument.GetLKTMeasureDwell(Program.MyInstrument.GetRange());
+		}
+
 		#region StartTP1Measure
 		protected virtual void StartTP1Measure()
 		{		
@@ -489,7 +497,7 @@ namespace DPI.Task.LKT
 			this.bcLKT.DkVisible12 = false;
 
 			this.iMSStart = Program.MyInstrument.GetStartMSTickCount();
-			this.tTime = Program.MyInstrument.GetLKTMeasureDwell(Program.MyInstrument.GetRange());				
+			this.tTime = MeasureDwell();				
 			// This is the dwell in milliseconds. For example, 00:01:30 gives 90 * ONE_SECOND.
 			this.iMSInterval = ((tTime.wHour*60*60) + (tTime.wMinute*60) + tTime.wSecond)*ONE_SECOND;
 

@@ -204,9 +204,8 @@ namespace DPI.GlobalSetup.Status.CommunicationsStatus
                         }
                         if (Success)
                         {
-                            // The success message passes 3 where the failure messages pass 0, so
-                            // only success is given a timeout value.
-                            args = new MessageBoxArgs("ID_FILE_COPY_COMPLETE", "ID_FILE_COPIED_TO_USB", MessageBoxExButtons.OK, MessageBoxExIcon.Information, 3, TimeoutResult.Default, null, false);
+                            // Only the success message closes by itself, after 3 seconds.
+                            args = new MessageBoxArgs("ID_FILE_COPY_COMPLETE", "ID_FILE_COPIED_TO_USB", MessageBoxExButtons.OK, MessageBoxExIcon.Information, 3000, TimeoutResult.Default, null, false);
                             Program.mMessageBoxControl.OnEventMessageBox(args);
                         }
                         else

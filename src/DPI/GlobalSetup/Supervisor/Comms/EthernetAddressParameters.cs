@@ -242,10 +242,8 @@ namespace DPI.GlobalSetup.Supervisor.Comms
 
         public override void FK1Handler()
         {
-            // Discard only clears the flag. The edited strings stay in the fields until the page
-            // is rebuilt.
-            bEdited = false;
-            FKVisibleHandler();
+            // The page is built again from the stored settings.
+            Program.mMainView.ShowParametersPage(new EthernetAddressParameters(0));
         }
 
         public override void FK2Handler()
