@@ -35,7 +35,8 @@ typedef void (*cb_srq)(uint8_t stb);
  * '#' = numeric suffix (suffix n gives iIndex n-1). set/qry: NULL = not allowed; parameter letters:
  * x/X = iIndex (X optional), y = iIndex2, i = next iVal, b = boolean (ON|OFF|1|0) to next iVal,
  * u = pressure unit (name or number) to next iVal, p = code to iVal1 and uiVal1, d = next dVal,
- * s = string to cBlock. In qry the letters after '>' give the reply: i, u (unit name), d, s.
+ * s = string to cBlock. In qry the letters after '>' give the reply: i, u (unit name), d, s (string in
+ * quotes), a (text as the program wrote it: *IDN).
  * Negative numbers are answered here from the status registers.
  */
 typedef struct { int cmd; const char *hdr, *set, *qry; } cmd_t;
@@ -158,7 +159,7 @@ static const cmd_t tab_scpi[] = {
     { 111, "SYSTem:COMMunicate:LLO", "", NULL },
     { 112, "SYSTem:COMMunicate:REMote", "", NULL },
     { 113, "SYSTem:COMMunicate:LOCal", "", NULL },
-    { 117, "*IDN", NULL, ">s" },
+    { 117, "*IDN", NULL, ">a" },
     COMMON,
     { 0, NULL, NULL, NULL }
 };
@@ -168,7 +169,7 @@ static const cmd_t tab_142[] = {
     { 0, "LOCal", "", NULL },
     { 1, "REMote", "", NULL },
     { 69, "GTL", "", NULL },
-    { 68, "*IDN", NULL, ">s" },
+    { 68, "*IDN", NULL, ">a" },
     { 2, "DISPlay:WINDow", NULL, ">s" },
     { 4, "SOURce:CURRent:USER", "dd", ">dd" },
     { 5, "SOURce:VOLTage:USER", "dd", ">dd" },
@@ -460,7 +461,8 @@ static void format_reply(parser_t *p, const char *spec, const ts_t *t)
         case 'i': snprintf(b, sizeof b, "%d", iv[ni++]); break;
         case 'u': snprintf(b, sizeof b, "%s", iv[ni] >= 0 && iv[ni] < NUNITS ? units[iv[ni]] : "?"); ni++; break;
         case 'd': snprintf(b, sizeof b, "%.10g", t->dVal[nd++]); break;
-        case 's': snprintf(b, sizeof b, "%s", (const char *)t->cBlock); break;
+        case 's': snprintf(b, sizeof b, "\"%s\"", (const char *)t->cBlock); break;
+        case 'a': snprintf(b, sizeof b, "%s", (const char *)t->cBlock); break;
         }
         out_str(p, b);
     }

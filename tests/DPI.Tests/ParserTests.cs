@@ -72,6 +72,13 @@ namespace DPI.Tests
         }
 
         [Fact]
+        public void Dpi142CatalogueIsAListOfQuotedRanges()
+        {
+            UseProtocol(ePROTOCOL.DPI142_150);
+            Assert.Matches("^\"[^\"]+\"(,\"[^\"]+\")*$", prog.Ask(":INST:CAT?\n"));
+        }
+
+        [Fact]
         public void Dpi141SendsReadingAndFollowsRemoteCodes()
         {
             UseProtocol(ePROTOCOL.DPI141);
