@@ -1,5 +1,5 @@
 /* Stands in for the Windows CE file system and serial driver (LD_PRELOAD): CE paths land under the data root
-   (the current directory), and a pty answers the modem-line ioctls so it can be COM1. */
+   (the current directory), and a pty answers the modem-line ioctls and takes the line settings so it can be COM1. */
 #define _GNU_SOURCE
 #include <dirent.h>
 #include <dlfcn.h>
@@ -109,6 +109,20 @@ int ioctl(int fd, unsigned long req, ...)
         if (req == TIOCMGET && arg) *(int *)arg = TIOCM_DSR | TIOCM_CTS | TIOCM_CD | TIOCM_DTR | TIOCM_RTS;
         errno = 0;
         return 0;
+    }
+    return r;
+}
+
+/* A pty keeps 8 data bits and no parity, and glibc's tcsetattr then reports EINVAL when nothing else changed (e.g.
+   parity Even after None): take the settings as a real port would, as far as a pty keeps them. */
+int tcsetattr(int fd, int act, const struct termios *t)
+{
+    REAL(tcsetattr);
+    int r = real(fd, act, t);
+    if (r < 0 && errno == EINVAL) {
+        struct termios k = *t;
+        k.c_cflag = (k.c_cflag & ~(CSIZE | PARENB)) | CS8;
+        r = real(fd, act, &k);
     }
     return r;
 }

@@ -283,5 +283,34 @@ namespace DPI.Tests
             }
             Local();
         }
+
+        [Fact]
+        public void Rs232AnswersIdnWithEachParityOfItsPage()
+        {
+            int parity = Ins.GetRS232Parity();
+            string serial = Ins.GetUISerialNumber().ToString();
+            System.Diagnostics.Process.Start("stty", "-F COM1-terminal raw -echo").WaitForExit();
+            using (var term = new FileStream("COM1-terminal", FileMode.Open, FileAccess.ReadWrite))
+            {
+                try
+                {
+                    // Even, None, Odd, Even; each also with the port opened again, as a change of any RS232 setting does.
+                    foreach (int row in new[] { 2, 0, 1, 2 })
+                    {
+                        OnUi(() => Program.mMainView.ShowParametersPage(new DPI.GlobalSetup.Supervisor.Comms.RS232ParityParameters(parity)));
+                        Modify(row);
+                        Assert.Equal(row, Ins.GetRS232Parity());
+                        Assert.Contains(serial, Rs232(term, "*IDN?\n"));
+                        Program.mSerial.Initialise();
+                        Assert.Contains(serial, Rs232(term, "*IDN?\n"));
+                    }
+                }
+                finally
+                {
+                    Ins.SetRS232Parity(parity);
+                }
+            }
+            Local();
+        }
     }
 }
