@@ -282,7 +282,7 @@ namespace Instrument
                 SYSTEMTIME now = new SYSTEMTIME();
                 DPI.Program.MyInstrument.GetNow(ref now);
                 DPI.Program.mCAN.PasswordProtection(CANAddress, CANReadWrite.WRITE, PASSWORD);
-                DPI.Program.mCAN.Caldate(CANAddress, CANReadWrite.WRITE, CalChannel, 0, (byte)now.wDay, (byte)now.wMonth, (byte)(now.wYear % 100),
+                DPI.Program.mCAN.Caldate(CANAddress, CANReadWrite.WRITE, CalChannel, 0, (byte)now.wDay, (byte)now.wMonth, (byte)now.wYear,
                                          (byte)now.wHour, (byte)now.wMinute, (byte)now.wSecond);
             }
         }

@@ -80,7 +80,7 @@ static const cmd_t tab_scpi[] = {
     { 20, "MEASure[:SENSe]:PRESsure[:CHannel#]:RESolution", "i", ">i" },
     { 22, "MEASure[:SENSe]:PRESsure:CORRection:HEAD:LIQuid", "d", ">d" },
     { 23, "MEASure[:SENSe]:PRESsure:CORRection:HEAD[:VALue]:STATe", "b", ">i" },
-    { 21, "MEASure[:SENSe]:PRESsure:CORRection:HEAD[:VALue]", "d", ">d" },
+    { 21, "MEASure[:SENSe]:PRESsure:CORRection:HEAD[:VALue]", "id", ">id" },
     { 25, "MEASure[:SENSe]:PRESsure[:CHannel#]:CORRection:OFFSet:STATe", "b", ">i" },
     { 24, "MEASure[:SENSe]:PRESsure[:CHannel#]:CORRection:OFFSet[:VALue]", "d", ">d" },
     { 26, "MEASure[:SENSe]:PRESsure[:CHannel#]:FILTer:LPASs:FREQuency", "d", ">d" },

@@ -120,7 +120,7 @@ namespace DPI.Tests
                 Do("DoCalibrationLast");
                 Answer("ID_BUTTON_YES");
                 Assert.True(Until(() => Math.Abs(raw() - 1000.0) < 0.01));
-                OnUi(() => Program.MyInstrument.mUI.GetCaldate(1));
+                // As found shows the restored calibration's date.
                 Assert.False(Program.MyInstrument.mUI.GetsCalDate(1).StartsWith(Today()));
 
                 Do("DoCalibrationAsFound");

@@ -235,8 +235,10 @@ namespace DPI.Tests
 
         static string Rs232(FileStream term, string msg)
         {
-            term.Write(Encoding.ASCII.GetBytes(msg), 0, msg.Length);
-            term.Flush();
+            // Written through a stream of its own: a FileStream that has read ahead sends its read buffer back out on
+            // its next write.
+            using (var line = new FileStream("COM1-terminal", FileMode.Open, FileAccess.Write, FileShare.ReadWrite))
+                line.Write(Encoding.ASCII.GetBytes(msg), 0, msg.Length);
             var read = System.Threading.Tasks.Task.Run(() =>
             {
                 var reply = new StringBuilder();
@@ -257,7 +259,7 @@ namespace DPI.Tests
             string serial = Ins.GetUISerialNumber().ToString();
             // The terminal's end of the line raw, without echo: echoed replies would come back as commands.
             System.Diagnostics.Process.Start("stty", "-F COM1-terminal raw -echo").WaitForExit();
-            using (var term = new FileStream("COM1-terminal", FileMode.Open, FileAccess.ReadWrite))
+            using (var term = new FileStream("COM1-terminal", FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 try
                 {
@@ -290,7 +292,7 @@ namespace DPI.Tests
             int parity = Ins.GetRS232Parity();
             string serial = Ins.GetUISerialNumber().ToString();
             System.Diagnostics.Process.Start("stty", "-F COM1-terminal raw -echo").WaitForExit();
-            using (var term = new FileStream("COM1-terminal", FileMode.Open, FileAccess.ReadWrite))
+            using (var term = new FileStream("COM1-terminal", FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 try
                 {

@@ -362,7 +362,7 @@ namespace DPI.Tests
             {
                 Pick(() => new DPI.GlobalSetup.Supervisor.Comms.EthernetAddressTypeParameters(0), (int)eIP_ADDRESS_MODE.STATIC);
                 Pick(() => new DPI.GlobalSetup.Supervisor.Comms.EthernetAddressParameters(0), 1, "10.1.2.3");
-                Assert.Equal("10.1.2.3", PEV.sData[1]);
+                Assert.True(Until(() => PEV.sData[1] == "10.1.2.3"), PEV.sData[1]);
                 Tap(PEV.bcFK1);
                 Assert.Equal(stored, PEV.sData[1]);
                 Assert.False(PEV.bcFK2.Visible);

@@ -447,9 +447,10 @@ namespace DPI.GlobalSetup.Calibration.UserCalibration
                     Instrument.SYSTEMTIME now = new Instrument.SYSTEMTIME();
                     Program.MyInstrument.GetNow(ref now);
 
-                    // Each SYSTEMTIME field is sent as a byte; the year as its last two digits.
+                    // Each SYSTEMTIME field is cast to byte, keeping only the low 8 bits. Day,
+                    // month, hour, minute and second fit. A year such as 2024 is stored as 232.
                     Program.mCAN.Caldate(Program.GetAnalogueOP(device_index).CANAddress, CANReadWrite.WRITE, Program.GetAnalogueOP(device_index).CalChannel, 0,
-                        (byte)now.wDay, (byte)now.wMonth, (byte)(now.wYear % 100), (byte)now.wHour, (byte)now.wMinute, (byte)now.wSecond);
+                        (byte)now.wDay, (byte)now.wMonth, (byte)now.wYear, (byte)now.wHour, (byte)now.wMinute, (byte)now.wSecond);
 
                     bcRetry.Visible = false;
                     DoClose();
