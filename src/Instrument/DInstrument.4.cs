@@ -160,10 +160,10 @@ namespace Instrument
 
 				string defaultValue = String.Empty;
 				string now = String.Empty;
-				// The default is the current date string from GetNowString, so a contact with no
-				// saved date reads as today. That value is then cached and is not refreshed on
-				// later calls.
-				DPI.Program.MyInstrument.GetNowString(ref defaultValue, ref now, false);
+				// The default is the current date string from GetNowString, in the area's order as
+				// GetDate reads it, so a contact with no saved date reads as today. That value is
+				// then cached and is not refreshed on later calls.
+				DPI.Program.MyInstrument.GetNowString(ref defaultValue, ref now, GetAreaOfUse() == E_AREA_OF_USE.AREA_NORTH_AMERICA);
 
 				string value = (string)mSettingsFile.GetSetting("VFC FUTURE DATE" + key, defaultValue);
 

@@ -569,11 +569,16 @@ static int parse(set_t *s, parser_t *p, void *tsv, cb_ts cb)
     return ncmd;
 }
 
+/* The bits the program only ever sets (range change complete, zero complete, zero started, range compare alarm,
+ * switch changed) are events: the parser clears them at once, so each signal latches its event bit (and the service
+ * request) again and the condition register holds no alarm that has passed. */
+#define OPER_EVENTS 0x019A
+
 static void set_oper(parser_t *p, uint16_t reg, uint16_t state)
 {
     if (state) {
-        p->oeven |= reg & ~p->ocond;
-        p->ocond |= reg;
+        p->oeven |= reg & (OPER_EVENTS | ~p->ocond);
+        p->ocond |= reg & ~OPER_EVENTS;
         check_srq(p);
     } else {
         p->ocond &= ~reg;

@@ -255,10 +255,17 @@ namespace DPI.Tests
                 Assert.False(I.mUI.DkTriggerRangeCompare);
                 external(10.0);
                 Assert.True(Until(() => I.mUI.DkTriggerRangeCompare));
-                Assert.Equal(0x80, int.Parse(prog.Ask(":STAT:OPER:COND?\n")) & 0x80);
-                new CommandParser.SetData().RemoteMode(false);
+                // Each reading's alarm latches the event bit again once it has been read.
+                for (int i = 0; i < 2; i++)
+                {
+                    System.Threading.Thread.Sleep(1000);
+                    Assert.Equal(0x80, int.Parse(prog.Ask(":STAT:OPER?\n")) & 0x80);
+                }
                 external(0.0);
                 Assert.True(Until(() => !I.mUI.DkTriggerRangeCompare));
+                prog.Send("*CLS\n");
+                Assert.Equal(0, (int.Parse(prog.Ask(":STAT:OPER?\n")) | int.Parse(prog.Ask(":STAT:OPER:COND?\n"))) & 0x80);
+                new CommandParser.SetData().RemoteMode(false);
             }
             finally
             {

@@ -288,9 +288,19 @@ namespace DPI.Tests
                 // A date stored as text (a contact's future date) reads back in the same order.
                 SYSTEMTIME date = I.GetDate(I.GetDateString(20, 6, 26));
                 Assert.Equal(new[] { 20, 6, 26 }, new[] { date.wDay, date.wMonth, date.wYear }.Select(v => (int)v));
+                // A contact with no stored future date reads as today, also on a day of 12 or less.
+                SYSTEMTIME day = new SYSTEMTIME { wDay = 5, wMonth = 3, wYear = 27, wHour = 12 };
+                I.SetNow(ref day);
+                Assert.True(Until(() => !Program.mXML_Write.Queue_XML_Write_Pending()));
+                I.ClearBools();
+                date = I.GetVfcFutureDate(0, 1);
+                Assert.Equal(new[] { 5, 3, 27 }, new[] { date.wDay, date.wMonth, date.wYear }.Select(v => (int)v));
             }
             finally
             {
+                DateTime t = DateTime.Now;
+                SYSTEMTIME now = new SYSTEMTIME { wDay = (ushort)t.Day, wMonth = (ushort)t.Month, wYear = (ushort)(t.Year - 2000), wHour = (ushort)t.Hour, wMinute = (ushort)t.Minute, wSecond = (ushort)t.Second };
+                I.SetNow(ref now);
                 I.SetAreaOfUse(area);
                 I.SetMainPressureUnit(units[0]); I.SetStatusPressureUnit(units[1]); I.SetFunctionPressureUnit(units[2]);
                 CloseAll();
