@@ -1,10 +1,12 @@
 /* Stands in for the Windows CE file system and serial driver (LD_PRELOAD): CE paths land under the data root
-   (the current directory), and a pty answers the modem-line ioctls and takes the line settings so it can be COM1. */
+   (the current directory), and a pty answers the modem-line ioctls, takes the line settings and ends a read waiting on
+   it when it is closed, so it can be COM1. */
 #define _GNU_SOURCE
 #include <dirent.h>
 #include <dlfcn.h>
 #include <errno.h>
 #include <fcntl.h>
+#include <poll.h>
 #include <stdarg.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -125,4 +127,39 @@ int tcsetattr(int fd, int act, const struct termios *t)
         r = real(fd, act, &k);
     }
     return r;
+}
+
+/* Closing a CE port ends a read waiting on it; Linux leaves poll() waiting on the closed descriptor, whose number the
+   port's next open or another file may take. A poll on one terminal therefore waits in slices and ends with POLLNVAL,
+   reading nothing, once its descriptor has been closed. */
+static unsigned closes[1024];
+
+int close(int fd)
+{
+    REAL(close);
+    int e = errno;
+    if (fd >= 0 && fd < 1024 && isatty(fd)) __atomic_add_fetch(&closes[fd], 1, __ATOMIC_SEQ_CST);
+    errno = e;
+    return real(fd);
+}
+
+int poll(struct pollfd *f, nfds_t n, int timeout)
+{
+    REAL(poll);
+    int e = errno;
+    if (n != 1 || f->fd < 0 || f->fd >= 1024 || !isatty(f->fd)) {
+        errno = e;
+        return real(f, n, timeout);
+    }
+    unsigned c = __atomic_load_n(&closes[f->fd], __ATOMIC_SEQ_CST);
+    for (;;) {
+        int slice = timeout < 0 || timeout > 100 ? 100 : timeout;
+        int r = real(f, n, slice);
+        if (__atomic_load_n(&closes[f->fd], __ATOMIC_SEQ_CST) != c) {
+            f->revents = POLLNVAL;
+            return 1;
+        }
+        if (r != 0 || slice == timeout) return r;
+        if (timeout > 0) timeout -= slice;
+    }
 }
