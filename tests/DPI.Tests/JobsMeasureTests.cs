@@ -255,6 +255,8 @@ namespace DPI.Tests
                 Assert.False(I.mUI.DkTriggerRangeCompare);
                 external(10.0);
                 Assert.True(Until(() => I.mUI.DkTriggerRangeCompare));
+                // As after a restart: a compare not yet set up, and the Basic task view built as the start builds it.
+                OnUi(() => { I.mProcess.mRangeCompare = new Process.Calculations.RangeCompare(); Program.mMainView.DisplayNewTaskView(E_INITIALISE.POWER_UP); });
                 // Each reading's alarm latches the event bit again once it has been read.
                 for (int i = 0; i < 2; i++)
                 {

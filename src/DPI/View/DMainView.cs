@@ -1249,6 +1249,8 @@ namespace DPI.View
                     Program.MyInstrument.SetBarographRange(Program.MyInstrument.GetRange());
                     mTaskView = new DPI.Task.Basic.BasicTaskView();
                     DPIChangeRange(E_DISPLAY_AREA.MAIN, Program.MyInstrument.GetRange());
+                    // The stored ranges are compared from the start, not only after a setting changes.
+                    Program.MyInstrument.mProcess.StartCompare();
                     if (Program.GetAnalogueOP(0) != null)
                     {
                         Program.GetAnalogueOP(0).Initialise();
