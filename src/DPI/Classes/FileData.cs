@@ -380,8 +380,7 @@ namespace DPI.Classes
                 try
                 {
                     // Any failure to read counts as corruption. The file is deleted and replaced
-                    // by the backup copy, but the backup is not loaded into dt. This run keeps
-                    // whatever rows had been read, and the next save overwrites the copied file.
+                    // by the backup copy, which is then loaded into dt in place of any rows read.
                     dt.ReadXml(xmlFile);
                 }
                 catch
@@ -397,6 +396,15 @@ namespace DPI.Classes
                         // The overwrite flag lets the copy succeed even if something recreated the
                         // target after the delete.
                         System.IO.File.Copy(FileToCopyFrom, FileToCopyTo, true);
+                        dt.Clear();
+                        try
+                        {
+                            dt.ReadXml(FileToCopyTo);
+                        }
+                        catch
+                        {
+                            dt.Clear();
+                        }
                     }
 
                 }
