@@ -376,7 +376,7 @@ namespace DPI.CommandParser
 			string szNumber;
 			// The fullscale in the current units sets the decimal places; for example a fullscale
 			// of 150 falls in the below-205 band and gives three places.
-			double dModelFSMaxUnits=kpa_to_torverio(GetMaxRangeMbar() / 1000.0);
+			double dModelFSMaxUnits=kpa_to_torverio(GetMaxRangeMbar() / 10.0);
 
 			if (eParserPort==GenericParser.enParserPorts.eppIEEE)
 			{
@@ -682,11 +682,15 @@ namespace DPI.CommandParser
             // this way.
             if (GetProtocol() == ePROTOCOL.DPI500)
             {
-                // The 500 protocol has no decimal point. After it is removed, the character at
-                // index 1 is also dropped while index 0, the sign or padding, is kept.
+                // The 500 protocol has no decimal point. After it is removed, on the IEEE and USB
+                // ports, which pad the number, the character at index 1 is also dropped while
+                // index 0, the sign or padding, is kept.
                 szNumber = szNumber.Replace(".", ""); // Remove for 500
                 // Shift space on front of number
-                szNumber = szNumber[0] + szNumber.Substring(2, szNumber.Length - 2);
+                if (eParserPort == GenericParser.enParserPorts.eppIEEE || eParserPort == GenericParser.enParserPorts.eppUSB)
+                {
+                    szNumber = szNumber[0] + szNumber.Substring(2, szNumber.Length - 2);
+                }
 
             }
 
@@ -762,9 +766,8 @@ namespace DPI.CommandParser
 
 			if (GetProtocol()==ePROTOCOL.DPI500)
 			{
-				// Replace returns a new string, and its result is not kept here, so only the
-				// trimmed string is sent.
-				tmpString.Replace('.',' ');
+				// The decimal point is removed, and the trimmed string is sent.
+				tmpString=tmpString.Replace(".", "");
 				tmpString=tmpString.Trim();
 
 				PutRemoteMsg(tmpString);
@@ -843,7 +846,7 @@ namespace DPI.CommandParser
 			if (GetProtocol()==ePROTOCOL.DPI500)
 			{
 				torverio_response(cPrefix);
-				tmpString.Replace('.',' ');
+				tmpString=tmpString.Replace(".", "");
 				tmpString=tmpString.Trim();
 				PutRemoteMsg(tmpString);
 			}
@@ -1108,7 +1111,7 @@ namespace DPI.CommandParser
                         offset++;
                         break;
                     case 2: //Char
-                        cData = System.BitConverter.ToChar(rawData,offset);
+                        cData = (char)rawData[offset];
                         strCANMessage += string.Format("{0}", cData.ToString()) + ",";
                         offset++;
                         break;
