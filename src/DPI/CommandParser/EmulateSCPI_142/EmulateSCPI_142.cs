@@ -21,6 +21,9 @@ namespace DPI.CommandParser.EmulateSCPI_142
 
         private double[] dCalValues = new double[3];
 
+        // Holds the SRQ delegate registered with the DLL for as long as this parser exists
+        private CallBackSRQ cbSRQHeld;
+
         [DllImport("SCPI_DLL_142Emu.dll")]
 		public static extern void SCPI_DLL_setOperCondReg(UInt16 reg, UInt16 state);
 		[DllImport("SCPI_DLL_142Emu.dll")]
@@ -960,6 +963,7 @@ namespace DPI.CommandParser.EmulateSCPI_142
 			CallBackTS myCallback = new CallBackTS(handleSCPIMessage);
 			CallBackGC cbGetQChar = new CallBackGC(getAndQueueChar);
 			CallBackSRQ cbHandleSRQ = new CallBackSRQ(handleSRQ);
+			cbSRQHeld = cbHandleSRQ;
 			
 			tStruct = new SCPI_TransitStruct142();
 			
