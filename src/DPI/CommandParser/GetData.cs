@@ -716,7 +716,7 @@ namespace DPI.CommandParser
 
             // CPU1 returns fixed DK and version text; CPU4 to CPU7 always return empty. The AO and
             // VFC cases call Program.GetAnalogueOP or Program.GetVFC and then read Available on
-            // the result without a null check.
+            // the result only when it is not null.
             switch (iDevice)
             {
                 case (int)CanAddresses.CPU1:
@@ -740,56 +740,56 @@ namespace DPI.CommandParser
                 case (int)CanAddresses.CPU7:
                     return string.Empty; // shouldn't be able to be read from here. No CPU7 but we wired up the define.
                 case (int)CanAddresses.AO1:
-                    if (Program.GetAnalogueOP(0).Available) //is available
+                    if (Program.GetAnalogueOP(0) != null && Program.GetAnalogueOP(0).Available) //is available
                     {
                         DK = Program.mMainView.mGeneral.DKString(Program.GetAnalogueOP(0).DK);
                         ver = Program.mMainView.mGeneral.VersionString(Program.GetAnalogueOP(0).Version);
                     }
                     break;
                 case (int)CanAddresses.AO1_BOOT:
-                    if (Program.GetAnalogueOP(0).Available) //is available
+                    if (Program.GetAnalogueOP(0) != null && Program.GetAnalogueOP(0).Available) //is available
                     {
                         DK = Program.mMainView.mGeneral.DKString(Program.GetAnalogueOP(0).BootDK);
                         ver = Program.mMainView.mGeneral.VersionString(Program.GetAnalogueOP(0).BootVersion);
                     }
                     break;
                 case (int)CanAddresses.AO2:
-                    if (Program.GetAnalogueOP(1).Available) //is available
+                    if (Program.GetAnalogueOP(1) != null && Program.GetAnalogueOP(1).Available) //is available
                     {
                         DK = Program.mMainView.mGeneral.DKString(Program.GetAnalogueOP(1).DK);
                         ver = Program.mMainView.mGeneral.VersionString(Program.GetAnalogueOP(1).Version);
                     }
                     break;
                 case (int)CanAddresses.AO2_BOOT:
-                    if (Program.GetAnalogueOP(1).Available) //is available
+                    if (Program.GetAnalogueOP(1) != null && Program.GetAnalogueOP(1).Available) //is available
                     {
                         DK = Program.mMainView.mGeneral.DKString(Program.GetAnalogueOP(1).BootDK);
                         ver = Program.mMainView.mGeneral.VersionString(Program.GetAnalogueOP(1).BootVersion);
                     }
                     break;
                 case (int)CanAddresses.VFC1:
-                    if (Program.GetVFC(0).Available) //is available
+                    if (Program.GetVFC(0) != null && Program.GetVFC(0).Available) //is available
                     {
                         DK = Program.mMainView.mGeneral.DKString(Program.GetVFC(0).DK);
                         ver = Program.mMainView.mGeneral.VersionString(Program.GetVFC(0).Version);
                     }
                     break;
                 case (int)CanAddresses.VFC1_BOOT:
-                    if (Program.GetVFC(0).Available) //is available
+                    if (Program.GetVFC(0) != null && Program.GetVFC(0).Available) //is available
                     {
                         DK = Program.mMainView.mGeneral.DKString(Program.GetVFC(0).BootDK);
                         ver = Program.mMainView.mGeneral.VersionString(Program.GetVFC(0).BootVersion);
                     }
                     break;
                 case (int)CanAddresses.VFC2:
-                    if (Program.GetVFC(1).Available) //is available
+                    if (Program.GetVFC(1) != null && Program.GetVFC(1).Available) //is available
                     {
                         DK = Program.mMainView.mGeneral.DKString(Program.GetVFC(1).DK);
                         ver = Program.mMainView.mGeneral.VersionString(Program.GetVFC(1).Version);
                     }
                     break;
                 case (int)CanAddresses.VFC2_BOOT:
-                    if (Program.GetVFC(1).Available) //is available
+                    if (Program.GetVFC(1) != null && Program.GetVFC(1).Available) //is available
                     {
                         DK = Program.mMainView.mGeneral.DKString(Program.GetVFC(1).BootDK);
                         ver = Program.mMainView.mGeneral.VersionString(Program.GetVFC(1).BootVersion);
