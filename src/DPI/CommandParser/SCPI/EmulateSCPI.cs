@@ -182,8 +182,9 @@ namespace DPI.CommandParser.SCPI
             // This struct is reused for every command on this thread. The native parser fills it
             // in and passes it to the callback by reference.
             SCPI_TransitStruct tStruct = new SCPI_TransitStruct();
-            // The delegates are held in locals for the life of this method. The native library
-            // keeps pointers to them, and they must not be collected while this loop is running.
+            // The native library keeps pointers to these delegates, so they must not be collected
+            // while this loop runs; the SRQ one is only used before the loop and is kept alive
+            // after it.
             CallBackTS cbMyCallback = new CallBackTS(this.handleSCPIMessage);
             CallBackGC cbGetQChar = new CallBackGC(this.getAndQueueChar);
             CallBackSRQ cbHandleSRQ = new CallBackSRQ(this.handleSRQ);
@@ -308,6 +309,7 @@ namespace DPI.CommandParser.SCPI
                     }
                 }
             }
+            System.GC.KeepAlive(cbHandleSRQ);
             // Cleared once bShutdown stops the loop, so other code can tell the parser is no
             // longer taking input.
             this.bReady = false;
