@@ -286,9 +286,8 @@ namespace DPI.CommandParser.SCPI
             {
                 uiResponse |= 0x00000100;
             }
-            // Slot 1 sets its bit whenever the object is non-null, while slot 0 checks Available.
-            // The two tests are not equivalent.
-            if (Program.GetAnalogueOP(1) != null)
+            // Slot 1 sets its bit only when the object is non-null and Available; slot 0 checks Available.
+            if ((Program.GetAnalogueOP(1) != null) && Program.GetAnalogueOP(1).Available)
             {
                 uiResponse |= 0x00000200;
             }
@@ -297,7 +296,7 @@ namespace DPI.CommandParser.SCPI
             {
                 uiResponse |= 0x00000400;
             }
-            if (Program.GetVFC(1) != null)
+            if ((Program.GetVFC(1) != null) && Program.GetVFC(1).Available)
             {
                 uiResponse |= 0x00000800;
             }
