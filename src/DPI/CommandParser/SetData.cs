@@ -468,7 +468,7 @@ public	class	SetData	: GetSetData
 			}
 
 		// eNotRange still points at the matched sensor, because the loop left through break. The
-		// method returns -224 even when a range is set.
+		// method returns 0 once a matching connected sensor is found.
 		if	(eRange != E_RANGE.RANGE_NULL && (eRange >= E_RANGE.RANGE_SPI1 && eRange <= E_RANGE.RANGE_SPI6) && Program.mMainView.mRange[(int)eNotRange].GetSensorConnected())		
 			{
 			switch(iWindow)
@@ -486,6 +486,8 @@ public	class	SetData	: GetSetData
 					Program.MyInstrument.SetRange(eRange);
 					break;
 				}
+
+			i = 0;
 			}
 
 		return(i);
