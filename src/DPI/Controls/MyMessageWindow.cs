@@ -71,8 +71,11 @@ namespace DPI.Controls
                 switch( (int)msg.WParam)
                 {
                     case (int)eMessageID.MSG_SET_UNITS_LABEL_TAG:
-                        Program.mMainView.mTaskView.SetUnitsLabelTag();
-                        Program.mMainView.mTaskView.UpdateGraph();
+                        if (Program.mMainView.mTaskView != null)
+                        {
+                            Program.mMainView.mTaskView.SetUnitsLabelTag();
+                            Program.mMainView.mTaskView.UpdateGraph();
+                        }
                         break;
 
                     case (int)eMessageID.MSG_SET_REMOTE:
