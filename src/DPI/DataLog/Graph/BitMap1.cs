@@ -311,9 +311,9 @@ namespace DPI.DataLog.Graph
 
                         if (!gl.m_bHoriz)
                         {
-                            // In date mode a vertical gridline position is read as absolute
-                            // DateTime ticks.
-                            DateTime dt = new DateTime((long)gl.m_Posn);
+                            // In date mode a vertical gridline position is read as ticks
+                            // added to StartTime.
+                            DateTime dt = StartTime.AddTicks((long)gl.m_Posn);
                             gl.m_Str = dt.ToString(m_DateFmtStr);
                         }
                     }
@@ -413,9 +413,9 @@ namespace DPI.DataLog.Graph
                 CalcBmMarkers(drawRect, m_ViewSize, dataSeries.m_DataPoints, ref dataPts);
 
                 // draw markers
-                for (int j = 0; j < dataPts.Count; ++j)
+                for (int j = 0; m_bDrawMarkers && j < dataPts.Count; ++j)
                 {
-                    // This overload draws markers for every visible series.
+                    // This overload draws markers for every visible series when DrawMarkers is set.
                     DrawMarker(gxOff, linePen, dataPts[j]);
                 }
             }
@@ -624,8 +624,8 @@ namespace DPI.DataLog.Graph
                     break;
 
                 case E_XCOL_MODE.DATE:
-                    // Here X is taken as ticks added to StartTime, whereas gridline labels read
-                    // the position as absolute ticks.
+                    // Here X is taken as ticks added to StartTime, as gridline labels read
+                    // the position.
                     dt = StartTime.AddTicks((long)m_SelPoint.m_Point.X);
                     xValStr = dt.ToString(m_DateFmtStr);
                     break;
