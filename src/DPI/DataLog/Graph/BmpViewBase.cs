@@ -217,14 +217,16 @@ namespace DPI.DataLog.Graph
         /// <summary>
         /// Stacks the bitmaps in array order onto one image. Pixels in transCol are skipped, so
         /// later images show through only where they are not the key colour. The size is taken from
-        /// the first bitmap, and null entries are skipped. With an empty array, merged is left
+        /// the first non-null bitmap, and null entries are skipped. With an empty array, merged is left
         /// untouched.
         /// </summary>
         public static void MergeImages(ref Bitmap merged, Color transCol, params Bitmap[] bmArr)
         {
             if (bmArr.Length > 0)
             {
-                Bitmap bm = bmArr[0];
+                Bitmap bm = Array.Find(bmArr, b => b != null);
+                if (bm == null)
+                    return;
                 if ((merged == null) || (merged.Width != bm.Width) || (merged.Height != bm.Height))
                     merged = new Bitmap(bm.Width, bm.Height);
 
