@@ -140,6 +140,7 @@ namespace DPI.DataLog.Graph
         public void ClearData()
         {
             m_DataPoints.Clear();
+            m_TextList.Clear();
         }
 
         public int AddDataPoint(double x, double y)
@@ -165,9 +166,8 @@ namespace DPI.DataLog.Graph
         }
 
         /// <summary>
-        /// X is the point's index, and the label is keyed by that index. If points were added by
-        /// other overloads after a clear that left labels behind, the same index can come up again
-        /// and Dictionary.Add throws.
+        /// X is the point's index, and the label is keyed by that index. If a label already exists
+        /// at that index, Dictionary.Add throws.
         /// </summary>
         public int AddDataPoint(string xStr, double y)
         {
