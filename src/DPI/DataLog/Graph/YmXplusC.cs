@@ -149,10 +149,10 @@ namespace DPI.DataLog.Graph
         private void DetermineMC()
         {
             // m = (ymax - ymin) / (xmax - xmin)
-            m = (m_yMax - m_yMin) / (m_xMax - m_xMin);
+            m = ((m_yMax - m_yMin) * One) / (m_xMax - m_xMin);
 
             // c = ymax - m * xmax
-            c = m_yMax - m * m_xMax;
+            c = m_yMax - (m * m_xMax) / One;
         }
 
         /// <summary>
@@ -167,7 +167,7 @@ namespace DPI.DataLog.Graph
             long lX = (int)X * One; // convert to fp12 format
 
             // Y = m X + C
-            long ans = ((long)(m * lX + c));
+            long ans = ((long)((m * lX) / One + c));
             // Integer division returns a whole number even though the return type is double.
             return (ans / One);           // and convert back to double
         }
@@ -181,7 +181,7 @@ namespace DPI.DataLog.Graph
         public double GetX(double Y)
         {
             // X = (Y - C) / M
-            return (Y - c) / m;
+            return (Y * One - c) / m;
         }
     }
 }
