@@ -98,7 +98,7 @@ namespace DPI.DataLog
             DataSeries ds = null;
 
             m_DataList.AddRange(dsList);
-            for (i = 0; i < m_DataList.Count; i++)
+            for (i = m_DataList.Count - dsList.Count; i < m_DataList.Count; i++)
             {
                 ds = m_DataList[i];
                 m_BmGraph.AddDataSeries(ds);
