@@ -48,11 +48,11 @@ namespace DPI.DataLog
                 return m_StartTime;
             }
             long ticks = GetTicks();
-            // TickCount has wrapped past int.MaxValue. The distance left to the wrap point is
+            // TickCount has wrapped past int.MaxValue. The full range of the counter is
             // added to the current ticks.
             if (ticks < m_StartTicks)
             {
-                ticks += int.MaxValue - m_StartTicks;
+                ticks += (long)uint.MaxValue + 1;
             }
             return m_StartTime.AddMilliseconds(ticks - m_StartTicks);
         }
