@@ -55,7 +55,7 @@ namespace DPI.GlobalSetup.Calibration.Service
             double val = Program.mMainView.mRange[iRange].GetPosFS();
             // On TERPS sensors the third option offers the other of the 1300/2000 mbar pair. For
             // example, a 1300 full scale offers "2000 mbar". For other full scales or formats,
-            // sData[2] is left unset.
+            // sData[2] is left empty.
             if (val == 1300 && Program.mMainView.mRange[iRange].GetSensorFormatType() == eSensorFormatTypes.SENSOR_FORMAT_TERPS)
             {
                 val = 2000;
@@ -94,9 +94,9 @@ namespace DPI.GlobalSetup.Calibration.Service
             {
                 // The TERPS choice is decoded from the first four characters of the option text.
                 // This relies on the number being formatted without separators and on the
-                // barometer caption starting with "Baro". It throws if the text is shorter than
-                // four characters.
-                string type = strSelectedOption.Substring(0, 4);
+                // barometer caption starting with "Baro". Text shorter than four characters
+                // saves nothing.
+                string type = (strSelectedOption.Length >= 4) ? strSelectedOption.Substring(0, 4) : string.Empty;
 
                 if (type.CompareTo("1300") == 0)
                 {
@@ -122,6 +122,7 @@ namespace DPI.GlobalSetup.Calibration.Service
                     bp = (Range.GetNoOfBarometers() > 0) ? 1 : 0; 
 
                 Program.mMainView.ShowParametersPage(new BarometerTypeParameters(bp, iRange));
+                return;
             }
             else
             {
