@@ -78,6 +78,11 @@ namespace DPI.GlobalSetup.SaveRecall
              iNumberOfFiles = 0;
              foreach (string fi in Files)
              {
+                if (l_iIndex >= 32)
+                {
+                    break;
+                }
+
                 // Strips the four characters of ".xml", so "Bench A.xml" becomes "Bench A".
                 // ReplyRestoreUser and DoDeleteFile add the extension back.
                 var l_sTemp = fi.Remove(fi.Length - 4, 4);
