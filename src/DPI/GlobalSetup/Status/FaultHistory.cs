@@ -80,9 +80,9 @@ namespace DPI.GlobalSetup.Status
                         string str2 = string.Empty;
                         // A record splits on '/' and ',' into at least six fields: three date
                         // parts, time, then two text IDs that go through TEXT.
-                        string[] strArray2 = strArray[index].Split(new char[] { '/', ',' });
-                        // The counter only advances inside this branch, so an empty line before
-                        // the last record would stop it from moving on.
+                        string[] strArray2 = str.Split(new char[] { '/', ',' });
+                        // The counter only advances inside this branch, so it counts the records
+                        // shown.
                         if (strArray2[0] != string.Empty)
                         {
                             if (Program.MyInstrument.GetAreaOfUse() == Instrument.E_AREA_OF_USE.AREA_NORTH_AMERICA)
