@@ -319,7 +319,7 @@ namespace DPI.GlobalSetup.Status
             }
 
             //Analogue Output 2 Serial Number
-            if (Program.GetAnalogueOP(1) != null)
+            if (Program.GetAnalogueOP(1) != null && Program.GetAnalogueOP(1).Available)
             {
                 serialnumberuinstnt = Program.GetAnalogueOP(1).SerialNumber;
                 
@@ -343,7 +343,7 @@ namespace DPI.GlobalSetup.Status
                 HardMissingList.Add((string)CurrentLanguageTable["ID_VFC_1"] + notfitted);
             }
             //VFC 2 Serial Number
-            if (Program.GetVFC(1) != null)
+            if (Program.GetVFC(1) != null && Program.GetVFC(1).Available)
             {
                 serialnumberuinstnt = Program.GetVFC(1).SerialNumber;
 
