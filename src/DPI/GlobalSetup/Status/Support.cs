@@ -45,10 +45,10 @@ namespace DPI.GlobalSetup.Status
 
 		private void CurrentSetup_Load(object sender, System.EventArgs e) 
 		{
-			this.label1.Text = Program.mMainView.mGeneral.TEXT("ID_PRODUCT_SUPPORT");
+			this.MenuLabel.Text = Program.mMainView.mGeneral.TEXT("ID_PRODUCT_SUPPORT");
 			MenuLabel.BackColor = Color.FromArgb(192, 222, 255);
 
-			// Overwrites the translated heading set above, so label1 always shows the file name.
+			// label1 shows the file name.
 			this.label1.Text = comms_support;
 			this.label2.Text = Program.mMainView.mGeneral.TEXT("ID_PRESS_SAVE_TO_COPY_URL_");
 		}
