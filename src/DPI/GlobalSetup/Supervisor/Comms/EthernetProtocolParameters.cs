@@ -19,12 +19,14 @@ namespace DPI.GlobalSetup.Supervisor.Comms
             PEV.lTitle.Text = (string)DView.CurrentLanguageTable["ID_ETHERNET"];
             PEV.sDescription[0] = (string)DView.CurrentLanguageTable["ID_PROTOCOL"];
             PEV.sDescription[1] = (string)DView.CurrentLanguageTable["ID_PROTOCOL"];
+            PEV.sDescription[2] = (string)DView.CurrentLanguageTable["ID_PROTOCOL"];
             this.Initialise();
         }
         protected override void GetData()
         {
             PEV.sData[0] = (string)DView.CurrentLanguageTable["ID_SCPI"];
             PEV.sData[1] = (string)DView.CurrentLanguageTable["ID_DPI142_150"];
+            PEV.sData[2] = (string)DView.CurrentLanguageTable["ID_DPI141"];
         }
         public override void ModifyHandler()
         {
