@@ -893,7 +893,7 @@ namespace DPI.ImagesPng
 		public System.Drawing.Image GetBarographDown()
 		{
 			if(this.BarographDown == null)
-				this.BarographDown = riButtonBorders.LoadBitmapResource("Barograph");
+				this.BarographDown = riButtonBorders.LoadBitmapResource("BarographDown");
 			return this.BarographDown;
 		}
 
@@ -2761,7 +2761,7 @@ namespace DPI.ImagesPng
 		public System.Drawing.Image GetTZ()
 		{
 			if(this.TZ == null)
-				this.TZ = riProcess.LoadBitmapResource("TZ ");
+				this.TZ = riProcess.LoadBitmapResource("TZ");
 			return this.TZ;
 		}
 
