@@ -50,7 +50,10 @@ namespace DPI.ImagesPng
                 {
                     // If the stream is not a valid image, the exception is swallowed and the
                     // method returns null.
-                    img = new Bitmap(str);
+                    using (Bitmap tmp = new Bitmap(str))
+                    {
+                        img = new Bitmap(tmp);
+                    }
                 }
                 catch
                 { }
