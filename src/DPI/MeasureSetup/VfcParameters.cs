@@ -401,9 +401,13 @@ namespace DPI.MeasureSetup
                 eTasks.Add(Instrument.E_INSTRUMENT_TASK.ALTITUDE_LEAK_TEST);
             }
 
-            // IndexOf gives -1 if the stored task is not among the enabled ones, leaving no row
-            // highlighted.
+            // IndexOf gives -1 if the stored task is not among the enabled ones; row 0 is
+            // highlighted then.
             PEV.iSelectedParameter = eTasks.IndexOf(Program.MyInstrument.GetVfcTask(vfc_index, VfcContact));
+            if (PEV.iSelectedParameter < 0)
+            {
+                PEV.iSelectedParameter = 0;
+            }
         }
 
         public override void FormatLabelsHandler()
