@@ -472,8 +472,8 @@ namespace DPI.Menu
 		}
 
 		/// <summary>
-		/// True when the article appears in MenuArticles at all; its DkAvailable flag is not read
-		/// here.
+		/// True when the article appears in MenuArticles and its first entry has the DkAvailable
+		/// flag set.
 		/// </summary>
 		public bool IsItemAvailable(E_ARTICLE eArticle)
 		{
@@ -482,7 +482,7 @@ namespace DPI.Menu
 			{
 				if (item.mID.Equals(eArticle))
 				{
-					bAvailable = true;
+					bAvailable = item.DkAvailable;
 					break;
 				}
 			}
