@@ -85,6 +85,7 @@ namespace DPI.Menu
             // the mRange index, 1 to 6.
             Program.MyInstrument.mUI.CalChannel = 1;
             string menuItemText = (string)CurrentLanguageTable["ID_CALIBRATING"] + " " + Program.mMainView.mRange[1].GetSensorDescription();
+            Program.mMainView.mMenu.ItemAvailable(E_ARTICLE.CALIBRATION_LAST, true);
             Program.mMainView.mMenu.ChangeMenuTitleText(mSENSOR_CORRECTION, menuItemText);
             Program.mMainView.mMenu.SetUpMenu(Program.mMainView.mMenu.mSENSOR_CORRECTION);
             Program.mMainView.mMenu.Show();
@@ -93,6 +94,7 @@ namespace DPI.Menu
         {
             Program.MyInstrument.mUI.CalChannel = 2;
             string menuItemText = (string)CurrentLanguageTable["ID_CALIBRATING"] + " " + Program.mMainView.mRange[2].GetSensorDescription();
+            Program.mMainView.mMenu.ItemAvailable(E_ARTICLE.CALIBRATION_LAST, true);
             Program.mMainView.mMenu.ChangeMenuTitleText(mSENSOR_CORRECTION, menuItemText);
             Program.mMainView.mMenu.SetUpMenu(Program.mMainView.mMenu.mSENSOR_CORRECTION);
             Program.mMainView.mMenu.Show();
@@ -101,6 +103,7 @@ namespace DPI.Menu
         {
             Program.MyInstrument.mUI.CalChannel = 3;
             string menuItemText = (string)CurrentLanguageTable["ID_CALIBRATING"] + " " + Program.mMainView.mRange[3].GetSensorDescription();
+            Program.mMainView.mMenu.ItemAvailable(E_ARTICLE.CALIBRATION_LAST, true);
             Program.mMainView.mMenu.ChangeMenuTitleText(mSENSOR_CORRECTION, menuItemText);
             Program.mMainView.mMenu.SetUpMenu(Program.mMainView.mMenu.mSENSOR_CORRECTION);
             Program.mMainView.mMenu.Show();
