@@ -52,7 +52,7 @@ namespace DPI.Process.Calculations
 
 			// The correction is computed again after any store, so both calls read the same
 			// settings and range.
-			return dPressure - HeadCorrectionCalculation(dPressure, Program.MyInstrument.GetRange());
+			return dPressure + HeadCorrectionCalculation(dPressure, Program.MyInstrument.GetRange());
 		}
 
 		private double HeadCorrectionCalculation(double dPressure, DPI.View.E_RANGE eRange)
