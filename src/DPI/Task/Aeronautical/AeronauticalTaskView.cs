@@ -206,8 +206,9 @@ namespace DPI.Task.Aeronautical
         /// </summary>
         public static void InitialiseAeronauticalRanges()
         {
-			// eAltitudeRange and eAirspeedRange are static and are not reset here. A search that
-			// finds nothing leaves the value from an earlier call in place.
+			// eAltitudeRange is static and is not reset here. An altitude search that finds
+			// nothing leaves the value from an earlier call in place. eAirspeedRange is cleared
+			// before its search.
 			bool bFullScaleFound = false;
             bool bAeroMilitary = Program.MyInstrument.AeronauticalMilitaryTaskEnabled;
 
@@ -268,6 +269,7 @@ namespace DPI.Task.Aeronautical
 					}
 				}
 				bFullScaleFound = false;
+				eAirspeedRange = E_RANGE.RANGE_NULL;
 				foreach(Range range in Program.mMainView.eListRanges)
 				{ 
 					// Airspeed first looks for an exact full scale: 2000 when the military task is
