@@ -118,7 +118,7 @@ namespace DPI.Task.AirField
         /// </summary>
         private int ReqRdgs()
         {
-            return GetTrendInterval() / INTERVAL;
+            return System.Math.Max(1, GetTrendInterval() / INTERVAL);
         }
         public double GetTrend()
         {
