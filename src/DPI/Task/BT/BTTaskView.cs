@@ -476,6 +476,7 @@ namespace DPI.Task.BT
             // About half a second between this command burst and the previous state change; the
             // matching Pause after the writes spaces the following in-limits check.
             Pause();
+            if (mBTStrategy != E_BT_STRATEGY.END_SETPOINT) return;
 
             // Burst mode is only enabled from the end ramp onward; DoClose writes 0 to switch it
             // off when the view closes.
@@ -510,6 +511,7 @@ namespace DPI.Task.BT
             double dValue = 0;
 
             Pause();
+            if (mBTStrategy != E_BT_STRATEGY.RETURN_SETPOINT) return;
 
             Program.mCAN.BurstMode(CANReadWrite.WRITE, 1); // ENABLE BURSTMODE
             // The return ramp reuses the start slew rate. No separate return rate is read.
