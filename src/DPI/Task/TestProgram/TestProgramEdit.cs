@@ -482,13 +482,13 @@ namespace DPI.Task.TestProgram
 				// Do Parameters.
 				int i = 0;
 				// IF takes two entry steps. The condition index is captured before ProgSetIf
-				// overwrites sValue. Only the second step's result decides entryDone, so a
-				// cancelled condition with an accepted value still inserts.
+				// overwrites sValue. Both steps must be accepted for entryDone, and a
+				// cancelled condition skips the value step.
 				entryDone = ProgIf(i);
 				string strReturnedValue = sValue;
 
 				// Do Value
-				entryDone = ProgSetIf("0");
+				entryDone = entryDone && ProgSetIf("0");
 				sValue = strReturnedValue + "=" + sValue;
 			}
 			else if (CommandArray[CommandListBox.SelectedIndex] == "ID_PROG_IN_LIMITS")
@@ -569,7 +569,7 @@ namespace DPI.Task.TestProgram
 				string strReturnedValue = sValue;
 
 				// Do Value
-				entryDone = ProgSetVfcRelays(0);
+				entryDone = entryDone && ProgSetVfcRelays(0);
 				sValue = strReturnedValue + "=" + sValue;
 			}
 			else
@@ -729,7 +729,7 @@ namespace DPI.Task.TestProgram
 				string strReturnedValue = sValue;
 
 				// Do Value
-				entryDone = ProgSetIf("0");
+				entryDone = entryDone && ProgSetIf("0");
 				sValue = strReturnedValue + "=" + sValue;
 			}
 			else if (parts[0].Equals("ID_PROG_IN_LIMITS"))
@@ -800,7 +800,7 @@ namespace DPI.Task.TestProgram
 				string strReturnedValue = sValue;
 
 				// Do Value
-				entryDone = ProgSetVfcRelays(0);
+				entryDone = entryDone && ProgSetVfcRelays(0);
 				sValue = strReturnedValue + "=" + sValue;
 			}
 			else
