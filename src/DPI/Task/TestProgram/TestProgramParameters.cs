@@ -63,7 +63,7 @@ namespace DPI.Task.TestProgram
 
             DirectoryInfo di = new DirectoryInfo("Intel\\DPI\\Test Programs");
             Files.Clear();
-            // The "new" entry is added before Sort, so it is sorted along with the file names.
+            // The "new" entry is added before Sort, and Sort starts after it so it stays first.
             // Index 0 is treated as "new" everywhere else in this class.
             Files.Add(Program.mMainView.mGeneral.TEXT("ID_NEW_"));
 
@@ -78,7 +78,7 @@ namespace DPI.Task.TestProgram
 
             // Sorting gives a stable order, so FindIndex results match the indices shown on the
             // page.
-            Files.Sort();
+            Files.Sort(1, Files.Count - 1, null);
 
             //allow only 30 files to be shown at a time
             iNumberOfTestProgramFiles = 0;
