@@ -584,12 +584,17 @@ namespace DPI.USB
                     Monitor.Enter(TxBuffer);
                     // The buffer is copied and cleared under the lock so SendLine can keep
                     // appending while the slower serial write runs outside it. Everything pending
-                    // goes out as one batch.
+                    // goes out in packets of at most MAX_PACKET_LENGTH bytes.
                     byte[] localBuffer = TxBuffer.ToArray();
                     TxBuffer.Clear();
                     Monitor.Exit(TxBuffer);
 
-                    Send(localBuffer);
+                    for (int offset = 0; offset < localBuffer.Length; offset += MAX_PACKET_LENGTH)
+                    {
+                        byte[] chunk = new byte[Math.Min(MAX_PACKET_LENGTH, localBuffer.Length - offset)];
+                        Array.Copy(localBuffer, offset, chunk, 0, chunk.Length);
+                        Send(chunk);
+                    }
                 }
                 else
                 {
@@ -687,6 +692,7 @@ namespace DPI.USB
                             // blocked on it is released.
                             com.Close();
                             if (tRxUsb != null) tRxUsb.Abort();
+                            if (tTxUsb != null) tTxUsb.Abort();
                             disposed = true;
                         }
                     }
