@@ -24,7 +24,7 @@ namespace DPI
                     public USBParameters(int selected_parameter)
                         : base(selected_parameter)
                     {
-                        PEV.iNumberOfParameters = 2;
+                        PEV.iNumberOfParameters = (Program.mUsb.GetUSBMode() == 1) ? 2 : 1;
 
                         PEV.lTitle.Text = View.DView.CurrentLanguageTable[GC.ID_USB] as string;
 
