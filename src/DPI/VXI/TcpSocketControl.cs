@@ -78,13 +78,16 @@ namespace DPI.VXI
             {
 
               // signal new Rxd data available
-              for (int i = 0; i < byteCount; i++)
+              lock (QRxBuffer)
               {
-                QRxBuffer.Enqueue(data[i]);
+                for (int i = 0; i < byteCount; i++)
+                {
+                  QRxBuffer.Enqueue(data[i]);
+                }
+                // add CR to end to cause end of string packet, 
+                // but not posting the event
+                QRxBuffer.Enqueue(0x0d);
               }
-              // add CR to end to cause end of string packet, 
-              // but not posting the event
-              QRxBuffer.Enqueue(0x0d);
               mRxdEvent.Set();
 
             }
@@ -103,7 +106,7 @@ namespace DPI.VXI
           tcpClient.Client.Close();
           tcpClient.Close();
 
-          QRxBuffer.Enqueue(0x00);  // null terminator
+          lock (QRxBuffer) QRxBuffer.Enqueue(0x00);  // null terminator
 
           mRxdEvent.Reset();
 
@@ -144,14 +147,14 @@ namespace DPI.VXI
       {
         while (true)
         {
-          if (QRxBuffer.Count != 0)
+          lock (QRxBuffer)
           {
-            return QRxBuffer.Dequeue();
+            if (QRxBuffer.Count != 0)
+            {
+              return QRxBuffer.Dequeue();
+            }
           }
-          else
-          {
-            mRxdEvent.WaitOne();
-          }
+          mRxdEvent.WaitOne();
         }
       }
     }
