@@ -1110,9 +1110,9 @@ namespace DPI.View
 
         public void DPIChangeRange(E_DISPLAY_AREA eArea, E_RANGE eRange)
         {
-            // The pseudo source is read before the null test, so it uses the range value passed
-            // in.
-            E_RANGE ePseudoRange = mRange[(int)eRange].GetPseudoRange();
+            // The pseudo source is read from the range passed in, or from the fallback range when
+            // none is selected.
+            E_RANGE ePseudoRange = (eRange == E_RANGE.RANGE_NULL) ? E_RANGE.RANGE_NULL : mRange[(int)eRange].GetPseudoRange();
 
             // A null range in the basic task falls back to the first sorted range. In other tasks
             // the area is just stopped.
@@ -1121,6 +1121,10 @@ namespace DPI.View
                 if (Program.MyInstrument.GetTask() == E_INSTRUMENT_TASK.BASIC)
                 {
                     eRange = DPIFindRange(eArea);
+                    if (eRange != E_RANGE.RANGE_NULL)
+                    {
+                        ePseudoRange = mRange[(int)eRange].GetPseudoRange();
+                    }
                     DLL.DPIRunFunction((int)eArea, (int)eRange, (int)ePseudoRange);
                 }
                 else
@@ -1333,8 +1337,8 @@ namespace DPI.View
                 case E_INSTRUMENT_TASK.SWITCH_TEST:
                     mMenu.ItemAvailable(DPI.Menu.cMenu.E_ARTICLE.MAX_MIN_RESET, false);
                     Program.MyInstrument.SetDisplayStateCondition(0);
-                    DPIChangeRange(E_DISPLAY_AREA.MAIN, Program.MyInstrument.GetRange());
                     mTaskView = new DPI.Task.SWT.SWTTaskView();
+                    DPIChangeRange(E_DISPLAY_AREA.MAIN, Program.MyInstrument.GetRange());
                     Program.GetAnalogueOP(0).StopPressureUpdates();
                     if (Program.GetAnalogueOP(1) != null)
                     {
@@ -1381,8 +1385,8 @@ namespace DPI.View
                     Program.mMainView.mMenu.ItemAvailable(DPI.Menu.cMenu.E_ARTICLE.PROCESS, false);
                     Program.mMainView.mMenu.ItemAvailable(DPI.Menu.cMenu.E_ARTICLE.PERIOD, true);
                     mMenu.ItemAvailable(DPI.Menu.cMenu.E_ARTICLE.DISPLAY_STATE, true);
-                    DPIChangeRange(E_DISPLAY_AREA.MAIN, Program.MyInstrument.GetRange());
                     mTaskView = new DPI.Task.Barometer.BarographTaskView();
+                    DPIChangeRange(E_DISPLAY_AREA.MAIN, Program.MyInstrument.GetRange());
                     break;
 
             }
@@ -2067,8 +2071,8 @@ namespace DPI.View
         /// </summary>
         private bool[,] VfcContact = new bool[2, 3];
         /// <summary>
-        /// Set after diagnostics close, forcing the next tick to resend every contact of that
-        /// output.
+        /// Set after diagnostics close, forcing the next tick to resend every contact of both
+        /// outputs.
         /// </summary>
         private bool[,] bRestoreContacts = new bool[2, 3];
         private bool bLockProcess = false;
@@ -2097,17 +2101,19 @@ namespace DPI.View
                     }
                     else if (bLockProcess == true)
                     {
-                        // On the first tick after diagnostics close, all three contacts of this
+                        // On the first tick after diagnostics close, all three contacts of every
                         // output are flagged for resend. Diagnostics may have left the relays in
                         // any state, and the cached states in VfcContact would otherwise suppress
                         // the write.
-                        bRestoreContacts[i, 0] = true;
-                        bRestoreContacts[i, 1] = true;
-                        bRestoreContacts[i, 2] = true;
+                        for (int k = 0; k < 2; k++)
+                        {
+                            bRestoreContacts[k, 0] = true;
+                            bRestoreContacts[k, 1] = true;
+                            bRestoreContacts[k, 2] = true;
+                        }
                         // The flag is cleared only here, so the restore happens once per
-                        // diagnostics session. With two outputs, only the first output checked on
-                        // that tick reaches this branch, because the lock is already cleared when
-                        // the second output is checked.
+                        // diagnostics session. Both outputs are flagged at once, because the lock
+                        // is already cleared when the second output is checked.
                         bLockProcess = false;
                     }
 
