@@ -330,8 +330,9 @@ namespace DPI.View
 								Program.mMainView.mTaskView.StatusAreaUpdate();
 							}
 							// Update Main Area if in Aero or Airspeed modes
-							if (Program.mMainView.mTaskView.GetType() == typeof(DPI.Task.Aeronautical.AeronauticalTaskView) ||
-								Program.mMainView.mTaskView.GetType() == typeof(DPI.Task.LKT.AirspeedLKTTaskView))
+							if (Program.mMainView.mTaskView != null &&
+								(Program.mMainView.mTaskView.GetType() == typeof(DPI.Task.Aeronautical.AeronauticalTaskView) ||
+								Program.mMainView.mTaskView.GetType() == typeof(DPI.Task.LKT.AirspeedLKTTaskView)))
 							{
 								Program.mMainView.mTaskView.DoPressureReadingUpdate(eArea, eType, dReading, dMax, dMin);
 							}
