@@ -732,7 +732,13 @@ namespace DPI.View
                 {
                     // A new barometer that is not the primary takes the next free index and needs
                     // no restart.
-                    BarometerArray[(int)eRangeIndex].iBarometerIndex = GetAvailableBarometerIndex();
+                    int iMaxIndex = 0;
+                    for (E_RANGE eTempRange = E_RANGE.RANGE_SPI1; eTempRange <= E_RANGE.RANGE_SPI3; eTempRange++)
+                    {
+                        if ((eTempRange != eRangeIndex) && (BarometerArray[(int)eTempRange].iBarometerIndex > iMaxIndex))
+                            iMaxIndex = BarometerArray[(int)eTempRange].iBarometerIndex;
+                    }
+                    BarometerArray[(int)eRangeIndex].iBarometerIndex = iMaxIndex + 1;
                 }
                 // A slot used as a barometer cannot also supply a pseudo range, so any pseudo
                 // range built on it is removed.
@@ -862,11 +868,11 @@ namespace DPI.View
                 }
                 if (Program.MyInstrument.GetRange() == eRange)
                 {
-                    Program.MyInstrument.SetRange(eRange);
+                    Program.MyInstrument.SetRange(E_RANGE.RANGE_NULL);
                 }
                 if (Program.MyInstrument.GetFunctionRange() == eRange)
                 {
-                    Program.MyInstrument.SetFunctionRange(eRange);
+                    Program.MyInstrument.SetFunctionRange(E_RANGE.RANGE_NULL);
                 }
 
                 // Adjust the number of ranges
@@ -1036,7 +1042,7 @@ namespace DPI.View
             {
                 eSensorType = (E_SENSOR_TYPE)SensorType;
                 SetSensorFormatType(TransType);
-                eRptAvailable = (bRPT) ? E_AVAILABILITY.PRESENT : E_AVAILABILITY.NOT_PRESENT;
+                eRptAvailable = (bRPT) ? E_AVAILABILITY.PRESENT : eRptAvailable;
 
                 if (eSensorType == E_SENSOR_TYPE.GAUGE || eSensorType == E_SENSOR_TYPE.SEALED_GAUGE)
                 {
