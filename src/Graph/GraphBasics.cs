@@ -115,8 +115,8 @@ namespace Graph
         {
             set
             {
-                // This only records the size. The bitmap itself is reallocated only while it is
-                // null.
+                // This only records the size. The bitmap itself is reallocated on the next draw
+                // when its dimensions differ.
                 this.m_BmSize.Width = value.Width;
                 this.m_BmSize.Height = value.Height;
                 //...and recalc and refresh as required
@@ -532,10 +532,9 @@ namespace Graph
                 return;
             }
 
-            // The bitmap is only created when missing, so a later Size change does not reallocate
-            // it at the new size. The drawing rectangle uses m_BmSize while the pixels keep their
-            // old dimensions.
-            if( m_TblBitmap == null)
+            // The bitmap is created when missing, and recreated when m_BmSize no longer matches
+            // its dimensions, so the pixels always match the drawing rectangle.
+            if( m_TblBitmap == null || m_TblBitmap.Width != m_BmSize.Width || m_TblBitmap.Height != m_BmSize.Height)
                 m_TblBitmap = new Bitmap(m_BmSize.Width, m_BmSize.Height);
             
             Pen gridLine = new Pen(Color.Black,2);  // the data graph itself
