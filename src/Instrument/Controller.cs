@@ -126,6 +126,7 @@ namespace Instrument
             Program.mCAN.StartReporting(1);
             Program.mCAN.OperationTime(CANReadWrite.READ, 0x00000000, 0);
             ThreadWatchDog = new System.Threading.Thread(new ThreadStart(ThreadWatchdogMethod));
+            ThreadWatchDog.IsBackground = true;
             ThreadWatchDog.Start();
 #endif
         }
@@ -960,6 +961,12 @@ namespace Instrument
                     csDate = f.CreationTime;
                     index = myBXfiles.IndexOf(f.Name);
                 }
+            }
+
+            if (myBXfiles.Count == 0)
+            {
+                SoftwareUpgradeFailed();
+                return;
             }
 
             string filename = ("Hard Disk\\Controller\\" + myBXfiles[index]);
