@@ -964,7 +964,7 @@ namespace Instrument
 
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref asArgs);
 
-				b_GraphTask = true;
+				bMainAirfieldMode = true;
 			}
 		}
 
@@ -1001,7 +1001,7 @@ namespace Instrument
 
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref asArgs);
 
-				b_GraphTask = true;
+				bStatusAirfieldMode = true;
 			}
 		}
 
@@ -1038,7 +1038,7 @@ namespace Instrument
 
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref asArgs);
 
-				b_GraphTask = true;
+				bPeakAirfieldMode = true;
 			}
 		}
 
@@ -1075,7 +1075,7 @@ namespace Instrument
 
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref asArgs);
 
-				b_GraphTask = true;
+				bMainAeronauticalMode = true;
             }
 		}
 
@@ -1127,7 +1127,7 @@ namespace Instrument
 
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref asArgs);
 
-				b_GraphTask = true;
+				bStatusAeronauticalMode = true;
 			}
 		}
 
@@ -1178,7 +1178,7 @@ namespace Instrument
 
 				DPI.Program.mXML_Write.Queue_XML_Write_Push(ref asArgs);
 
-				b_GraphTask = true;
+				bPeakAeronauticalMode = true;
 			}
 		}
 
