@@ -203,12 +203,13 @@ public partial class DInstrument
 		bool b_saveIt = false;
 		string id_str = string.Empty;
 		XML_Write_Args xmlarg;
+		// Make sure the cached flag holds the stored value before comparing.
+		GetSensorAvailable(eParam);
 
         switch( eParam)
         {
             case E_RANGE.RANGE_SPI1:
-                // When the flag has never been read, the comparison is against the field's default
-                // of false, so passing false queues no write.
+                // The flag has been loaded above, so the comparison is against the stored value.
                 if( bSpiAvail1 != bConnected)
                 {
                     b_saveIt = true;
