@@ -34,8 +34,8 @@ namespace Instrument
 
         #region Safe public methods.
         /// <summary>
-        /// Each call with do_watch_dog set starts another watchdog thread. The thread ends only
-        /// after a failure has been reported.
+        /// Each call with do_watch_dog set starts another background watchdog thread. Its loop
+        /// ends only after a failure has been reported.
         /// </summary>
         virtual public bool InitialiseCAN(bool do_watch_dog)
         {
@@ -43,6 +43,7 @@ namespace Instrument
             {
                 // Start the watch dog.
                 ThreadWatchDog = new System.Threading.Thread(new System.Threading.ThreadStart(ThreadWatchdogMethod));
+                ThreadWatchDog.IsBackground = true;
                 ThreadWatchDog.Start();
             }
             return true;
