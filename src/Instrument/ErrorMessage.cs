@@ -398,11 +398,11 @@ namespace Instrument
 
                 if (DPI.Program.mMainView.mRange[Code_ID].GetSensorFormatType() == eSensorFormatTypes.SENSOR_FORMAT_RPT)
                 {
-                    // Calls the handler directly with "Yes", as if Yes had been pressed, which
-                    // goes straight on to the reference-barometer question.
+                    // Calls the handler directly with the Yes button text, as if Yes had been
+                    // pressed, which goes straight on to the reference-barometer question.
                     if (bProgram1300)
                     {
-                        BaroMsgProcess("Yes");
+                        BaroMsgProcess(DPI.Program.mMainView.mGeneral.TEXT("ID_BUTTON_YES"));
                         return;
                     }
                     Utils.MessageBoxExLib.MessageBoxArgs Args = new Utils.MessageBoxExLib.MessageBoxArgs(error_title
