@@ -14,7 +14,11 @@ namespace Instrument
 		            RegistryKey rk = Registry.LocalMachine;
 		            string sKeyRoot = "Comm\\SMSC911X1\\Parms";
                     RegistryKey regKey = rk.OpenSubKey(sKeyRoot);
+                    if (regKey == null)
+                        return;
                     Object MACAddress = regKey.GetValue("NetworkAddress");
+                    if (MACAddress == null)
+                        return;
                     DPI.Program.MyInstrument.mUI.MAC_ADDRESS = MACAddress.ToString();                                   
                 }            
     }
