@@ -805,6 +805,14 @@ namespace DPI.DataLog
                             m_NumDataPoints = 1;
                         }
 
+                        for (int i = 0; i < m_ChanData.Length; i++)
+                        {
+                            if (m_ChanData[i].m_bCanGraph)
+                            {
+                                m_ChanData[i].m_DataSeries = new LoggedDataSeries(m_NumDataPoints, m_ChanData[i].m_FmtStr);
+                            }
+                        }
+
                         m_bFileValid = true;
 
                         break;
@@ -1225,9 +1233,8 @@ namespace DPI.DataLog
                         if (cd.m_bCanGraph)
                         {
                             cd.m_FmtStr = strArr[3];
-                            // The series is created with the point count found while reading the
-                            // header. This count is already known here because the loop reaches
-                            // the DATA section before any charting.
+                            // The series is created here and created again in ReadFileHeader
+                            // with this file's point count once the DATA section has been read.
                             cd.m_DataSeries = new LoggedDataSeries(m_NumDataPoints, cd.m_FmtStr);
                         }
                     }
