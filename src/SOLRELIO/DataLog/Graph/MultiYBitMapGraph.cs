@@ -159,6 +159,10 @@ namespace DPI.DataLog.Graph
             }
 
             double range = max - min;
+            if (range == 0)
+            {
+                range = 1.0;
+            }
 
             // Range 0.25 gives log10 -0.60, so iPower10 is -1, mantissa 0.25, major 0.05, minor
             // 0.01, and the format gets one extra decimal, "0.00".
@@ -358,8 +362,8 @@ namespace DPI.DataLog.Graph
                 DrawXAxis(gxOff, chartRect, m_XAxis);
             }
 
-            float X = (float)m_XAxis.Min;
-            float Width = (float)(m_XAxis.Max - m_XAxis.Min);
+            float X = m_XAxis != null ? (float)m_XAxis.Min : 0;
+            float Width = m_XAxis != null ? (float)(m_XAxis.Max - m_XAxis.Min) : 0;
             Pen pen;
             float Y, Height;
             RectangleF viewRect;
@@ -380,7 +384,9 @@ namespace DPI.DataLog.Graph
 
                 // The view rectangle is in data units, not pixels, and is stored on the series so
                 // its points map into the shared chart area.
-                viewRect = new RectangleF(X, Y, Width, Height);
+                viewRect = m_XAxis != null
+                    ? new RectangleF(X, Y, Width, Height)
+                    : new RectangleF(m_YAxisList[i].m_DataSeries.m_ViewSize.X, Y, m_YAxisList[i].m_DataSeries.m_ViewSize.Width, Height);
                 m_YAxisList[i].m_DataSeries.m_ViewSize = viewRect;
                 pen = new Pen(m_YAxisList[i].m_DataSeries.m_LineColour);
                 // Every series is drawn into the unshifted chartRect so all share the same plot
