@@ -238,6 +238,11 @@ namespace Serial.Hardware
 			    // empty driver buffer.
 			    com.DiscardOutBuffer();
 		    }
+		    catch (InvalidOperationException)
+		    {
+			    // The port is closed, for example while it is being reconfigured, so the data is
+			    // dropped.
+		    }
 		    catch
 		    {
 			    throw;
@@ -347,19 +352,27 @@ namespace Serial.Hardware
         }
 
         /// <summary>
-        /// The disposed flag is set only when the port was open, so a later call on a closed port
-        /// does nothing further.
+        /// Closes the port if open and stops both threads. A later call does nothing further.
         /// </summary>
         private void Dispose(bool disposing)
         {
             if (!disposed)
             {
-                if (disposing && com != null && com.IsOpen)
+                if (disposing)
                 {
-                    com.Close();
+                    if (com != null && com.IsOpen)
+                    {
+                        com.Close();
+                    }
                     if (tRxSerial != null)
                     {
                         tRxSerial.Abort();
+                        tRxSerial.Join();
+                    }
+                    if (tTxUsb != null)
+                    {
+                        tTxUsb.Abort();
+                        tTxUsb.Join();
                     }
                     disposed = true;
                 }
