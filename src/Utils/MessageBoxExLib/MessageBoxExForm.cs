@@ -697,7 +697,7 @@ namespace Utils.MessageBoxExLib
 			System.Drawing.Font f = new System.Drawing.Font("Arial Unicode MS", 18, System.Drawing.FontStyle.Regular);
 			int maxWidth;
 			maxWidth = _maxWidth;
-			System.Drawing.Size sizeCaption = this.MeasureString(this.Text, maxWidth,f);
+			System.Drawing.Size sizeCaption = this.MeasureString(this.CaptionLabel.Text, maxWidth,f);
 			return sizeCaption; 
 		}
 
