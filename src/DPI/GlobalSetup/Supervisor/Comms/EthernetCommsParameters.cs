@@ -41,7 +41,7 @@ namespace DPI.GlobalSetup.Supervisor.Comms
         protected override void GetData()
         {
             ePROTOCOL protocol = Program.MyInstrument.GetEthernetProtocol();
-            // Only SCPI and DPI142_150 have text. Any other protocol leaves the previous row data.
+            // SCPI, DPI142_150 and DPI141 have text. Any other protocol leaves the previous row data.
             if (protocol == ePROTOCOL.SCPI)
             {
                 PEV.sData[i_protocol] = (string)DView.CurrentLanguageTable["ID_SCPI"];
@@ -49,6 +49,10 @@ namespace DPI.GlobalSetup.Supervisor.Comms
             else if(protocol == ePROTOCOL.DPI142_150)
             {
                 PEV.sData[i_protocol] = (string)DView.CurrentLanguageTable["ID_DPI142_150"];
+            }
+            else if(protocol == ePROTOCOL.DPI141)
+            {
+                PEV.sData[i_protocol] = (string)DView.CurrentLanguageTable["ID_DPI141"];
             }
 
 
