@@ -250,6 +250,10 @@ namespace DPI.Tests
                 Assert.True(Boxed());
                 CloseAll();
             }
+            // A blank line before the last record does not hide it.
+            const string log = "Intel/DPI/History/MessageLog";
+            string[] records = File.ReadAllLines(log);
+            File.WriteAllLines(log, records.Take(records.Length - 1).Concat(new[] { "", records.Last() }));
             string[] lines = View("DoFaultHistory", typeof(FaultHistory)).Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
             Assert.EndsWith(" : " + T("ID_ERROR") + " - " + T("ID_PINS_DO_NOT_MATCH"), lines[0]);
             Assert.EndsWith(" : " + T("ID_ERROR") + " - " + T("ID_INCORRECT_PIN"), lines[1]);

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using DPI.View;
 using Instrument;
 using Xunit;
@@ -28,6 +29,24 @@ namespace DPI.Tests
             Assert.Equal("LEAK CHECK", Instrument.GetTestProgramFilename());
             Instrument.SetDividerNumberOfDivisions(E_RANGE.RANGE_SPI2, before);
             Instrument.SetTestProgramFilename(name);
+        }
+
+        [Fact]
+        public void CorruptSettingsFileIsReplacedByTheLastSettingsWhichAreRead()
+        {
+            const string scratch = "Intel/DPI/Settings/Scratch.xml", backup = "Intel/DPI/Settings/Last Settings.xml";
+            string kept = File.Exists(backup) ? File.ReadAllText(backup) : null;
+            File.WriteAllText(backup, "<DocumentElement><Settings><Key>RANGE</Key><Value>3</Value></Settings></DocumentElement>");
+            File.WriteAllText(scratch, "<DocumentElement><Settings><Key>RANGE");
+            try
+            {
+                Assert.Equal(3, new DPI.Classes.FileData("Intel\\DPI\\Settings", "Scratch", "Settings").GetSetting("RANGE", 0));
+            }
+            finally
+            {
+                File.Delete(scratch);
+                if (kept == null) File.Delete(backup); else File.WriteAllText(backup, kept);
+            }
         }
 
         [Fact]

@@ -91,6 +91,10 @@ namespace DPI.Tests
             Tap("ID_BUTTON_OK");
             Assert.True(Until(() => File.Exists("Intel/DPI/Settings/T1.xml")), "not saved");
             CloseMessages();
+            // More setups than the page's 32 rows, sorted after T1, do not stop the page.
+            string[] others = Enumerable.Range(0, 33).Select(i => "Intel/DPI/Settings/U" + i.ToString("00") + ".xml").ToArray();
+            foreach (string other in others)
+                File.Copy("Intel/DPI/Settings/T1.xml", other);
             try
             {
                 OnUi(() => Program.MyInstrument.SetMainPressureUnit(before == KPA ? 1 : before));
@@ -110,6 +114,8 @@ namespace DPI.Tests
                 CloseMessages();
                 OnUi(() => Program.MyInstrument.SetMainPressureUnit(before));
                 File.Delete("Intel/DPI/Settings/T1.xml");
+                foreach (string other in others)
+                    File.Delete(other);
             }
         }
 
@@ -198,6 +204,15 @@ namespace DPI.Tests
                 Tap(PEV.bcModify);
                 Assert.Equal(ePROTOCOL.DPI142_150, Program.MyInstrument.GetEthernetProtocol());
                 Assert.Equal(Shown(), double.Parse(prog.Ask(":SENS:PRES?\n"), System.Globalization.CultureInfo.InvariantCulture), 2);
+
+                // The third row is the DPI141 protocol, named on both pages.
+                string dpi141 = Program.mMainView.mGeneral.TEXT("ID_DPI141");
+                Tap(PEV.LabelItems.First(l => l.Text.StartsWith(Program.mMainView.mGeneral.TEXT("ID_PROTOCOL"))));
+                Tap(PEV.bcModify);
+                Tap(PEV.LabelItems.First(l => l.Text.EndsWith(dpi141)));
+                Tap(PEV.bcModify);
+                Assert.Equal(ePROTOCOL.DPI141, Program.MyInstrument.GetEthernetProtocol());
+                Assert.True(Until(() => PEV.LabelItems.Any(l => l.Text.StartsWith(Program.mMainView.mGeneral.TEXT("ID_PROTOCOL")) && l.Text.EndsWith(dpi141))));
             }
             finally
             {
