@@ -180,14 +180,13 @@ namespace DPI.DataLog
                 Program.mMainView.mGeneral.TEXT("ID_PERIOD"),
                 sTime, string.Empty, 3600, 1, 0, 0, Instrument.E_PIN.NULL) == DialogResult.OK)
             {
-                ushort day = 0;
                 ushort hours = 0;
-                ushort mins = 0;
+                ushort minutes = 0;
+                ushort seconds = 0;
 
-                Program.mMainView.mNumberEntry.GetResultTime(ref day, ref hours, ref mins);
-                // The entry gives day, hours and minutes, but this TimeSpan constructor takes
-                // hours, minutes and seconds, so each value lands one unit lower.
-                Program.mMainView.mDataLogging.m_Period = new TimeSpan((int)day, (int)hours, (int)mins);
+                Program.mMainView.mNumberEntry.GetResultTime(ref hours, ref minutes, ref seconds);
+                // The entry gives hours, minutes and seconds, as this TimeSpan constructor takes them.
+                Program.mMainView.mDataLogging.m_Period = new TimeSpan(hours, minutes, seconds);
                 RefreshData();
             }
         }
