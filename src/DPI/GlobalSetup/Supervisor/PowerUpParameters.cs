@@ -75,14 +75,14 @@ namespace DPI.GlobalSetup.Supervisor
 
                 case 1:
                 {
-                    double low = 0d;
                     double high = 0d;
+                    double low = 0d;
                     // Entry is bounded by the controller's setpoint limits, filled in through the
                     // ref arguments.
-                    Program.MyInstrument.mController.SetSetpointLimits(ref low, ref high);
+                    Program.MyInstrument.mController.SetSetpointLimits(ref high, ref low);
                     int mResolution = 0;
                     Program.MyInstrument.GetResolution(ref mResolution, true);
-                    if (Program.mMainView.mNumberEntry.Show(NumberEntry.E_EntryMode.DOUBLE, this.PEV.sDescription[index], this.PEV.bcModify.DkL1Text, Program.MyInstrument.mPressureUnits.GetUnitsString(), low, high, 8, mResolution, Instrument.E_PIN.NULL) == DialogResult.OK)
+                    if (Program.mMainView.mNumberEntry.Show(NumberEntry.E_EntryMode.DOUBLE, this.PEV.sDescription[index], this.PEV.bcModify.DkL1Text, Program.MyInstrument.mPressureUnits.GetUnitsString(), high, low, 8, mResolution, Instrument.E_PIN.NULL) == DialogResult.OK)
                     {
                         double val = Program.mMainView.mNumberEntry.GetResultDouble();
                         // Stored against the current range only; a cancelled entry leaves the

@@ -79,18 +79,18 @@ namespace DPI.Task.BT
 		public override void ModifyHandler()
 		{
 			int pin_selected = this.PEV.iSelectedParameter;
-			double dMin = 0.0;
 			double dMax = 0.0;
+			double dMin = 0.0;
 			int iRes = 0;
 			
 			switch (pin_selected)
 			{
 				case (int)Constants.MainParameters.START_SETPOINT:
 			    {
-					Program.MyInstrument.mController.SetSetpointLimits(ref dMin, ref dMax);		    
+					Program.MyInstrument.mController.SetSetpointLimits(ref dMax, ref dMin);		    
 					Program.MyInstrument.GetResolution(ref iRes, true);
 					if (Program.mMainView.mNumberEntry.Show(NumberEntry.E_EntryMode.DOUBLE, this.PEV.sDescription[pin_selected], this.PEV.bcModify.DkL1Text, this.sUnits,
-															dMin, dMax, 8, iRes) == DialogResult.OK)
+															dMax, dMin, 8, iRes) == DialogResult.OK)
 					{
 						double dStartSetPoint = Program.mMainView.mNumberEntry.GetResultDouble();
   						Program.MyInstrument.SetBTStartSetPoint(Program.MyInstrument.GetRange(),dStartSetPoint);
@@ -101,10 +101,10 @@ namespace DPI.Task.BT
 			    {
 					// The slew-rate entries are bounded by the setpoint limits, not by a separate
 					// rate range.
-					Program.MyInstrument.mController.SetSetpointLimits(ref dMin, ref dMax);		    
+					Program.MyInstrument.mController.SetSetpointLimits(ref dMax, ref dMin);		    
 					Program.MyInstrument.GetResolution(ref iRes, true);
 					if (Program.mMainView.mNumberEntry.Show(NumberEntry.E_EntryMode.DOUBLE, this.PEV.sDescription[pin_selected], this.PEV.bcModify.DkL1Text, this.sTimeUnits,
-															dMin, dMax, 8, iRes) == DialogResult.OK)
+															dMax, dMin, 8, iRes) == DialogResult.OK)
 					{
 						double dStartSlewRate = Program.mMainView.mNumberEntry.GetResultDouble();
   						Program.MyInstrument.SetBTStartSlewRate(Program.MyInstrument.GetRange(),dStartSlewRate);
@@ -113,10 +113,10 @@ namespace DPI.Task.BT
 				}		
 				case (int)Constants.MainParameters.END_SETPOINT:
 			    {
-					Program.MyInstrument.mController.SetSetpointLimits(ref dMin, ref dMax);		    
+					Program.MyInstrument.mController.SetSetpointLimits(ref dMax, ref dMin);		    
 					Program.MyInstrument.GetResolution(ref iRes, true);
 					if (Program.mMainView.mNumberEntry.Show(NumberEntry.E_EntryMode.DOUBLE, this.PEV.sDescription[pin_selected], this.PEV.bcModify.DkL1Text, this.sUnits,
-															dMin, dMax, 8, iRes) == DialogResult.OK)
+															dMax, dMin, 8, iRes) == DialogResult.OK)
 					{
 						double dEndSetPoint = Program.mMainView.mNumberEntry.GetResultDouble();
   						Program.MyInstrument.SetBTEndSetPoint(Program.MyInstrument.GetRange(),dEndSetPoint);
@@ -125,10 +125,10 @@ namespace DPI.Task.BT
 				}		
 				case (int)Constants.MainParameters.END_SLEW_RATE:
 			    {
-					Program.MyInstrument.mController.SetSetpointLimits(ref dMin, ref dMax);		    
+					Program.MyInstrument.mController.SetSetpointLimits(ref dMax, ref dMin);		    
 					Program.MyInstrument.GetResolution(ref iRes, true);
 					if (Program.mMainView.mNumberEntry.Show(NumberEntry.E_EntryMode.DOUBLE, this.PEV.sDescription[pin_selected], this.PEV.bcModify.DkL1Text, this.sTimeUnits,
-															dMin, dMax, 8, iRes) == DialogResult.OK)
+															dMax, dMin, 8, iRes) == DialogResult.OK)
 					{
 						double dEndSlewRate = Program.mMainView.mNumberEntry.GetResultDouble();
   						Program.MyInstrument.SetBTEndSlewRate(Program.MyInstrument.GetRange(),dEndSlewRate);
@@ -137,10 +137,10 @@ namespace DPI.Task.BT
 				}		
 				case (int)Constants.MainParameters.RETURN_SETPOINT:
 			    {
-					Program.MyInstrument.mController.SetSetpointLimits(ref dMin, ref dMax);		    
+					Program.MyInstrument.mController.SetSetpointLimits(ref dMax, ref dMin);		    
 					Program.MyInstrument.GetResolution(ref iRes, true);
 					if (Program.mMainView.mNumberEntry.Show(NumberEntry.E_EntryMode.DOUBLE, this.PEV.sDescription[pin_selected], this.PEV.bcModify.DkL1Text, this.sUnits,
-															dMin, dMax, 8, iRes) == DialogResult.OK)
+															dMax, dMin, 8, iRes) == DialogResult.OK)
 					{
 						double dReturnSetPoint = Program.mMainView.mNumberEntry.GetResultDouble();
   						Program.MyInstrument.SetBTReturnSetPoint(Program.MyInstrument.GetRange(),dReturnSetPoint);

@@ -88,12 +88,12 @@ namespace DPI.Task.Divider
             }
             else if (mOption == 0 || mOption == 1)
             {
-                double lowLimit = 0.0;
                 double highLimit = 0.0;
+                double lowLimit = 0.0;
 
                 // Both setpoints share the controller's setpoint limits, so the high and low
                 // values are not checked against each other on entry.
-                Program.MyInstrument.mController.SetSetpointLimits(ref lowLimit, ref highLimit);
+                Program.MyInstrument.mController.SetSetpointLimits(ref highLimit, ref lowLimit);
 
                 int iRes = 0;
                 // The number of decimals offered matches the instrument's current display
@@ -105,8 +105,8 @@ namespace DPI.Task.Divider
                     PEV.sDescription[mOption],
                     PEV.bcModify.DkL1Text,
                     Program.MyInstrument.mPressureUnits.GetUnitsString(),
-                    lowLimit,
                     highLimit,
+                    lowLimit,
                     8,
                     iRes,
                     Instrument.E_PIN.NULL);

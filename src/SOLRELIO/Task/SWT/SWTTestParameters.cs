@@ -137,17 +137,17 @@ namespace DPI.Task.SWT
             if (selected == 0 || selected == 1)
             {
                 //set the limits
-                double lo = 0.0, hi = 0.0;
-                // The controller fills lo and hi with the allowed setpoint range; both start at
+                double hi = 0.0, lo = 0.0;
+                // The controller fills hi and lo with the allowed setpoint range; both start at
                 // zero and stay so if it leaves them unchanged.
-                Program.MyInstrument.mController.SetSetpointLimits(ref lo, ref hi);
+                Program.MyInstrument.mController.SetSetpointLimits(ref hi, ref lo);
                 int dp = 0;
                 // The current pressure resolution sets the decimal places offered in the entry
                 // dialog.
                 Program.MyInstrument.GetResolution(ref dp, true);
 
                 //now retrieve a double from the user
-                if (Program.mMainView.mNumberEntry.Show(Utilities.NumberEntry.E_EntryMode.DOUBLE, PEV.sDescription[selected], PEV.bcModify.DkL1Text, Program.MyInstrument.mPressureUnits.GetUnitsString(), lo, hi, 8, dp, Instrument.E_PIN.NULL) == System.Windows.Forms.DialogResult.OK)
+                if (Program.mMainView.mNumberEntry.Show(Utilities.NumberEntry.E_EntryMode.DOUBLE, PEV.sDescription[selected], PEV.bcModify.DkL1Text, Program.MyInstrument.mPressureUnits.GetUnitsString(), hi, lo, 8, dp, Instrument.E_PIN.NULL) == System.Windows.Forms.DialogResult.OK)
                 {
                     if (selected == 0)
                     {
