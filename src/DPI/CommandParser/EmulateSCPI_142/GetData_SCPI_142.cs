@@ -183,33 +183,33 @@ namespace DPI.CommandParser.EmulateSCPI_142
 
         internal int DiagRptCoun()
         {
-            Double milliVolts = 0;
+            Double bridgeCounts = 0;
+            Double diodeCounts = 0;
             Double bridgeMV = 0;
-            Double dBarometricMV = 0;
             Double diodeMV = 0;
-            UInt32 BridgeCounts = 0;
-            UInt32 DiodeCounts = 0;
+            UInt32 refCounts = 0;
+            UInt32 readInterval = 0;
 
             DMainView.DLL.DPIGetBridgeAndDiodeCountsAndMV((int)Range.GetBarometerRange(),
-                ref milliVolts, ref bridgeMV, ref dBarometricMV, ref diodeMV, ref BridgeCounts, ref DiodeCounts);
+                ref bridgeCounts, ref diodeCounts, ref bridgeMV, ref diodeMV, ref refCounts, ref readInterval);
             // Convert.ToInt32 rounds half to even, so 2.5 gives 2 and 3.5 gives 4.
-            return Convert.ToInt32(milliVolts);
+            return Convert.ToInt32(bridgeCounts);
             
         }
 
         internal double DiagRptDiod()
         {
-            Double milliVolts = 0;
+            Double bridgeCounts = 0;
+            Double diodeCounts = 0;
             Double bridgeMV = 0;
-            Double dBarometricMV = 0;
             Double diodeMV = 0;
-            UInt32 BridgeCounts = 0;
-            UInt32 DiodeCounts = 0;
+            UInt32 refCounts = 0;
+            UInt32 readInterval = 0;
 
             // Reads the barometer range whatever sensor is selected. Only the diode millivolts are
             // returned, and the other outputs are discarded.
             DMainView.DLL.DPIGetBridgeAndDiodeCountsAndMV((int)Range.GetBarometerRange(),
-                ref milliVolts, ref bridgeMV, ref dBarometricMV, ref diodeMV, ref BridgeCounts, ref DiodeCounts);
+                ref bridgeCounts, ref diodeCounts, ref bridgeMV, ref diodeMV, ref refCounts, ref readInterval);
             return diodeMV;
         }
 
