@@ -78,7 +78,7 @@ namespace DPI.GlobalSetup.SaveRecall
              iNumberOfFiles = 0;
              foreach (string fi in Files)
              {
-                if (l_iIndex >= 32)
+                if (l_iIndex >= PEV.sDescription.Length)
                 {
                     break;
                 }

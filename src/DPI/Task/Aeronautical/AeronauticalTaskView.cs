@@ -304,7 +304,7 @@ namespace DPI.Task.Aeronautical
 					    }
 				    }
 
-                // ensure that the Airspeed Range is automatically assigned whenever a new Sensor Type module is inserted. (REF: NCM-504: SPR #2437)
+                // ensure that the Airspeed Range is automatically assigned whenever a new Sensor Type module is inserted.
                 Program.MyInstrument.SetAirspeedRange(eAirspeedRange);
                                 
                 // With no altitude range, airspeed takes over. CAS becomes the main mode if an
