@@ -74,15 +74,12 @@ namespace DPI.GlobalSetup.Status
                     // Splitting on "\r\n" leaves an empty final element when the file ends with a
                     // newline. Such elements are skipped below.
                     string[] strArray = Regex.Split(reader.ReadToEnd(), "\r?\n");
-                    int index = 0;
                     foreach (string str in strArray)
                     {
                         string str2 = string.Empty;
                         // A record splits on '/' and ',' into at least six fields: three date
                         // parts, time, then two text IDs that go through TEXT.
                         string[] strArray2 = str.Split(new char[] { '/', ',' });
-                        // The counter only advances inside this branch, so it counts the records
-                        // shown.
                         if (strArray2[0] != string.Empty)
                         {
                             if (Program.MyInstrument.GetAreaOfUse() == Instrument.E_AREA_OF_USE.AREA_NORTH_AMERICA)
@@ -98,7 +95,6 @@ namespace DPI.GlobalSetup.Status
                             // Each line is inserted at position 0, so the last record in the file
                             // shows first.
                             this.textBoxMsg.Text = this.textBoxMsg.Text.Insert(0, str2);
-                            index++;
                         }
                     }
                 }
