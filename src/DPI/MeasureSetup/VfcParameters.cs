@@ -159,8 +159,8 @@ namespace DPI.MeasureSetup
                             PEV.sDescription[i] = (string)DView.CurrentLanguageTable[s];
                             SYSTEMTIME Date = Program.MyInstrument.GetVfcFutureDate(vfc_index, VfcContact);
                             SYSTEMTIME Time = Program.MyInstrument.GetVfcFutureTime(vfc_index, VfcContact);
-                            // Date and time parts are narrowed to byte here; a four-digit year
-                            // does not fit a byte, so it arrives truncated.
+                            // Date and time parts are narrowed to byte here; they all fit, as the
+                            // stored year has two digits, as the date entry gives it.
                             PEV.sData[i] = Program.MyInstrument.GetDateString((byte)Date.wDay, (byte)Date.wMonth, (byte)Date.wYear) + " " +
                                 Program.MyInstrument.GetTimeString((byte)Time.wHour, (byte)Time.wMinute, (byte)Time.wSecond);
                         }

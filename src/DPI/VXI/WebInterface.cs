@@ -106,11 +106,11 @@ namespace DPI.VXI
                         webDat.HostName = webDat.CurrentIpAddr();
                     }
 
-                    // An exception before this point leaves the old value in place, so the monitor
-                    // thread tries again on its next poll.
-                    WebFileIpAddr = webDat.CurrentIpAddr();
-
                     CreateFiles("\\Intel\\DPI\\www", webDat);
+
+                    // An exception before this point, writing the files included, leaves the old
+                    // value in place, so the monitor thread tries again on its next poll.
+                    WebFileIpAddr = webDat.CurrentIpAddr();
                 }
                 catch (Exception)
                 {

@@ -755,6 +755,10 @@ namespace DPI.CommandParser.SCPI
         // SYST:PASS:CEN
         public int SystPassCEN(uint Password)
         {
+            if (Password != 2317100)
+            {
+                return -203;    // PASSWORD PROTECTED FUNCTION ERROR
+            }
             if (this.GetRange >= E_RANGE.RANGE1P)
             {
                 iCalChannel = 0;

@@ -183,12 +183,12 @@ namespace DPI.DataLog.Graph
 
 
         /// <summary>
-        /// The rectangle's width is taken from the Y span and its height from the X span, and its
-        /// origin is the maximum corner.
+        /// The rectangle's origin is the minimum corner, its width the X span and its height the
+        /// Y span, as the view rectangles are built.
         /// </summary>
         internal static RectangleF CreateExtentsRect(double yMax, double yMin, double xMax, double xMin)
         {
-            RectangleF r = new System.Drawing.RectangleF((float)xMax, (float)yMax, (float)(yMax - yMin), (float)(xMax - xMin));
+            RectangleF r = new System.Drawing.RectangleF((float)xMin, (float)yMin, (float)(xMax - xMin), (float)(yMax - yMin));
 
             return r;
         }

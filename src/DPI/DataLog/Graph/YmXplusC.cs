@@ -163,8 +163,8 @@ namespace DPI.DataLog.Graph
         /// <returns></returns>
         public double GetY(double X)
         {
-            // X is truncated to an integer before scaling.
-            long lX = (int)X * One; // convert to fp12 format
+            // X keeps its fraction to the nearest 1/4096, as SetExtents rounds.
+            long lX = (long)Math.Round(X * One); // convert to fp12 format
 
             // Y = m X + C
             long ans = ((long)((m * lX) / One + c));

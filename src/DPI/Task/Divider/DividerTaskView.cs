@@ -153,11 +153,9 @@ namespace DPI.Task.Divider
 
         protected override void BaseTaskView_Load(object sender, EventArgs e)
         {
-            LoadTargets("");
-            // This resets the step after LoadTargets has already sent the setpoint for the
-            // previous index, so the value sent on entry is that of the earlier step, not the
-            // first one.
+            // The step is reset first, so LoadTargets sends and labels the first setpoint.
             TargetCount = 0;       // Default target count on entering Divider test
+            LoadTargets("");
             base.BaseTaskView_Load(sender, e);
         }
 

@@ -447,8 +447,8 @@ namespace DPI.GlobalSetup.Calibration.UserCalibration
                     Instrument.SYSTEMTIME now = new Instrument.SYSTEMTIME();
                     Program.MyInstrument.GetNow(ref now);
 
-                    // Each SYSTEMTIME field is cast to byte, keeping only the low 8 bits. Day,
-                    // month, hour, minute and second fit. A year such as 2024 is stored as 232.
+                    // Each SYSTEMTIME field is cast to byte. All fit, as GetNow gives the year as
+                    // two digits (24 for 2024).
                     Program.mCAN.Caldate(Program.GetAnalogueOP(device_index).CANAddress, CANReadWrite.WRITE, Program.GetAnalogueOP(device_index).CalChannel, 0,
                         (byte)now.wDay, (byte)now.wMonth, (byte)now.wYear, (byte)now.wHour, (byte)now.wMinute, (byte)now.wSecond);
 

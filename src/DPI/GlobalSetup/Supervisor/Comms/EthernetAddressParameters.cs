@@ -249,7 +249,6 @@ namespace DPI.GlobalSetup.Supervisor.Comms
         public override void FK2Handler()
         {
             SaveSettings();
-            bEdited = false;
             FKVisibleHandler();
         }
 
@@ -276,7 +275,10 @@ namespace DPI.GlobalSetup.Supervisor.Comms
             if(reply == ((string)DView.CurrentLanguageTable["ID_BUTTON_OK"]))
             {
                 SaveSettings();
-                Program.mMainView.ShowParametersPage(new EthernetParameters(0));
+                if (!bEdited)
+                {
+                    Program.mMainView.ShowParametersPage(new EthernetParameters(0));
+                }
             }
         }
 
@@ -296,8 +298,9 @@ namespace DPI.GlobalSetup.Supervisor.Comms
 
                 Network.ApplySettings(NetCfg);
                 Program.mWebInterface.CreateWebDataFiles();
-                // Navigates to the Ethernet page only after a successful apply. Any parse or apply
-                // exception is swallowed and the page stays open.
+                bEdited = false;
+                // Navigates to the Ethernet page only after a successful apply. After a parse or
+                // apply exception the page stays open with the edits and save still offered.
                 Program.mMainView.ShowParametersPage(new EthernetParameters(0));
             }
             catch (Exception)
