@@ -40,6 +40,10 @@ namespace DPI.Tests
 
             Assert.Equal("-222,\"Data out of range\"", prog.Ask(":UNIT:PRES 99;:SYST:ERR?\n"));
             Assert.Equal("-113,\"Undefined header\"", prog.Ask(":NO:SUCH:CMD;:SYST:ERR?\n"));
+            // No connected range by that name or serial number, and a wrong PIN, are reported.
+            Assert.StartsWith("-224,", prog.Ask(":MEAS:PRES:RANG \"NO SUCH\";:SYST:ERR?\n"));
+            Assert.StartsWith("-224,", prog.Ask(":MEAS:PRES:RANG:SN 0,1;:SYST:ERR?\n"));
+            Assert.Equal("-203,\"Command protected\"", prog.Ask(":SYST:SAVE 0,1;:SYST:ERR?\n"));
 
             Assert.Equal("0,\"No error\"", prog.Ask(":SYST:COMM:LOC;:SYST:ERR?\n"));
             Assert.False(Program.MyInstrument.mUI.Remote);

@@ -191,6 +191,11 @@ namespace DPI.Tests
             var protocol = Program.MyInstrument.GetEthernetProtocol();
             try
             {
+                // With no DNS server set, the web files give the address as the host name.
+                Program.mWebInterface.CreateWebDataFiles();
+                var ip = DPI.VXI.Network.GetCurrentSettings();
+                Assert.Contains("<Hostname>" + (ip.AutoIP ? ip.DhcpIpAddress : ip.StaticIpAddress) + "</Hostname>", System.IO.File.ReadAllText("Intel/DPI/www/LXI/identification.xml"));
+
                 OnUi(() => { Menu.SetUpMenu(Menu.mSUPERVISOR); Menu.Show(); });
                 Choose("ID_COMMS");
                 Choose("ID_ETHERNET");

@@ -90,7 +90,7 @@ namespace DPI.VXI
                     // The host name is published only when DNS is set and the name validates
                     // against the DHCP address. Otherwise the current IP address stands in as the
                     // host name.
-                    if (!_ip.DNS.Equals(0))
+                    if (!_ip.DNS.Equals(System.Net.IPAddress.Any))
                     {
                         if (Network.ValidateHostName(Network.GetHostName(), (_ip.DhcpIpAddress.ToString())) == true)
                         {

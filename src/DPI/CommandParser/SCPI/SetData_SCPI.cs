@@ -571,22 +571,19 @@ namespace DPI.CommandParser.SCPI
         // SENS:PRES:RANG
         public int SensPresRang(int iWindow, string range)
         {
-            this.SenseRange(iWindow, range);
-            return 0;
+            return this.SenseRange(iWindow, range);
         }
 
         // SENS:PRES:RANG (SCPI)
         public int SensPresRang(int iWindow, string range, GenericParser.enParserPorts CallingPortIn)
         {
-            this.SenseRange(iWindow, range, CallingPortIn);
-            return 0;
+            return this.SenseRange(iWindow, range, CallingPortIn);
         }
 
         // SENS:PRES:RANG:SN Command: 2
         public int SensPresRangSN(int iWindow, int iSerialNumber)
         {
-            this.SensePresRangeSN(iWindow, iSerialNumber);
-            return 0;
+            return this.SensePresRangeSN(iWindow, iSerialNumber);
         }
 
         #endregion COMMAND:SENS:PRES:RANG
@@ -707,6 +704,10 @@ namespace DPI.CommandParser.SCPI
 
                 if (File.Exists(mSource)) // only to deal with exceptions
                     File.Copy(mSource, mDestination, true);
+            }
+            else if (save_restore_index == 0)
+            {
+                return -203;    // PASSWORD PROTECTED FUNCTION ERROR
             }
 
             return 0;
